@@ -1,0 +1,107 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SIRTypes;
+
+namespace SIR
+{
+
+    public partial class AuditTrailForm : Form
+    {
+        private bool changesExist = false;
+        private bool registerChanges;
+
+
+        public AuditTrailForm()
+        {
+            InitializeComponent();
+        }
+
+        private void FillGrid()
+        {
+            // Rows and columns are both cleared so the grid can be rebuilt after the log is
+            // cleared without adding the columns twice.
+            UsersDataGrid.Rows.Clear();
+            UsersDataGrid.Columns.Clear();
+            UsersDataGrid.Refresh();
+
+            UsersDataGrid.EnableHeadersVisualStyles = false;
+            UsersDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
+            UsersDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(UsersDataGrid.Font, System.Drawing.FontStyle.Bold);
+
+            /* headers */
+            UsersDataGrid.Columns.Add("DateTime",Utils.AppLabel("Date/Time", "111"));
+            UsersDataGrid.Columns.Add("Description", Utils.AppLabel("Description", "112"));
+
+            /* width */
+            UsersDataGrid.Columns["DateTime"].Width = 150;
+            UsersDataGrid.Columns["Description"].Width = 500;
+
+            /* fill cells */
+            System.Collections.ObjectModel.Collection<AuditTrailType> data = DBHandler.readAuditTrail();
+            // i starts at -1 so it equals the index of the row added in each pass.
+            int i = -1;
+            foreach (AuditTrailType u in data)
+            {
+                i++;
+                UsersDataGrid.Rows.Add();
+                UsersDataGrid.Rows[i].Cells["DateTime"].Value = u.ActionDateTime.ToShortDateString() + " " + u.ActionDateTime.ToLongTimeString();
+                UsersDataGrid.Rows[i].Cells["Description"].Value = u.Description;
+            }
+        }
+
+        void SetFont()
+        {
+            /* make columns fit header text */
+            Utils.SetFont(this);
+
+            // The bold header font is derived from the grid font after Utils.SetFont, so it
+            // follows the applied font and matches what is measured below.
+            UsersDataGrid.EnableHeadersVisualStyles = false;
+            UsersDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
+            UsersDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(UsersDataGrid.Font, System.Drawing.FontStyle.Bold);
+
+            foreach (DataGridViewColumn c in UsersDataGrid.Columns)
+            {
+                int mw = System.Windows.Forms.TextRenderer.MeasureText(c.HeaderText, UsersDataGrid.ColumnHeadersDefaultCellStyle.Font).Width;
+                if (c.Width < mw)
+                {
+                    // Only columns narrower than their header are widened, with 10 pixels of
+                    // padding. A 150 column whose header measures 160 becomes 170.
+                    c.Width = mw + 10;
+                }
+            }
+        }
+
+        private void Users_Load(object sender, EventArgs e)
+        {
+            Text = Utils.AppLabel("User Actions Log", "110");
+            UsersCloseButton.Text = Utils.AppLabel("Close", "104");
+            ClearAuditTrailButton.Text = Utils.AppLabel("Clear Log", "110a");
+
+            // Without a database connection the grid stays empty and the form closes after the
+            // message.
+            if (DBHandler.isConnectedToDB())
+            {
+                FillGrid();
+
+                SetFont();
+            }
+            else
+            {
+                MessageBox.Show(Utils.AppMessage("1"), Properties.Resources.ApplicationTitle);
+                Close();
+            }
+        }
+
+        private void ClearAuditTrailButton_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(Utils.AppMessage("131"),Utils.AppMessage("SIR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                // The grid is rebuilt from the database so it shows what remains after clearing.
+                DBHandler.clearAuditTrail(true);
+                FillGrid();
+            }
+        }
+    }
+}
