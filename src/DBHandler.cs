@@ -72,6 +72,8 @@ namespace SIR
             }
             catch (Exception)
             {
+                conn.Close();
+                conn = null;
                 return false;
             }
 
@@ -950,6 +952,8 @@ namespace SIR
                     return SIRTypes.RecordUpdateStateType.UpdatedByOtherUser;
                 }
 
+                lastModified = currEpoch;
+
                 if (isSpecial)
                 {
                     insertAuditTrail("Update Special Password");
@@ -1284,10 +1288,7 @@ namespace SIR
                 SQLiteCommand deleteCmd = new SQLiteCommand(
                     "DELETE FROM Subjects ", conn, transaction);
 
-                if (deleteCmd.ExecuteNonQuery() == 0)
-                {
-                    return SIRTypes.RecordUpdateStateType.UpdatedByOtherUser;
-                }
+                deleteCmd.ExecuteNonQuery();
 
                 insertAuditTrail("Delete All Subjects");
 
@@ -2609,7 +2610,7 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                string finding = inspection.Finding.Replace("\"", "\\'22");
+                string finding = inspection.Finding;
 
                 string cmdStr = "UPDATE Inspections    SET InspectionNumber = " + inspection.InspectionNumber.ToString() + "     "
                                 + ", ReferenceNumber = @referenceNumber     "
