@@ -9,7 +9,7 @@ using InputSimulatorEx;
 using System.Drawing.Printing;
 using Microsoft.Win32;
 using RichTextBoxExtended;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR
 {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR {
     /// <summary>

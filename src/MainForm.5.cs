@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR
 {
@@ -363,7 +363,7 @@ namespace SIR
                           Utils.FormatReferenceNumber(Globals.Settings.Periodicity, Globals.Settings.RefNoFormat, inspectionWorkingDate, insp.InspectionNumber);
                         insp.Periodicity = Globals.Settings.Periodicity;
                         insp.InspectionStatus = defaultStatusId;
-                        if (DBHandler.insertInspection(ref insp) == ErrorIndex.NoError)
+                        if (DBHandler.insertInspection(ref insp) == RecordUpdateStateType.Successful)
                         {
                             inspectionChangesExist = false;
                             RefNoTextBox[rowNum].Text = insp.ReferenceNumber;
@@ -374,7 +374,7 @@ namespace SIR
                     }
                     else
                     {
-                        if (DBHandler.updateInspection(ref insp, false) == ErrorIndex.NoError)
+                        if (DBHandler.updateInspection(ref insp, false) == RecordUpdateStateType.Successful)
                         {
                             inspectionChangesExist = false;
                             // Statistics are recomputed only when priority or status changed, and
@@ -634,7 +634,7 @@ namespace SIR
                     if (DBHandler.updateInspectionStatus((int)PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["Id"].Value,
                                                        (StatusType)PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["StatusId"].Value,
                                                        Utils.InspectionMonth(workingDateUpper),
-                                                       ref lastModified) == ErrorIndex.NoError)
+                                                       ref lastModified) == RecordUpdateStateType.Successful)
                     {
                         PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["LastModified"].Value = lastModified;
                         prevInspections[currInspectionRow].InspectionStatus = (StatusType)PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["StatusId"].Value;

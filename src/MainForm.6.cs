@@ -53,6 +53,7 @@ namespace SIR
             ReferenceDataGrid[index].RowsRemoved += new DataGridViewRowsRemovedEventHandler(DataGrid_RowsRemoved);
             ReferenceDataGrid[index].Resize += new EventHandler(ReferenceDataGrid_Resize);
             ReferenceDataGrid[index].ColumnWidthChanged += new DataGridViewColumnEventHandler(ReferenceDataGrid_ColumnWidthChanged);
+            ReferenceDataGrid[index].Enter += new EventHandler(ReferenceDataGrid_Enter);
 
             // ReferenceName must stay the first column, because CellClick opens the combo only for
             // column 0.
@@ -228,7 +229,7 @@ namespace SIR
                     // take the update path.
                     if (ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["InspectionId"].Value == null) // new reference
                     {
-                        if (DBHandler.insertInspectionReference(inspectionReference.InspectionId, inspectionReference.ReferenceId, out updRefId, out lastModified) == SqlResult.SQLITE_OK)
+                        if (DBHandler.insertInspectionReference(inspectionReference.InspectionId, inspectionReference.ReferenceId, out updRefId, out lastModified) == SIRTypes.RecordUpdateStateType.Successful)
                         {
                             ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["Id"].Value = updRefId;
                             ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["Id"].Tag = updRefId;
@@ -251,7 +252,7 @@ namespace SIR
                     }
                     else
                     {
-                        if (DBHandler.updateInspectionReference(inspectionReference, out lastModified) == SqlResult.SQLITE_OK)
+                        if (DBHandler.updateInspectionReference(inspectionReference, out lastModified) == SIRTypes.RecordUpdateStateType.Successful)
                         {
                             ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["ReferenceId"].Value = inspectionReference.ReferenceId;
                             ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["ReferenceId"].Tag = inspectionReference.ReferenceId;

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing.Printing;
 using System.Collections.ObjectModel;
 using System.Resources;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR
 {

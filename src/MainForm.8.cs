@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 
 namespace SIR

@@ -9,82 +9,11 @@ using System.Management;
 using System.Timers;
 using WindowsInput;
 
-using SIRTypes;
+using static SIR.SIRTypes;
 using System.Security.Cryptography;
 
 namespace SIR {
     public partial class MainForm : Form {
-        public static Configuration configManager = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-
-        private int refNoWidth;
-        private int subjectWidth;
-        private int findingWidth;
-        private int referenceWidth;
-        private int referenceNameWidth;
-        private int referenceFileWidth;
-        private int actionByWidth;
-        private int priorityWidth;
-        private int statusWidth;
-        private int photoWidth;
-        
-        private static int inspectionWorkingDate;
-        private static int currentInspectionRow;
-        private static int previousInspectionRow;
-        private static bool inspectionChangesExist;
-        private static bool registerInspectionChanges;
-        private static bool inspectionsUpdateOnly;
-
-        private bool referenceComboAct = false;
-        private bool panelResizeAct = false;      
-        private bool gridWidthChangeAct = false;
-        private bool filterAct = false;
-
-        private short numOfVisiblePanels;    
-        
-        /// <summary>
-        /// Used as an RTF-to-plain-text converter for the Finding column of the
-        /// previous-inspections grid.
-        /// </summary>
-        RichTextBoxExtended.RichTextBoxExtended dummyRtb;
-
-        string prevInspectionsWhereClause;
-        /// <summary>
-        /// Comma-separated id lists placed inside IN (...). An empty string means nothing is
-        /// selected.
-        /// </summary>
-        string ActionByFilterOptions;
-        string PriorityFilterOptions;
-        string StatusFilterOptions;
-
-        /// <summary>
-        /// Indexed as [record][column], which matches the "row,column" Tag read in
-        /// inspectionPanel_Resize.
-        /// </summary>
-        Collection<Collection<Panel>> inspectionPanel;
-        Collection<Collection<ResizeableControl>> rcPanel;
-        Collection<TextBox> RefNoTextBox;
-        Collection<ComboBox> SubjectComboBox;
-        Collection<TextBox> SubjectTextBox;
-        Collection<Panel> FindingPanel;
-        Collection<RichTextBoxExtended.RichTextBoxExtended> FindingRichTextBox;
-        Collection<ComboBox> ActionByComboBox;
-        Collection<TextBox> ActionByTextBox;
-        Collection<ComboBox> PriorityComboBox;
-        Collection<TextBox> PriorityTextBox;
-        Collection<ComboBox> StatusComboBox;
-        Collection<TextBox> StatusTextBox;
-        Collection<PictureBox> PhotoImage;
-        Collection<InspectionType> inspections;
-        Collection<InspectionType> prevInspections;
-
-        Collection<InspectionPriorityType> allInspectionPriorities;
-        Collection<InspectionStatusPerMonthType> allInspectionStatusPerMonth;
-        
-        Collection<DataGridView> ReferenceDataGrid;
-        Collection<ComboBox> ReferenceComboBox;
-        Collection<Button> ReferenceLinkedFileOpenButton;
-        Collection<int> currentReferenceRow;       
-        
         private void FillInspectionData()
         {          
             // Change tracking is off while controls are rebuilt, so values loaded from the
@@ -162,7 +91,7 @@ namespace SIR {
             if (inspections.Count == 0)
             {
                 if (!inspectionsUpdateOnly)
-                    CreateInspectionRecord(0);
+                    CreateInspectionRecord(0, null);
             }
             else
             {

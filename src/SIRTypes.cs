@@ -119,7 +119,7 @@ namespace SIR
       public string FlagFile;
       public int LastModified;
 
-      public LanguageType (string code, string displayLang, string name, int displayOrder, string flagFile, int lastModified)
+      public LanguageType (string code, string displayLang, string name, int displayOrder, string flagFile, int lastModified = 0)
       {
         Code = code; DisplayLang = displayLang; Name = name; DisplayOrder = displayOrder;
         FlagFile = flagFile; LastModified = lastModified;
@@ -136,7 +136,7 @@ namespace SIR
       public string LabelDescription;
       public int LastModified;
 
-      public LabelType (int id, string langCode, string labelCode, string labelCateg, string labelDescr, int lastModified)
+      public LabelType (int id, string langCode, string labelCode, string labelCateg, string labelDescr, int lastModified = 0)
       {
         Id = id; LangCode = langCode; LabelCode = labelCode; LabelCateg = labelCateg; LabelDescription = labelDescr;
         LastModified = lastModified;
