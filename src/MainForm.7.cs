@@ -431,10 +431,12 @@ namespace SIR
             comboBox4.DropDownClosed += new System.EventHandler(StatusComboBox_DropDownClosed);
             comboBox4.Tag = index;
             StatusComboBox.Add(comboBox4);
-            // Must come after StatusComboBox.Add, because it works on the combo box at `index`.
-            // The status combo box is the only one filled here.
-            FillStatusComboBox(index);
             inspectionPanel[index][6].Controls.Add(comboBox4);
+            // Must come after StatusComboBox.Add, because it works on the combo box at `index`,
+            // and after the combo is placed in its panel: Mono binds a DataSource only to a
+            // control that already has a BindingContext. The status combo box is the only one
+            // filled here.
+            FillStatusComboBox(index);
 
             TextBox textBox7 = new TextBox();
             textBox7.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SIR.Tests
+{
+    /// <summary>
+    /// The main window as Program starts it, behind the licence check: a file passed to the
+    /// constructor is opened after the login, which a timer answers. The same timer closes every
+    /// other dialog or message box that opens, and remembers which.
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        // MainForm reads its files beside Application.ExecutablePath, which Mono takes from the first
+        // command-line argument (the test host); it is pointed at the SIR.exe copied beside the tests.
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        readonly string[] hostArgs = Environment.GetCommandLineArgs();
+        readonly string[] savedPaths = { Globals.AppDocumentsDir, Globals.PublicAppDocumentsDir, Globals.ActivationFile, Globals.OldActivationFile, Globals.DeactivationFile };
+        readonly Timer answer = new Timer { Interval = 100 };
+        readonly List<string> closed = new List<string>();
+        MainForm form;
+
+        public MainFormTests()
+        {
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe") });
+            string dir = Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"));
+            Globals.AppDocumentsDir = Path.Combine(dir, "user");
+            Globals.PublicAppDocumentsDir = Path.Combine(dir, "public");
+            Directory.CreateDirectory(Globals.AppDocumentsDir);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe.config"), Path.Combine(Globals.AppDocumentsDir, "SIR.exe.config"));
+            // No activation file: the activation dialog shows on Load, and the timer cancels it.
+            Globals.ActivationFile = Path.Combine(dir, "none.act");
+            Globals.OldActivationFile = Globals.ActivationFile;
+            Globals.DeactivationFile = Path.Combine(dir, "none.deact");
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is LoginForm)
+                    {
+                        All(f).OfType<TextBox>().First(t => t.UseSystemPasswordChar || t.PasswordChar != '\0').Text = TestFile.UserPassword;
+                        f.AcceptButton.PerformClick();
+                    }
+                    else if (!(f is MainForm))
+                    {
+                        closed.Add(f.GetType().Name);
+                        f.Close();
+                    }
+                }
+            };
+            answer.Start();
+        }
+
+        public void Dispose()
+        {
+            answer.Dispose();
+            if (form != null)
+                form.Dispose();
+            DBHandler.disconnectFromDB();
+            mono_runtime_set_main_args(hostArgs.Length, hostArgs);
+            Globals.AppDocumentsDir = savedPaths[0];
+            Globals.PublicAppDocumentsDir = savedPaths[1];
+            Globals.ActivationFile = savedPaths[2];
+            Globals.OldActivationFile = savedPaths[3];
+            Globals.DeactivationFile = savedPaths[4];
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        // Raises a control event the way user input does, e.g. Raise(textBox, "OnClick").
+        static void Raise(Control c, string onEvent, EventArgs e = null)
+        {
+            c.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { (e ?? EventArgs.Empty).GetType() }, null)
+                .Invoke(c, new object[] { e ?? EventArgs.Empty });
+        }
+
+        // Picks an item of an open combo box by its key.
+        static void Choose(ComboBox cb, Func<object, bool> isItem)
+        {
+            int i = cb.Items.Cast<object>().ToList().FindIndex(x => isItem(x));
+            cb.SelectedIndex = -1;
+            cb.SelectedIndex = i;
+        }
+
+        static string Rtf(string text)
+        {
+            return new RichTextBox { Text = text }.Rtf;
+        }
+
+        // A new register file holding a subject and a person to act; the file is left closed.
+        static string NewFile(out int subjectId, out int actionById)
+        {
+            string file = TestFile.NewFile();
+            int lastModified;
+            DBHandler.insertSubject("Scaffolding", out subjectId, out lastModified);
+            DBHandler.insertActionBy("Site Manager", out actionById, out lastModified);
+            return file;
+        }
+
+        static int AddInspection(DateTime day, int number, int subjectId, int actionById, string refNo)
+        {
+            SIRTypes.PriorityType p = DBHandler.readPriorities("")[0];
+            SIRTypes.InspectionType insp = new SIRTypes.InspectionType(-1, int.Parse(day.ToString("yyyyMMdd")), number, Utils.InspectionMonth(day), refNo,
+                SIRTypes.PeriodicityType.Daily, subjectId, Rtf("Loose boards"), actionById, p.Id, p.PriorityCritical, SIRTypes.StatusType.NoAction, "", 0, null, null);
+            DBHandler.insertInspection(ref insp);
+            return insp.Id;
+        }
+
+        MainForm Open(string file)
+        {
+            DBHandler.disconnectFromDB();
+            form = new MainForm(file);
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void Opening_a_file_shows_the_working_date_and_its_inspections()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            Open(file);
+            Assert.True(DBHandler.isConnectedToDB());
+            Assert.True(Field<TabControl>("InspectionTabControl").Visible);
+            Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
+            Assert.Equal("TODAY-01", Field<System.Collections.ObjectModel.Collection<TextBox>>("RefNoTextBox").Single().Text);
+            Assert.Equal("Scaffolding", Field<System.Collections.ObjectModel.Collection<TextBox>>("SubjectTextBox").Single().Text);
+        }
+
+        [Fact]
+        public void A_record_filled_in_on_the_sheet_is_stored_and_a_new_one_added()
+        {
+            int subjectId, actionById;
+            Open(NewFile(out subjectId, out actionById));
+            var subject = Field<System.Collections.ObjectModel.Collection<TextBox>>("SubjectTextBox");
+            Raise(subject[0], "OnEnter");
+            Raise(subject[0], "OnClick");
+            Choose(Field<System.Collections.ObjectModel.Collection<ComboBox>>("SubjectComboBox")[0], x => ((KeyValuePair<string, int>)x).Value == subjectId);
+
+            var finding = Field<System.Collections.ObjectModel.Collection<RichTextBoxExtended.RichTextBoxExtended>>("FindingRichTextBox")[0];
+            Raise(finding, "OnEnter");
+            finding.RichTextBox.Text = "Missing toe board";
+            Raise(finding, "OnLeave");
+
+            foreach (string row in new[] { "ActionBy", "Priority", "Status" })
+            {
+                TextBox box = Field<System.Collections.ObjectModel.Collection<TextBox>>(row + "TextBox")[0];
+                Raise(box, "OnEnter");
+                Raise(box, "OnClick");
+                ComboBox combo = Field<System.Collections.ObjectModel.Collection<ComboBox>>(row + "ComboBox")[0];
+                if (row == "Status")
+                    Choose(combo, x => ((KeyValuePair<string, SIRTypes.StatusType>)x).Value == SIRTypes.StatusType.InProgress);
+                else
+                    Choose(combo, x => true);
+            }
+
+            SIRTypes.InspectionType stored = DBHandler.readInspections(false).Single();
+            Assert.Equal(subjectId, stored.SubjectId);
+            Assert.Equal(actionById, stored.ActionById);
+            Assert.Equal(DBHandler.readPriorities("")[0].Id, stored.PriorityId);
+            Assert.Equal(SIRTypes.StatusType.InProgress, stored.InspectionStatus);
+            Assert.Contains("Missing toe board", stored.Finding);
+
+            Field<Button>("AddRecordButton").PerformClick();
+            Assert.Equal(2, subject.Count);
+            Assert.Equal(new[] { "ActivationForm" }, closed);
+        }
+
+        // Opens the Previous Inspections tab on a file with two inspections of yesterday.
+        DataGridView PreviousInspections(out int firstId)
+        {
+            int subjectId, actionById, otherActionById, lastModified;
+            string file = NewFile(out subjectId, out actionById);
+            DBHandler.insertActionBy("Foreman", out otherActionById, out lastModified);
+            firstId = AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
+            AddInspection(DateTime.Now.AddDays(-1), 2, subjectId, otherActionById, "PREV-02");
+            Open(file);
+            Field<TabControl>("InspectionTabControl").SelectedIndex = 1;
+            return Field<DataGridView>("PreviousInspectionsDataGrid");
+        }
+
+        [Fact]
+        public void Changing_a_previous_status_writes_the_status_of_the_month()
+        {
+            int id;
+            DataGridView grid = PreviousInspections(out id);
+            Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(7, 0));
+            ComboBox status = Field<ComboBox>("StatusPrevComboBox");
+            Assert.True(status.Visible);
+            status.SelectedValue = SIRTypes.StatusType.Completed;
+            Assert.Contains(DBHandler.readInspectionStatusPerMonth("InspectionId=" + id), s => s.InspectionStatus == SIRTypes.StatusType.Completed);
+            Assert.Equal(SIRTypes.StatusType.Completed, DBHandler.readInspections(false, "Inspections.Id=" + id).Single().InspectionStatus);
+        }
+
+        [Fact]
+        public void The_filters_narrow_the_previous_inspections()
+        {
+            int id;
+            DataGridView grid = PreviousInspections(out id);
+            Assert.Equal(2, grid.Rows.Count);
+            ListBox actionBy = Field<ListBox>("ActionByFilterListBox");
+            actionBy.SetSelected(actionBy.Items.Cast<KeyValuePair<string, int>>().ToList().FindIndex(x => x.Key == "Foreman"), false);
+            Assert.Equal("PREV-01", grid.Rows.Cast<DataGridViewRow>().Single().Cells["ReferenceNumber"].Value);
+        }
+
+        [Fact]
+        public void Closing_the_file_hides_the_tabs()
+        {
+            int subjectId, actionById;
+            Open(NewFile(out subjectId, out actionById));
+            Field<ToolStripButton>("CloseFileButton").PerformClick();
+            Assert.False(DBHandler.isConnectedToDB());
+            Assert.False(Field<TabControl>("InspectionTabControl").Visible);
+        }
+
+        [Fact]
+        public void A_made_up_activation_file_leaves_the_application_not_activated()
+        {
+            string activationFile = Path.Combine(Globals.AppDocumentsDir, "made-up.act");
+            File.WriteAllLines(activationFile, new[] { "0123456789", "ABCDEFGHIJKLMNOPQ", "seed" });
+            string saved = Globals.ActivationFile;
+            Globals.ActivationFile = activationFile;
+            try
+            {
+                Open("");
+                Assert.False(Field<bool>("applicationActivated"));
+                Assert.Equal(1, closed.Count);
+                Assert.StartsWith("Status: Deactivated", Field<ToolStripStatusLabel>("ActivationStatusLabel").Text);
+                Field<ToolStripButton>("NewFileButton").PerformClick();
+                Field<ToolStripButton>("OpenFileButton").PerformClick();
+                Application.DoEvents();
+                Assert.Equal(1, closed.Count);
+            }
+            finally
+            {
+                Globals.ActivationFile = saved;
+            }
+        }
+    }
+}
