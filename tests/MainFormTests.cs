@@ -182,6 +182,25 @@ namespace SIR.Tests
             Assert.Equal(new[] { "ActivationForm" }, closed);
         }
 
+        [Fact]
+        public void Dragging_a_cell_edge_resizes_that_column_in_every_row()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            AddInspection(DateTime.Now, 2, subjectId, actionById, "TODAY-02");
+            Open(file);
+            var cells = Field<System.Collections.ObjectModel.Collection<System.Collections.ObjectModel.Collection<Panel>>>("inspectionPanel");
+            Panel finding = cells[0][2];
+            int width = finding.Width;
+            Raise(finding, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, width - 2, 10, 0));
+            Raise(finding, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, width + 48, 10, 0));
+            Raise(finding, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, width + 48, 10, 0));
+            Assert.Equal(width + 50, cells[1][2].Width);
+            Assert.Equal(cells[1][2].Right + 2, cells[1][3].Left);
+            Assert.Equal((width + 50).ToString(), MainForm.configManager.AppSettings.Settings["FindingWidth"].Value);
+        }
+
         // Opens the Previous Inspections tab on a file with two inspections of yesterday.
         DataGridView PreviousInspections(out int firstId)
         {
@@ -240,12 +259,12 @@ namespace SIR.Tests
             {
                 Open("");
                 Assert.False(Field<bool>("applicationActivated"));
-                Assert.Equal(1, closed.Count);
+                Assert.Single(closed);
                 Assert.StartsWith("Status: Deactivated", Field<ToolStripStatusLabel>("ActivationStatusLabel").Text);
                 Field<ToolStripButton>("NewFileButton").PerformClick();
                 Field<ToolStripButton>("OpenFileButton").PerformClick();
                 Application.DoEvents();
-                Assert.Equal(1, closed.Count);
+                Assert.Single(closed);
             }
             finally
             {
