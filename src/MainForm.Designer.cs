@@ -248,7 +248,7 @@ namespace SIR
             this.ExitButton});
             this.menuToolStrip.Location = new System.Drawing.Point(0, 0);
             this.menuToolStrip.Name = "menuToolStrip";
-            this.menuToolStrip.Size = new System.Drawing.Size(1184, 25);
+            this.menuToolStrip.Size = new System.Drawing.Size(1000, 25);
             // 
             // OpenFileButton
             // 
@@ -442,9 +442,9 @@ namespace SIR
             this.dummySpringLabel,
             this.ActivationStatusLabel,
             this.ApplicationDeactivationLabel});
-            this.statusStrip.Location = new System.Drawing.Point(0, 739);
+            this.statusStrip.Location = new System.Drawing.Point(0, 678);
             this.statusStrip.Name = "statusStrip";
-            this.statusStrip.Size = new System.Drawing.Size(1184, 22);
+            this.statusStrip.Size = new System.Drawing.Size(1000, 22);
             // 
             // UserNameLabel
             // 
@@ -454,7 +454,7 @@ namespace SIR
             // dummySpringLabel
             // 
             this.dummySpringLabel.Name = "dummySpringLabel";
-            this.dummySpringLabel.Size = new System.Drawing.Size(1040, 17);
+            this.dummySpringLabel.Size = new System.Drawing.Size(919, 17);
             this.dummySpringLabel.Spring = true;
             // 
             // ActivationStatusLabel
@@ -555,7 +555,7 @@ namespace SIR
             this.InspectionTabControl.Location = new System.Drawing.Point(0, 56);
             this.InspectionTabControl.Name = "InspectionTabControl";
             this.InspectionTabControl.SelectedIndex = 0;
-            this.InspectionTabControl.Size = new System.Drawing.Size(1184, 683);
+            this.InspectionTabControl.Size = new System.Drawing.Size(1000, 622);
             this.InspectionTabControl.SizeMode = System.Windows.Forms.TabSizeMode.Fixed;
             this.InspectionTabControl.Visible = false;
             this.InspectionTabControl.Selecting += new System.Windows.Forms.TabControlCancelEventHandler(this.InspectionTabControl_Selecting);
@@ -588,7 +588,7 @@ namespace SIR
             this.CurrentInspectionTabPage.Controls.Add(this.AddRecordButton);
             this.CurrentInspectionTabPage.Location = new System.Drawing.Point(4, 26);
             this.CurrentInspectionTabPage.Name = "CurrentInspectionTabPage";
-            this.CurrentInspectionTabPage.Size = new System.Drawing.Size(1176, 653);
+            this.CurrentInspectionTabPage.Size = new System.Drawing.Size(992, 592);
             this.CurrentInspectionTabPage.Text = "Current Inspections";
             this.CurrentInspectionTabPage.UseVisualStyleBackColor = true;
             // 
@@ -707,13 +707,13 @@ namespace SIR
             this.InspectionsBackPanel.Controls.Add(this.AttachedFileAttachButton);
             this.InspectionsBackPanel.Location = new System.Drawing.Point(0, 84);
             this.InspectionsBackPanel.Name = "InspectionsBackPanel";
-            this.InspectionsBackPanel.Size = new System.Drawing.Size(1176, 569);
+            this.InspectionsBackPanel.Size = new System.Drawing.Size(992, 508);
             this.InspectionsBackPanel.Scroll += new System.Windows.Forms.ScrollEventHandler(this.InspectionsBackPanel_Scroll);
             // 
             // AttachedFileAttachButton
             // 
             this.AttachedFileAttachButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.AttachedFileAttachButton.Location = new System.Drawing.Point(1075, 3);
+            this.AttachedFileAttachButton.Location = new System.Drawing.Point(875, 3);
             this.AttachedFileAttachButton.Name = "AttachedFileAttachButton";
             this.AttachedFileAttachButton.Size = new System.Drawing.Size(20, 20);
             this.AttachedFileAttachButton.Visible = false;
@@ -722,7 +722,7 @@ namespace SIR
             // AttachedFileRemoveButton
             // 
             this.AttachedFileRemoveButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.AttachedFileRemoveButton.Location = new System.Drawing.Point(1050, 3);
+            this.AttachedFileRemoveButton.Location = new System.Drawing.Point(850, 3);
             this.AttachedFileRemoveButton.Name = "AttachedFileRemoveButton";
             this.AttachedFileRemoveButton.Size = new System.Drawing.Size(20, 20);
             this.AttachedFileRemoveButton.Visible = false;
@@ -731,7 +731,7 @@ namespace SIR
             // StatBCountRaisedTextBox
             // 
             this.StatBCountRaisedTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatBCountRaisedTextBox.Location = new System.Drawing.Point(591, 6);
+            this.StatBCountRaisedTextBox.Location = new System.Drawing.Point(407, 6);
             this.StatBCountRaisedTextBox.Name = "StatBCountRaisedTextBox";
             this.StatBCountRaisedTextBox.ReadOnly = true;
             this.StatBCountRaisedTextBox.Size = new System.Drawing.Size(90, 20);
@@ -741,7 +741,7 @@ namespace SIR
             // StatBCountCriticalTextBox
             // 
             this.StatBCountCriticalTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatBCountCriticalTextBox.Location = new System.Drawing.Point(683, 6);
+            this.StatBCountCriticalTextBox.Location = new System.Drawing.Point(499, 6);
             this.StatBCountCriticalTextBox.Name = "StatBCountCriticalTextBox";
             this.StatBCountCriticalTextBox.ReadOnly = true;
             this.StatBCountCriticalTextBox.Size = new System.Drawing.Size(90, 20);
@@ -751,7 +751,7 @@ namespace SIR
             // StatB1TextBox
             // 
             this.StatB1TextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB1TextBox.Location = new System.Drawing.Point(778, 6);
+            this.StatB1TextBox.Location = new System.Drawing.Point(594, 6);
             this.StatB1TextBox.Name = "StatB1TextBox";
             this.StatB1TextBox.ReadOnly = true;
             this.StatB1TextBox.Size = new System.Drawing.Size(30, 20);
@@ -762,7 +762,7 @@ namespace SIR
             // StatB1PctTodayTextBox
             // 
             this.StatB1PctTodayTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB1PctTodayTextBox.Location = new System.Drawing.Point(810, 6);
+            this.StatB1PctTodayTextBox.Location = new System.Drawing.Point(626, 6);
             this.StatB1PctTodayTextBox.Name = "StatB1PctTodayTextBox";
             this.StatB1PctTodayTextBox.ReadOnly = true;
             this.StatB1PctTodayTextBox.Size = new System.Drawing.Size(110, 20);
@@ -772,7 +772,7 @@ namespace SIR
             // StatB1PctPrevMonthTextBox
             // 
             this.StatB1PctPrevMonthTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB1PctPrevMonthTextBox.Location = new System.Drawing.Point(922, 6);
+            this.StatB1PctPrevMonthTextBox.Location = new System.Drawing.Point(738, 6);
             this.StatB1PctPrevMonthTextBox.Name = "StatB1PctPrevMonthTextBox";
             this.StatB1PctPrevMonthTextBox.ReadOnly = true;
             this.StatB1PctPrevMonthTextBox.Size = new System.Drawing.Size(130, 20);
@@ -782,7 +782,7 @@ namespace SIR
             // StatB1Pct3MonthTextBox
             // 
             this.StatB1Pct3MonthTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB1Pct3MonthTextBox.Location = new System.Drawing.Point(1054, 6);
+            this.StatB1Pct3MonthTextBox.Location = new System.Drawing.Point(870, 6);
             this.StatB1Pct3MonthTextBox.Name = "StatB1Pct3MonthTextBox";
             this.StatB1Pct3MonthTextBox.ReadOnly = true;
             this.StatB1Pct3MonthTextBox.Size = new System.Drawing.Size(120, 20);
@@ -792,7 +792,7 @@ namespace SIR
             // StatBCountPendingTextBox
             // 
             this.StatBCountPendingTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatBCountPendingTextBox.Location = new System.Drawing.Point(591, 28);
+            this.StatBCountPendingTextBox.Location = new System.Drawing.Point(407, 28);
             this.StatBCountPendingTextBox.Name = "StatBCountPendingTextBox";
             this.StatBCountPendingTextBox.ReadOnly = true;
             this.StatBCountPendingTextBox.Size = new System.Drawing.Size(90, 20);
@@ -802,7 +802,7 @@ namespace SIR
             // StatBCountClosedTextBox
             // 
             this.StatBCountClosedTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatBCountClosedTextBox.Location = new System.Drawing.Point(683, 28);
+            this.StatBCountClosedTextBox.Location = new System.Drawing.Point(499, 28);
             this.StatBCountClosedTextBox.Name = "StatBCountClosedTextBox";
             this.StatBCountClosedTextBox.ReadOnly = true;
             this.StatBCountClosedTextBox.Size = new System.Drawing.Size(90, 20);
@@ -812,7 +812,7 @@ namespace SIR
             // StatB2TextBox
             // 
             this.StatB2TextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB2TextBox.Location = new System.Drawing.Point(778, 28);
+            this.StatB2TextBox.Location = new System.Drawing.Point(594, 28);
             this.StatB2TextBox.Name = "StatB2TextBox";
             this.StatB2TextBox.ReadOnly = true;
             this.StatB2TextBox.Size = new System.Drawing.Size(30, 20);
@@ -823,7 +823,7 @@ namespace SIR
             // StatB2PctTodayTextBox
             // 
             this.StatB2PctTodayTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB2PctTodayTextBox.Location = new System.Drawing.Point(810, 28);
+            this.StatB2PctTodayTextBox.Location = new System.Drawing.Point(626, 28);
             this.StatB2PctTodayTextBox.Name = "StatB2PctTodayTextBox";
             this.StatB2PctTodayTextBox.ReadOnly = true;
             this.StatB2PctTodayTextBox.Size = new System.Drawing.Size(110, 20);
@@ -833,7 +833,7 @@ namespace SIR
             // StatB2PctPrevMonthTextBox
             // 
             this.StatB2PctPrevMonthTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB2PctPrevMonthTextBox.Location = new System.Drawing.Point(922, 28);
+            this.StatB2PctPrevMonthTextBox.Location = new System.Drawing.Point(738, 28);
             this.StatB2PctPrevMonthTextBox.Name = "StatB2PctPrevMonthTextBox";
             this.StatB2PctPrevMonthTextBox.ReadOnly = true;
             this.StatB2PctPrevMonthTextBox.Size = new System.Drawing.Size(130, 20);
@@ -843,7 +843,7 @@ namespace SIR
             // StatB2Pct3MonthTextBox
             // 
             this.StatB2Pct3MonthTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.StatB2Pct3MonthTextBox.Location = new System.Drawing.Point(1054, 28);
+            this.StatB2Pct3MonthTextBox.Location = new System.Drawing.Point(870, 28);
             this.StatB2Pct3MonthTextBox.Name = "StatB2Pct3MonthTextBox";
             this.StatB2Pct3MonthTextBox.ReadOnly = true;
             this.StatB2Pct3MonthTextBox.Size = new System.Drawing.Size(120, 20);
@@ -856,7 +856,7 @@ namespace SIR
             this.PreviousInspectionsTabPage.Controls.Add(this.FilterOptionsPanel);
             this.PreviousInspectionsTabPage.Location = new System.Drawing.Point(4, 26);
             this.PreviousInspectionsTabPage.Name = "PreviousInspectionsTabPage";
-            this.PreviousInspectionsTabPage.Size = new System.Drawing.Size(1176, 653);
+            this.PreviousInspectionsTabPage.Size = new System.Drawing.Size(992, 592);
             this.PreviousInspectionsTabPage.Text = "Previous Inspections";
             this.PreviousInspectionsTabPage.UseVisualStyleBackColor = true;
             // 
@@ -925,7 +925,7 @@ namespace SIR
             this.FilterOptionsPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.FilterOptionsPanel.Location = new System.Drawing.Point(0, 0);
             this.FilterOptionsPanel.Name = "FilterOptionsPanel";
-            this.FilterOptionsPanel.Size = new System.Drawing.Size(1176, 236);
+            this.FilterOptionsPanel.Size = new System.Drawing.Size(992, 236);
             // 
             // DateFromLabel
             // 
@@ -946,7 +946,7 @@ namespace SIR
             // DateFromDateTimePicker
             // 
             this.DateFromDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.DateFromDateTimePicker.Location = new System.Drawing.Point(60, 6);
+            this.DateFromDateTimePicker.Location = new System.Drawing.Point(50, 6);
             this.DateFromDateTimePicker.Name = "DateFromDateTimePicker";
             this.DateFromDateTimePicker.Size = new System.Drawing.Size(110, 20);
             this.DateFromDateTimePicker.ValueChanged += new System.EventHandler(this.DateFromDateTimePicker_ValueChanged);
@@ -954,7 +954,7 @@ namespace SIR
             // DateToDateTimePicker
             // 
             this.DateToDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.DateToDateTimePicker.Location = new System.Drawing.Point(60, 37);
+            this.DateToDateTimePicker.Location = new System.Drawing.Point(50, 37);
             this.DateToDateTimePicker.Name = "DateToDateTimePicker";
             this.DateToDateTimePicker.Size = new System.Drawing.Size(110, 20);
             this.DateToDateTimePicker.ValueChanged += new System.EventHandler(this.DateToDateTimePicker_ValueChanged);
@@ -1012,37 +1012,37 @@ namespace SIR
             this.StatCNosOfItemsTextBox.Location = new System.Drawing.Point(6, 112);
             this.StatCNosOfItemsTextBox.Name = "StatCNosOfItemsTextBox";
             this.StatCNosOfItemsTextBox.ReadOnly = true;
-            this.StatCNosOfItemsTextBox.Size = new System.Drawing.Size(218, 20);
+            this.StatCNosOfItemsTextBox.Size = new System.Drawing.Size(209, 20);
             this.StatCNosOfItemsTextBox.TabStop = false;
             this.StatCNosOfItemsTextBox.Text = "Section C: No. of Items";
             this.StatCNosOfItemsTextBox.Visible = false;
             // 
             // StatCThisMonthTextBox
             // 
-            this.StatCThisMonthTextBox.Location = new System.Drawing.Point(220, 112);
+            this.StatCThisMonthTextBox.Location = new System.Drawing.Point(211, 112);
             this.StatCThisMonthTextBox.Name = "StatCThisMonthTextBox";
             this.StatCThisMonthTextBox.ReadOnly = true;
-            this.StatCThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatCThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatCThisMonthTextBox.TabStop = false;
             this.StatCThisMonthTextBox.Text = "This Month";
             this.StatCThisMonthTextBox.Visible = false;
             // 
             // StatCPrevMonthTextBox
             // 
-            this.StatCPrevMonthTextBox.Location = new System.Drawing.Point(296, 112);
+            this.StatCPrevMonthTextBox.Location = new System.Drawing.Point(284, 112);
             this.StatCPrevMonthTextBox.Name = "StatCPrevMonthTextBox";
             this.StatCPrevMonthTextBox.ReadOnly = true;
-            this.StatCPrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatCPrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatCPrevMonthTextBox.TabStop = false;
             this.StatCPrevMonthTextBox.Text = "Prev.Month";
             this.StatCPrevMonthTextBox.Visible = false;
             // 
             // StatC3MonthTextBox
             // 
-            this.StatC3MonthTextBox.Location = new System.Drawing.Point(372, 112);
+            this.StatC3MonthTextBox.Location = new System.Drawing.Point(357, 112);
             this.StatC3MonthTextBox.Name = "StatC3MonthTextBox";
             this.StatC3MonthTextBox.ReadOnly = true;
-            this.StatC3MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatC3MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatC3MonthTextBox.TabStop = false;
             this.StatC3MonthTextBox.Text = "3-Month";
             this.StatC3MonthTextBox.Visible = false;
@@ -1058,231 +1058,231 @@ namespace SIR
             // 
             // StatCCountCriticalTextBox
             // 
-            this.StatCCountCriticalTextBox.Location = new System.Drawing.Point(94, 134);
+            this.StatCCountCriticalTextBox.Location = new System.Drawing.Point(93, 134);
             this.StatCCountCriticalTextBox.Name = "StatCCountCriticalTextBox";
             this.StatCCountCriticalTextBox.ReadOnly = true;
-            this.StatCCountCriticalTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatCCountCriticalTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatCCountCriticalTextBox.TabStop = false;
             this.StatCCountCriticalTextBox.Visible = false;
             // 
             // StatC1TextBox
             // 
-            this.StatC1TextBox.Location = new System.Drawing.Point(190, 134);
+            this.StatC1TextBox.Location = new System.Drawing.Point(182, 134);
             this.StatC1TextBox.Name = "StatC1TextBox";
             this.StatC1TextBox.ReadOnly = true;
-            this.StatC1TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatC1TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatC1TextBox.TabStop = false;
             this.StatC1TextBox.Text = "C1";
             this.StatC1TextBox.Visible = false;
             // 
             // StatC1ThisMonthTextBox
             // 
-            this.StatC1ThisMonthTextBox.Location = new System.Drawing.Point(220, 134);
+            this.StatC1ThisMonthTextBox.Location = new System.Drawing.Point(211, 134);
             this.StatC1ThisMonthTextBox.Name = "StatC1ThisMonthTextBox";
             this.StatC1ThisMonthTextBox.ReadOnly = true;
-            this.StatC1ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC1ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatC1ThisMonthTextBox.TabStop = false;
             this.StatC1ThisMonthTextBox.Visible = false;
             // 
             // StatC1PrevMonthTextBox
             // 
-            this.StatC1PrevMonthTextBox.Location = new System.Drawing.Point(296, 134);
+            this.StatC1PrevMonthTextBox.Location = new System.Drawing.Point(284, 134);
             this.StatC1PrevMonthTextBox.Name = "StatC1PrevMonthTextBox";
             this.StatC1PrevMonthTextBox.ReadOnly = true;
-            this.StatC1PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC1PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatC1PrevMonthTextBox.TabStop = false;
             this.StatC1PrevMonthTextBox.Visible = false;
             // 
             // StatC13MonthTextBox
             // 
-            this.StatC13MonthTextBox.Location = new System.Drawing.Point(372, 134);
+            this.StatC13MonthTextBox.Location = new System.Drawing.Point(357, 134);
             this.StatC13MonthTextBox.Name = "StatC13MonthTextBox";
             this.StatC13MonthTextBox.ReadOnly = true;
-            this.StatC13MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatC13MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatC13MonthTextBox.TabStop = false;
             this.StatC13MonthTextBox.Visible = false;
             // 
             // StatCCountClosedTextBox
             // 
-            this.StatCCountClosedTextBox.Location = new System.Drawing.Point(94, 154);
+            this.StatCCountClosedTextBox.Location = new System.Drawing.Point(93, 154);
             this.StatCCountClosedTextBox.Name = "StatCCountClosedTextBox";
             this.StatCCountClosedTextBox.ReadOnly = true;
-            this.StatCCountClosedTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatCCountClosedTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatCCountClosedTextBox.TabStop = false;
             this.StatCCountClosedTextBox.Visible = false;
             // 
             // StatC2TextBox
             // 
-            this.StatC2TextBox.Location = new System.Drawing.Point(190, 154);
+            this.StatC2TextBox.Location = new System.Drawing.Point(182, 154);
             this.StatC2TextBox.Name = "StatC2TextBox";
             this.StatC2TextBox.ReadOnly = true;
-            this.StatC2TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatC2TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatC2TextBox.TabStop = false;
             this.StatC2TextBox.Text = "C2";
             this.StatC2TextBox.Visible = false;
             // 
             // StatC2ThisMonthTextBox
             // 
-            this.StatC2ThisMonthTextBox.Location = new System.Drawing.Point(220, 154);
+            this.StatC2ThisMonthTextBox.Location = new System.Drawing.Point(211, 154);
             this.StatC2ThisMonthTextBox.Name = "StatC2ThisMonthTextBox";
             this.StatC2ThisMonthTextBox.ReadOnly = true;
-            this.StatC2ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC2ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatC2ThisMonthTextBox.TabStop = false;
             this.StatC2ThisMonthTextBox.Visible = false;
             // 
             // StatC2PrevMonthTextBox
             // 
-            this.StatC2PrevMonthTextBox.Location = new System.Drawing.Point(296, 154);
+            this.StatC2PrevMonthTextBox.Location = new System.Drawing.Point(284, 154);
             this.StatC2PrevMonthTextBox.Name = "StatC2PrevMonthTextBox";
             this.StatC2PrevMonthTextBox.ReadOnly = true;
-            this.StatC2PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC2PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatC2PrevMonthTextBox.TabStop = false;
             this.StatC2PrevMonthTextBox.Visible = false;
             // 
             // StatC23MonthTextBox
             // 
-            this.StatC23MonthTextBox.Location = new System.Drawing.Point(372, 154);
+            this.StatC23MonthTextBox.Location = new System.Drawing.Point(357, 154);
             this.StatC23MonthTextBox.Name = "StatC23MonthTextBox";
             this.StatC23MonthTextBox.ReadOnly = true;
-            this.StatC23MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatC23MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatC23MonthTextBox.TabStop = false;
             this.StatC23MonthTextBox.Visible = false;
             // 
             // StatCCountPendingTextBox
             // 
-            this.StatCCountPendingTextBox.Location = new System.Drawing.Point(94, 174);
+            this.StatCCountPendingTextBox.Location = new System.Drawing.Point(93, 174);
             this.StatCCountPendingTextBox.Name = "StatCCountPendingTextBox";
             this.StatCCountPendingTextBox.ReadOnly = true;
-            this.StatCCountPendingTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatCCountPendingTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatCCountPendingTextBox.TabStop = false;
             this.StatCCountPendingTextBox.Visible = false;
             // 
             // StatC3TextBox
             // 
-            this.StatC3TextBox.Location = new System.Drawing.Point(190, 174);
+            this.StatC3TextBox.Location = new System.Drawing.Point(182, 174);
             this.StatC3TextBox.Name = "StatC3TextBox";
             this.StatC3TextBox.ReadOnly = true;
-            this.StatC3TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatC3TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatC3TextBox.TabStop = false;
             this.StatC3TextBox.Text = "C3";
             this.StatC3TextBox.Visible = false;
             // 
             // StatC3ThisMonthTextBox
             // 
-            this.StatC3ThisMonthTextBox.Location = new System.Drawing.Point(220, 174);
+            this.StatC3ThisMonthTextBox.Location = new System.Drawing.Point(211, 174);
             this.StatC3ThisMonthTextBox.Name = "StatC3ThisMonthTextBox";
             this.StatC3ThisMonthTextBox.ReadOnly = true;
-            this.StatC3ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC3ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatC3ThisMonthTextBox.TabStop = false;
             this.StatC3ThisMonthTextBox.Visible = false;
             // 
             // StatC3PrevMonthTextBox
             // 
-            this.StatC3PrevMonthTextBox.Location = new System.Drawing.Point(296, 174);
+            this.StatC3PrevMonthTextBox.Location = new System.Drawing.Point(284, 174);
             this.StatC3PrevMonthTextBox.Name = "StatC3PrevMonthTextBox";
             this.StatC3PrevMonthTextBox.ReadOnly = true;
-            this.StatC3PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC3PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatC3PrevMonthTextBox.TabStop = false;
             this.StatC3PrevMonthTextBox.Visible = false;
             // 
             // StatC33MonthTextBox
             // 
-            this.StatC33MonthTextBox.Location = new System.Drawing.Point(372, 174);
+            this.StatC33MonthTextBox.Location = new System.Drawing.Point(357, 174);
             this.StatC33MonthTextBox.Name = "StatC33MonthTextBox";
             this.StatC33MonthTextBox.ReadOnly = true;
-            this.StatC33MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatC33MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatC33MonthTextBox.TabStop = false;
             this.StatC33MonthTextBox.Visible = false;
             // 
             // StatCCountObsoleteTextBox
             // 
-            this.StatCCountObsoleteTextBox.Location = new System.Drawing.Point(94, 194);
+            this.StatCCountObsoleteTextBox.Location = new System.Drawing.Point(93, 194);
             this.StatCCountObsoleteTextBox.Name = "StatCCountObsoleteTextBox";
             this.StatCCountObsoleteTextBox.ReadOnly = true;
-            this.StatCCountObsoleteTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatCCountObsoleteTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatCCountObsoleteTextBox.TabStop = false;
             this.StatCCountObsoleteTextBox.Visible = false;
             // 
             // StatC4TextBox
             // 
-            this.StatC4TextBox.Location = new System.Drawing.Point(190, 194);
+            this.StatC4TextBox.Location = new System.Drawing.Point(182, 194);
             this.StatC4TextBox.Name = "StatC4TextBox";
             this.StatC4TextBox.ReadOnly = true;
-            this.StatC4TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatC4TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatC4TextBox.TabStop = false;
             this.StatC4TextBox.Text = "C4";
             this.StatC4TextBox.Visible = false;
             // 
             // StatC4ThisMonthTextBox
             // 
-            this.StatC4ThisMonthTextBox.Location = new System.Drawing.Point(220, 194);
+            this.StatC4ThisMonthTextBox.Location = new System.Drawing.Point(211, 194);
             this.StatC4ThisMonthTextBox.Name = "StatC4ThisMonthTextBox";
             this.StatC4ThisMonthTextBox.ReadOnly = true;
-            this.StatC4ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC4ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatC4ThisMonthTextBox.TabStop = false;
             this.StatC4ThisMonthTextBox.Visible = false;
             // 
             // StatC4PrevMonthTextBox
             // 
-            this.StatC4PrevMonthTextBox.Location = new System.Drawing.Point(296, 194);
+            this.StatC4PrevMonthTextBox.Location = new System.Drawing.Point(284, 194);
             this.StatC4PrevMonthTextBox.Name = "StatC4PrevMonthTextBox";
             this.StatC4PrevMonthTextBox.ReadOnly = true;
-            this.StatC4PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatC4PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatC4PrevMonthTextBox.TabStop = false;
             this.StatC4PrevMonthTextBox.Visible = false;
             // 
             // StatC43MonthTextBox
             // 
-            this.StatC43MonthTextBox.Location = new System.Drawing.Point(372, 194);
+            this.StatC43MonthTextBox.Location = new System.Drawing.Point(357, 194);
             this.StatC43MonthTextBox.Name = "StatC43MonthTextBox";
             this.StatC43MonthTextBox.ReadOnly = true;
-            this.StatC43MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatC43MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatC43MonthTextBox.TabStop = false;
             this.StatC43MonthTextBox.Visible = false;
             // 
             // StatANosOfItemsTextBox
             // 
-            this.StatANosOfItemsTextBox.Location = new System.Drawing.Point(446, 112);
+            this.StatANosOfItemsTextBox.Location = new System.Drawing.Point(425, 112);
             this.StatANosOfItemsTextBox.Name = "StatANosOfItemsTextBox";
             this.StatANosOfItemsTextBox.ReadOnly = true;
-            this.StatANosOfItemsTextBox.Size = new System.Drawing.Size(218, 20);
+            this.StatANosOfItemsTextBox.Size = new System.Drawing.Size(209, 20);
             this.StatANosOfItemsTextBox.TabStop = false;
             this.StatANosOfItemsTextBox.Text = "Section A: No. of Items";
             this.StatANosOfItemsTextBox.Visible = false;
             // 
             // StatAThisMonthTextBox
             // 
-            this.StatAThisMonthTextBox.Location = new System.Drawing.Point(660, 112);
+            this.StatAThisMonthTextBox.Location = new System.Drawing.Point(630, 112);
             this.StatAThisMonthTextBox.Name = "StatAThisMonthTextBox";
             this.StatAThisMonthTextBox.ReadOnly = true;
-            this.StatAThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatAThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatAThisMonthTextBox.TabStop = false;
             this.StatAThisMonthTextBox.Text = "This Month";
             this.StatAThisMonthTextBox.Visible = false;
             // 
             // StatAPrevMonthTextBox
             // 
-            this.StatAPrevMonthTextBox.Location = new System.Drawing.Point(736, 112);
+            this.StatAPrevMonthTextBox.Location = new System.Drawing.Point(703, 112);
             this.StatAPrevMonthTextBox.Name = "StatAPrevMonthTextBox";
             this.StatAPrevMonthTextBox.ReadOnly = true;
-            this.StatAPrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatAPrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatAPrevMonthTextBox.TabStop = false;
             this.StatAPrevMonthTextBox.Text = "Prev.Month";
             this.StatAPrevMonthTextBox.Visible = false;
             // 
             // StatA3MonthTextBox
             // 
-            this.StatA3MonthTextBox.Location = new System.Drawing.Point(812, 112);
+            this.StatA3MonthTextBox.Location = new System.Drawing.Point(777, 112);
             this.StatA3MonthTextBox.Name = "StatA3MonthTextBox";
             this.StatA3MonthTextBox.ReadOnly = true;
-            this.StatA3MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatA3MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatA3MonthTextBox.TabStop = false;
             this.StatA3MonthTextBox.Text = "3-Month";
             this.StatA3MonthTextBox.Visible = false;
             // 
             // StatACountRaisedTextBox
             // 
-            this.StatACountRaisedTextBox.Location = new System.Drawing.Point(446, 134);
+            this.StatACountRaisedTextBox.Location = new System.Drawing.Point(425, 134);
             this.StatACountRaisedTextBox.Name = "StatACountRaisedTextBox";
             this.StatACountRaisedTextBox.ReadOnly = true;
             this.StatACountRaisedTextBox.Size = new System.Drawing.Size(88, 20);
@@ -1291,185 +1291,185 @@ namespace SIR
             // 
             // StatACountCriticalTextBox
             // 
-            this.StatACountCriticalTextBox.Location = new System.Drawing.Point(534, 134);
+            this.StatACountCriticalTextBox.Location = new System.Drawing.Point(513, 134);
             this.StatACountCriticalTextBox.Name = "StatACountCriticalTextBox";
             this.StatACountCriticalTextBox.ReadOnly = true;
-            this.StatACountCriticalTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatACountCriticalTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatACountCriticalTextBox.TabStop = false;
             this.StatACountCriticalTextBox.Visible = false;
             // 
             // StatA1TextBox
             // 
-            this.StatA1TextBox.Location = new System.Drawing.Point(630, 134);
+            this.StatA1TextBox.Location = new System.Drawing.Point(601, 134);
             this.StatA1TextBox.Name = "StatA1TextBox";
             this.StatA1TextBox.ReadOnly = true;
-            this.StatA1TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatA1TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatA1TextBox.TabStop = false;
             this.StatA1TextBox.Text = "A1";
             this.StatA1TextBox.Visible = false;
             // 
             // StatA1ThisMonthTextBox
             // 
-            this.StatA1ThisMonthTextBox.Location = new System.Drawing.Point(660, 134);
+            this.StatA1ThisMonthTextBox.Location = new System.Drawing.Point(630, 134);
             this.StatA1ThisMonthTextBox.Name = "StatA1ThisMonthTextBox";
             this.StatA1ThisMonthTextBox.ReadOnly = true;
-            this.StatA1ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA1ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatA1ThisMonthTextBox.TabStop = false;
             this.StatA1ThisMonthTextBox.Visible = false;
             // 
             // StatA1PrevMonthTextBox
             // 
-            this.StatA1PrevMonthTextBox.Location = new System.Drawing.Point(736, 134);
+            this.StatA1PrevMonthTextBox.Location = new System.Drawing.Point(703, 134);
             this.StatA1PrevMonthTextBox.Name = "StatA1PrevMonthTextBox";
             this.StatA1PrevMonthTextBox.ReadOnly = true;
-            this.StatA1PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA1PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatA1PrevMonthTextBox.TabStop = false;
             this.StatA1PrevMonthTextBox.Visible = false;
             // 
             // StatA13MonthTextBox
             // 
-            this.StatA13MonthTextBox.Location = new System.Drawing.Point(812, 134);
+            this.StatA13MonthTextBox.Location = new System.Drawing.Point(777, 134);
             this.StatA13MonthTextBox.Name = "StatA13MonthTextBox";
             this.StatA13MonthTextBox.ReadOnly = true;
-            this.StatA13MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatA13MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatA13MonthTextBox.TabStop = false;
             this.StatA13MonthTextBox.Visible = false;
             // 
             // StatACountClosedTextBox
             // 
-            this.StatACountClosedTextBox.Location = new System.Drawing.Point(534, 154);
+            this.StatACountClosedTextBox.Location = new System.Drawing.Point(513, 154);
             this.StatACountClosedTextBox.Name = "StatACountClosedTextBox";
             this.StatACountClosedTextBox.ReadOnly = true;
-            this.StatACountClosedTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatACountClosedTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatACountClosedTextBox.TabStop = false;
             this.StatACountClosedTextBox.Visible = false;
             // 
             // StatA2TextBox
             // 
-            this.StatA2TextBox.Location = new System.Drawing.Point(630, 154);
+            this.StatA2TextBox.Location = new System.Drawing.Point(601, 154);
             this.StatA2TextBox.Name = "StatA2TextBox";
             this.StatA2TextBox.ReadOnly = true;
-            this.StatA2TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatA2TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatA2TextBox.TabStop = false;
             this.StatA2TextBox.Text = "A2";
             this.StatA2TextBox.Visible = false;
             // 
             // StatA2ThisMonthTextBox
             // 
-            this.StatA2ThisMonthTextBox.Location = new System.Drawing.Point(660, 154);
+            this.StatA2ThisMonthTextBox.Location = new System.Drawing.Point(630, 154);
             this.StatA2ThisMonthTextBox.Name = "StatA2ThisMonthTextBox";
             this.StatA2ThisMonthTextBox.ReadOnly = true;
-            this.StatA2ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA2ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatA2ThisMonthTextBox.TabStop = false;
             this.StatA2ThisMonthTextBox.Visible = false;
             // 
             // StatA2PrevMonthTextBox
             // 
-            this.StatA2PrevMonthTextBox.Location = new System.Drawing.Point(736, 154);
+            this.StatA2PrevMonthTextBox.Location = new System.Drawing.Point(703, 154);
             this.StatA2PrevMonthTextBox.Name = "StatA2PrevMonthTextBox";
             this.StatA2PrevMonthTextBox.ReadOnly = true;
-            this.StatA2PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA2PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatA2PrevMonthTextBox.TabStop = false;
             this.StatA2PrevMonthTextBox.Visible = false;
             // 
             // StatA23MonthTextBox
             // 
-            this.StatA23MonthTextBox.Location = new System.Drawing.Point(812, 154);
+            this.StatA23MonthTextBox.Location = new System.Drawing.Point(777, 154);
             this.StatA23MonthTextBox.Name = "StatA23MonthTextBox";
             this.StatA23MonthTextBox.ReadOnly = true;
-            this.StatA23MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatA23MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatA23MonthTextBox.TabStop = false;
             this.StatA23MonthTextBox.Visible = false;
             // 
             // StatACountPendingTextBox
             // 
-            this.StatACountPendingTextBox.Location = new System.Drawing.Point(534, 174);
+            this.StatACountPendingTextBox.Location = new System.Drawing.Point(513, 174);
             this.StatACountPendingTextBox.Name = "StatACountPendingTextBox";
             this.StatACountPendingTextBox.ReadOnly = true;
-            this.StatACountPendingTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatACountPendingTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatACountPendingTextBox.TabStop = false;
             this.StatACountPendingTextBox.Visible = false;
             // 
             // StatA3TextBox
             // 
-            this.StatA3TextBox.Location = new System.Drawing.Point(630, 174);
+            this.StatA3TextBox.Location = new System.Drawing.Point(601, 174);
             this.StatA3TextBox.Name = "StatA3TextBox";
             this.StatA3TextBox.ReadOnly = true;
-            this.StatA3TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatA3TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatA3TextBox.TabStop = false;
             this.StatA3TextBox.Text = "A3";
             this.StatA3TextBox.Visible = false;
             // 
             // StatA3ThisMonthTextBox
             // 
-            this.StatA3ThisMonthTextBox.Location = new System.Drawing.Point(660, 174);
+            this.StatA3ThisMonthTextBox.Location = new System.Drawing.Point(630, 174);
             this.StatA3ThisMonthTextBox.Name = "StatA3ThisMonthTextBox";
             this.StatA3ThisMonthTextBox.ReadOnly = true;
-            this.StatA3ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA3ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatA3ThisMonthTextBox.TabStop = false;
             this.StatA3ThisMonthTextBox.Visible = false;
             // 
             // StatA3PrevMonthTextBox
             // 
-            this.StatA3PrevMonthTextBox.Location = new System.Drawing.Point(736, 174);
+            this.StatA3PrevMonthTextBox.Location = new System.Drawing.Point(703, 174);
             this.StatA3PrevMonthTextBox.Name = "StatA3PrevMonthTextBox";
             this.StatA3PrevMonthTextBox.ReadOnly = true;
-            this.StatA3PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA3PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatA3PrevMonthTextBox.TabStop = false;
             this.StatA3PrevMonthTextBox.Visible = false;
             // 
             // StatA33MonthTextBox
             // 
-            this.StatA33MonthTextBox.Location = new System.Drawing.Point(812, 174);
+            this.StatA33MonthTextBox.Location = new System.Drawing.Point(777, 174);
             this.StatA33MonthTextBox.Name = "StatA33MonthTextBox";
             this.StatA33MonthTextBox.ReadOnly = true;
-            this.StatA33MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatA33MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatA33MonthTextBox.TabStop = false;
             this.StatA33MonthTextBox.Visible = false;
             // 
             // StatACountObsoleteTextBox
             // 
-            this.StatACountObsoleteTextBox.Location = new System.Drawing.Point(534, 194);
+            this.StatACountObsoleteTextBox.Location = new System.Drawing.Point(513, 194);
             this.StatACountObsoleteTextBox.Name = "StatACountObsoleteTextBox";
             this.StatACountObsoleteTextBox.ReadOnly = true;
-            this.StatACountObsoleteTextBox.Size = new System.Drawing.Size(96, 20);
+            this.StatACountObsoleteTextBox.Size = new System.Drawing.Size(88, 20);
             this.StatACountObsoleteTextBox.TabStop = false;
             this.StatACountObsoleteTextBox.Visible = false;
             // 
             // StatA4TextBox
             // 
-            this.StatA4TextBox.Location = new System.Drawing.Point(630, 194);
+            this.StatA4TextBox.Location = new System.Drawing.Point(601, 194);
             this.StatA4TextBox.Name = "StatA4TextBox";
             this.StatA4TextBox.ReadOnly = true;
-            this.StatA4TextBox.Size = new System.Drawing.Size(30, 20);
+            this.StatA4TextBox.Size = new System.Drawing.Size(29, 20);
             this.StatA4TextBox.TabStop = false;
             this.StatA4TextBox.Text = "A4";
             this.StatA4TextBox.Visible = false;
             // 
             // StatA4ThisMonthTextBox
             // 
-            this.StatA4ThisMonthTextBox.Location = new System.Drawing.Point(660, 194);
+            this.StatA4ThisMonthTextBox.Location = new System.Drawing.Point(630, 194);
             this.StatA4ThisMonthTextBox.Name = "StatA4ThisMonthTextBox";
             this.StatA4ThisMonthTextBox.ReadOnly = true;
-            this.StatA4ThisMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA4ThisMonthTextBox.Size = new System.Drawing.Size(73, 20);
             this.StatA4ThisMonthTextBox.TabStop = false;
             this.StatA4ThisMonthTextBox.Visible = false;
             // 
             // StatA4PrevMonthTextBox
             // 
-            this.StatA4PrevMonthTextBox.Location = new System.Drawing.Point(736, 194);
+            this.StatA4PrevMonthTextBox.Location = new System.Drawing.Point(703, 194);
             this.StatA4PrevMonthTextBox.Name = "StatA4PrevMonthTextBox";
             this.StatA4PrevMonthTextBox.ReadOnly = true;
-            this.StatA4PrevMonthTextBox.Size = new System.Drawing.Size(76, 20);
+            this.StatA4PrevMonthTextBox.Size = new System.Drawing.Size(74, 20);
             this.StatA4PrevMonthTextBox.TabStop = false;
             this.StatA4PrevMonthTextBox.Visible = false;
             // 
             // StatA43MonthTextBox
             // 
-            this.StatA43MonthTextBox.Location = new System.Drawing.Point(812, 194);
+            this.StatA43MonthTextBox.Location = new System.Drawing.Point(777, 194);
             this.StatA43MonthTextBox.Name = "StatA43MonthTextBox";
             this.StatA43MonthTextBox.ReadOnly = true;
-            this.StatA43MonthTextBox.Size = new System.Drawing.Size(64, 20);
+            this.StatA43MonthTextBox.Size = new System.Drawing.Size(59, 20);
             this.StatA43MonthTextBox.TabStop = false;
             this.StatA43MonthTextBox.Visible = false;
             // 
@@ -1480,7 +1480,7 @@ namespace SIR
             this.PreviousInspectionsPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.PreviousInspectionsPanel.Location = new System.Drawing.Point(0, 236);
             this.PreviousInspectionsPanel.Name = "PreviousInspectionsPanel";
-            this.PreviousInspectionsPanel.Size = new System.Drawing.Size(1176, 417);
+            this.PreviousInspectionsPanel.Size = new System.Drawing.Size(992, 356);
             // 
             // PreviousInspectionsDataGrid
             // 
@@ -1509,7 +1509,7 @@ namespace SIR
             this.PreviousInspectionsDataGrid.ReadOnly = true;
             this.PreviousInspectionsDataGrid.RowHeadersWidth = 25;
             this.PreviousInspectionsDataGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.PreviousInspectionsDataGrid.Size = new System.Drawing.Size(1176, 417);
+            this.PreviousInspectionsDataGrid.Size = new System.Drawing.Size(992, 356);
             this.PreviousInspectionsDataGrid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.PreviousInspectionsDataGrid_CellClick);
             this.PreviousInspectionsDataGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.PreviousInspectionsDataGrid_CellDoubleClick);
             this.PreviousInspectionsDataGrid.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.PreviousInspectionsDataGrid_CellMouseDown);
@@ -1629,7 +1629,7 @@ namespace SIR
             this.LargePhotoPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.LargePhotoPanel.Controls.Add(this.LargePhotoCloseButton);
             this.LargePhotoPanel.Controls.Add(this.LargePhotoImage);
-            this.LargePhotoPanel.Location = new System.Drawing.Point(392, 230);
+            this.LargePhotoPanel.Location = new System.Drawing.Point(300, 200);
             this.LargePhotoPanel.Name = "LargePhotoPanel";
             this.LargePhotoPanel.Size = new System.Drawing.Size(400, 300);
             this.LargePhotoPanel.Visible = false;
@@ -1656,7 +1656,7 @@ namespace SIR
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1184, 761);
+            this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Controls.Add(this.LargePhotoPanel);
             this.Controls.Add(this.WorkingDateCalendar);
             this.Controls.Add(this.InspectionTabControl);
