@@ -435,7 +435,7 @@ namespace SIR
                                 }
                                 else
                                 {
-                                    MessageBox.Show(Utils.AppMessage("21"), Utils.AppMessage("RAM"));
+                                    MessageBox.Show(Utils.AppMessage("21"), Utils.AppMessage("SIR"));
                                     activationStatusLabelParams = new string[] { "Status: Deactivated<parameter>. Click to start activation process", "204a", "" };
                                     SetActivationStatusLabel(null, null, null);
                                     applicationActivated = false;
