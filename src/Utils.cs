@@ -545,7 +545,7 @@ namespace SIR
                 if (wn > 51)
                 {
                     int dif = 0;
-                    while (dt.AddDays(dif).DayOfWeek != ci.DateTimeFormat.FirstDayOfWeek)
+                    while (dt.AddDays(dif).DayOfWeek != firstDayOfWeek)
                         dif--;
                     rc = dt.AddDays(dif).Year * 100;
                 }
