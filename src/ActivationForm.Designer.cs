@@ -109,7 +109,7 @@ namespace SIR
             this.TrialLabel.Location = new System.Drawing.Point(12, 139);
             this.TrialLabel.Name = "TrialLabel";
             this.TrialLabel.TabIndex = 8;
-            this.TrialLabel.Text = "Leave the user name empty for the 30-day trial.";
+            this.TrialLabel.Text = "Leave the user name empty for a trial activation.";
             // 
             // ActivationOKButton
             // 

@@ -30,7 +30,7 @@ namespace SIR
             DeactivationCodeLabel.Text = Utils.AppLabel("Deactivation Code", "191a");
             ActivationCodeLabel.Text = Utils.AppLabel("Activation Code", "191b");
             UserNameLabel.Text = Utils.AppLabel("User Name", "191c");
-            TrialLabel.Text = Utils.AppLabel("Leave the user name empty for the 30-day trial.", "191d");
+            TrialLabel.Text = Utils.AppLabel("Leave the user name empty for a trial activation.", "191d");
             ActivationOKButton.Text = Utils.AppLabel("OK", "232");
             ActivationCancelButton.Text = Utils.AppLabel("Cancel", "228");
             Utils.SetFont(this);
