@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR
 {

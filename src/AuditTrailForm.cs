@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using SIRTypes;
+using static SIR.SIRTypes;
 
 namespace SIR
 {

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 using System.Drawing;
-using AutoCompleteComboBox;
-using InputSimulatorEx;
 using System.Drawing.Printing;
 using Microsoft.Win32;
 using RichTextBoxExtended;

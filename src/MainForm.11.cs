@@ -1,6 +1,3 @@
-using InputSimulatorEx;
-using InputSimulatorEx.Native;
-using MyCalendar;
 using RichTextBoxExtended;
 using System;
 using System.Collections.Generic;

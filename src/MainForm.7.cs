@@ -1,4 +1,3 @@
-using SIRTools_Common;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

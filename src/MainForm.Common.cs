@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using SIR.Properties;
 using static SIR.SIRTypes;
 using WindowsInput;
-using WindowsInput.Native;
 using System.Security.Principal;
 
 

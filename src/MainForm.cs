@@ -13,7 +13,6 @@ using System.Web;
 using System.Net.Mail;
 using System.Net.Sockets;
 using WindowsInput;
-using WindowsInput.Native;
 using RichTextBoxExtended;
 
 namespace SIR
