@@ -17,12 +17,12 @@ namespace SIR
 
         private void SetLabels()
         {
-            Text = Utils.AppLabel("Insert Language", "174");
-            LanguageInsertAbbreviationLabel.Text = Utils.AppLabel("Code", "175");
-            LanguageInsertNameLabel.Text = Utils.AppLabel("Name", "176");
-            LanguageInsertFlagFileLabel.Text = Utils.AppLabel("Flag File", "177");
-            LanguageInsertLabelsLabel.Text = Utils.AppLabel("Labels File (optional)", "178");
-            LanguageInsertOKButton.Text = Utils.AppLabel("OK", "179");
+            Text = Utils.AppLabel("Insert Language", "186");
+            LanguageInsertAbbreviationLabel.Text = Utils.AppLabel("Code", "186a");
+            LanguageInsertNameLabel.Text = Utils.AppLabel("Name", "186b");
+            LanguageInsertFlagFileLabel.Text = Utils.AppLabel("Flag File", "186c");
+            LanguageInsertLabelsLabel.Text = Utils.AppLabel("Labels File (optional)", "186d");
+            LanguageInsertOKButton.Text = Utils.AppLabel("OK", "232");
             LanguageInsertCancelButton.Text = Utils.AppLabel("Cancel", "228");
         }
 
