@@ -638,10 +638,10 @@ namespace SIR
 						// deleted.
 						excelWorkBook.Close(0,System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 						AddFileToZip(zipFileName,Utils.TempFileName("References.xlsx"), CompressionOption.Normal);
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
+						if (System.Runtime.InteropServices.Marshal.IsComObject(excelWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
 						excelApp.Application.Quit();
 						excelApp.Quit();
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+						if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
 						File.Delete(Utils.TempFileName("References.xlsx"));
 						Cursor.Current = Cursors.Default;
 						MessageBox.Show(
@@ -654,10 +654,10 @@ namespace SIR
 					{
 						// Excel runs out of process. It has to be quit and released here too, or
 						// it keeps running after a failed export.
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
+						if (System.Runtime.InteropServices.Marshal.IsComObject(excelWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
 						excelApp.Application.Quit();
 						excelApp.Quit();
-						System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+						if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
 						Cursor.Current = Cursors.Default;
 						MessageBox.Show(
 							Utils.AppMessage("138"),
@@ -693,7 +693,7 @@ namespace SIR
 			{
 				string filePath = 
 					Path.GetFullPath(Path.Combine(tempDir, part.Uri.OriginalString.TrimStart('/')));
-				string dirPath = filePath.Remove(filePath.LastIndexOf('\\'));
+				string dirPath = Path.GetDirectoryName(filePath);
 
 				if (!Directory.Exists(dirPath))
 				{
@@ -789,13 +789,13 @@ namespace SIR
 								// 	Update the grid
 								if (!referenceCodeFound)
 								{
-									// A code not found in the grid goes into the new-row slot.
+									// A code not found in the grid goes into a row added to the grid.
 									// Ending the edit fires CellValueChanged as if the user had
 									// typed it, and that inserts the row and fills its Id and
 									// LastModified. It must run before Description is set, because
 									// a row without LastModified only accepts an edit of the code
 									// column.
-									dgRow = ReferencesDataGrid.NewRowIndex;
+									dgRow = ReferencesDataGrid.Rows.Add();
 									ReferencesDataGrid.CurrentCell = ReferencesDataGrid.Rows[dgRow].Cells["ReferenceCode"];
 									ReferencesDataGrid.Rows[dgRow].Cells["ReferenceCode"].Value = 
 										excelApp.Cells[excelRow,2].Value2.ToString();
@@ -853,10 +853,10 @@ namespace SIR
 						finally
 						{
 							excelWorkBook.Close(0,System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-							System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
+							if (System.Runtime.InteropServices.Marshal.IsComObject(excelWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
 							excelApp.Application.Quit();
 							excelApp.Quit();
-							System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+							if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
 						}
 					}
 					catch (System.Exception)

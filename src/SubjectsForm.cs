@@ -1,4 +1,4 @@
-using SIRTypes;
+using static SIR.SIRTypes;
 using System;using System.Linq;using System.Collections;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -445,8 +445,7 @@ namespace SIR
                 try
                 {
                     ExcelApp xlApp = null;
-                    xlApp = (ExcelApp)Activator.CreateInstance(
-                    Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    xlApp = new ExcelApp();
                     bool displayAlerts = xlApp.DisplayAlerts;
                     var xlWorkBook = xlApp.Workbooks.Add(Type.Missing);
                     try
@@ -474,10 +473,10 @@ namespace SIR
                     catch
                     {
                         xlWorkBook.Close(0, Type.Missing, Type.Missing);
-                        Marshal.ReleaseComObject(xlWorkBook);
+                        if (Marshal.IsComObject(xlWorkBook)) Marshal.ReleaseComObject(xlWorkBook);
                         xlApp.Application.Quit();
                         xlApp.Quit();
-                        Marshal.ReleaseComObject(xlApp);
+                        if (Marshal.IsComObject(xlApp)) Marshal.ReleaseComObject(xlApp);
                         Cursor.Current = Cursors.Default;
                     }
 
@@ -525,8 +524,7 @@ namespace SIR
                     try
                     {
                         ExcelApp xlApp = null;
-                        xlApp = (ExcelApp)Activator.CreateInstance(
-                        Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                        xlApp = new ExcelApp();
                         bool displayAlerts = xlApp.DisplayAlerts;
                         var xlWorkBook = xlApp.Workbooks.Open(openFileDialog1.FileName);
                         try
@@ -537,14 +535,14 @@ namespace SIR
                             // read from row 2 down to the first empty cell.
                             while ((xlApp.Cells[i, 1].Value2) != null)
                             {
-                                // Each value goes into the grid's new row and is committed. This
+                                // Each value goes into a row added to the grid and is committed. This
                                 // raises CellValueChanged, so imported names get the same
                                 // duplicate check and database insert as typed ones.
                                 if (SubjectsDataGrid.NewRowIndex == -1)
                                 {
                                     SubjectsDataGrid.Rows.Add();
                                 }
-                                SubjectsDataGrid.CurrentCell = SubjectsDataGrid.Rows[SubjectsDataGrid.NewRowIndex].Cells["Name"];
+                                SubjectsDataGrid.CurrentCell = SubjectsDataGrid.Rows[SubjectsDataGrid.Rows.Add()].Cells["Name"];
                                 SubjectsDataGrid.CurrentCell.Value = (xlApp.Cells[i, 1].Value2).ToString();
                                 SubjectsDataGrid.NotifyCurrentCellDirty(true);
                                 SubjectsDataGrid.EndEdit();
@@ -560,10 +558,10 @@ namespace SIR
                             // Runs after success or failure: the workbook is closed without
                             // saving, Excel quits, and the COM references are released.
                             xlWorkBook.Close(0, Type.Missing, Type.Missing);
-                            Marshal.ReleaseComObject(xlWorkBook);
+                            if (Marshal.IsComObject(xlWorkBook)) Marshal.ReleaseComObject(xlWorkBook);
                             xlApp.Application.Quit();
                             xlApp.Quit();
-                            Marshal.ReleaseComObject(xlApp);
+                            if (Marshal.IsComObject(xlApp)) Marshal.ReleaseComObject(xlApp);
                         }
                     }
 

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SIR.Tests
+{
+    public class ReferencesFormTests
+    {
+        private static ReferencesForm OpenForm()
+        {
+            ReferencesForm form = new ReferencesForm();
+            form.Show();
+            return form;
+        }
+
+        private static int AddReference(string code, string description)
+        {
+            int id, lastModified;
+            Assert.Equal(SIRTypes.RecordUpdateStateType.Successful, DBHandler.insertReference(code, description, out id, out lastModified));
+            return id;
+        }
+
+        [Fact]
+        public void A_reference_with_an_attached_file_goes_through_a_zip_into_a_fresh_file()
+        {
+            string dir = Path.GetDirectoryName(TestFile.NewFile());
+            int id = AddReference("R1", "Guard rails");
+            string attachment = Path.Combine(dir, "guard.txt");
+            File.WriteAllText(attachment, "rails at 1 m");
+            string zip = Path.Combine(dir, "References.zip");
+
+            using (ReferencesForm form = OpenForm())
+            using (ModalDialogs dialogs = new ModalDialogs(attachment, zip))
+            {
+                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "ReferencesDataGrid");
+                ModalDialogs.Call(form, "ReferenceDataGrid_CellMouseMove", grid,
+                    new DataGridViewCellMouseEventArgs(2, 0, 1, 1, new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0)));
+                ModalDialogs.Call(form, "FileAttachButton_ButtonClick", ModalDialogs.Field<Button>(form, "FileAttachButton"), EventArgs.Empty);
+                Assert.Equal("guard.txt", grid[2, 0].Value);
+                Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(DBHandler.getReferenceAttachedFile(id).FileObject));
+
+                ModalDialogs.Call(form, "ExportButton_Click", form, EventArgs.Empty);
+                Assert.Equal(new[] { "Message [137]" }, dialogs.Messages);
+            }
+
+            TestFile.NewFile();
+            using (ReferencesForm form = OpenForm())
+            using (ModalDialogs dialogs = new ModalDialogs(zip))
+            {
+                ModalDialogs.Call(form, "ImportButton_Click", form, EventArgs.Empty);
+                Assert.Equal(new[] { "Message [140]" }, dialogs.Messages);
+            }
+            SIRTypes.ReferenceType imported = DBHandler.readReferences().Single();
+            Assert.Equal("R1", imported.ReferenceCode);
+            Assert.Equal("Guard rails", imported.Description);
+            SIRTypes.AttachedFileType file = DBHandler.getReferenceAttachedFile(imported.Id);
+            Assert.Equal("guard.txt", file.FileName);
+            Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(file.FileObject));
+        }
+
+        [Fact]
+        public void Edits_that_would_break_the_list_are_refused()
+        {
+            TestFile.NewFile();
+            int used = AddReference("R1", "Guard rails");
+            AddReference("R2", "Toe boards");
+            int subjectId, lastModified, linkId;
+            DBHandler.insertSubject("Scaffolding", out subjectId, out lastModified);
+            SIRTypes.InspectionType inspection = new SIRTypes.InspectionType(0, 20240601, 1, 202406, "2024060101",
+                SIRTypes.PeriodicityType.Daily, subjectId, "finding", 1, 1, false, SIRTypes.StatusType.Completed, "", 0, null, null);
+            Assert.Equal(SIRTypes.RecordUpdateStateType.Successful, DBHandler.insertInspection(ref inspection));
+            Assert.Equal(SIRTypes.RecordUpdateStateType.Successful, DBHandler.insertInspectionReference(inspection.Id, used, out linkId, out lastModified));
+
+            using (ReferencesForm form = OpenForm())
+            using (ModalDialogs dialogs = new ModalDialogs())
+            {
+                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "ReferencesDataGrid");
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells["Id"].Value, used)).Index;
+                int other = 1 - row;
+
+                // Another reference's code is refused and the code put back.
+                ModalDialogs.Call(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
+                grid[0, other].Value = "R1";
+                Assert.Equal("R2", grid[0, other].Value);
+
+                // A new row with an empty code is not stored.
+                int added = grid.Rows.Add();
+                grid[0, added].Value = "";
+                Assert.Null(grid.Rows[added].Cells["Id"].Value);
+
+                // A reference that an inspection uses is not deleted.
+                DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(grid.Rows[row]);
+                ModalDialogs.Call(form, "DataGridView_UserDeletingRow", grid, deleting);
+                Assert.True(deleting.Cancel);
+
+                Assert.Equal(new[] { "Message [38]", "Message [72a]", "Message [37]" }, dialogs.Messages);
+            }
+            Assert.Equal(new[] { "R1", "R2" }, DBHandler.readReferences().Select(r => r.ReferenceCode).OrderBy(c => c));
+        }
+    }
+}
