@@ -1,9 +1,16 @@
 // Stands in for the Excel object model (Microsoft.Office.Interop.Excel, Excel driven through COM):
 // the members ReferencesForm and SubjectsForm call. Excel cannot run here, so each workbook's cells
-// are kept in a ClosedXML workbook, which reads and writes the .xlsx files.
+// are kept in a ClosedXML workbook, which reads and writes the .xlsx files; the report's PDF is
+// drawn from the same cells and pictures with PdfSharpCore.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using ClosedXML.Excel;
+using ClosedXML.Excel.Drawings;
+using Microsoft.Office.Core;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -12,11 +19,19 @@ namespace Microsoft.Office.Interop.Excel
         xlNoChange = 1,
     }
 
-    /// <summary>
-    /// Only the type is named, by Borders.cs in src.
-    /// </summary>
     public enum XlBordersIndex
     {
+        xlEdgeLeft = 7,
+        xlEdgeTop = 8,
+        xlEdgeBottom = 9,
+        xlEdgeRight = 10,
+        xlInsideVertical = 11,
+        xlInsideHorizontal = 12,
+    }
+
+    public enum XlFixedFormatType
+    {
+        xlTypePDF = 0,
     }
 
     /// <summary>
@@ -144,6 +159,70 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
+        /// Draws each sheet's used cells (text, bold, borders) and pictures on A4 landscape pages,
+        /// scaled down to the page width when wider.
+        /// </summary>
+        public void ExportAsFixedFormat(XlFixedFormatType Type, object Filename)
+        {
+            const double margin = 30;
+            PdfDocument document = new PdfDocument();
+            document.Options.CompressContentStreams = false;
+            XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.WinAnsi);
+            foreach (IXLWorksheet sheet in book.Worksheets)
+            {
+                IXLRange used = sheet.RangeUsed();
+                if (used == null) continue;
+                int lastRow = used.LastRow().RowNumber(), lastCol = used.LastColumn().ColumnNumber();
+                foreach (IXLPicture picture in sheet.Pictures)
+                {
+                    lastRow = Math.Max(lastRow, picture.TopLeftCell.Address.RowNumber);
+                    lastCol = Math.Max(lastCol, picture.TopLeftCell.Address.ColumnNumber);
+                }
+                double[] left = new double[lastCol + 2];
+                for (int c = 1; c <= lastCol + 1; c++)
+                    left[c] = c == 1 ? 0 : left[c - 1] + Range.ColumnPoints(sheet, c - 1);
+                // A4 landscape is 842 points wide.
+                double scale = Math.Min(1, (842 - 2 * margin) / left[lastCol + 1]);
+                XGraphics graphics = null;
+                double y = 0;
+                for (int r = 1; r <= lastRow; r++)
+                {
+                    double height = sheet.Row(r).Height * scale;
+                    if (graphics == null || y + height > graphics.PageSize.Height - margin)
+                    {
+                        PdfPage page = document.AddPage();
+                        page.Size = PdfSharpCore.PageSize.A4;
+                        page.Orientation = PdfSharpCore.PageOrientation.Landscape;
+                        graphics = XGraphics.FromPdfPage(page);
+                        y = margin;
+                    }
+                    for (int c = 1; c <= lastCol; c++)
+                    {
+                        IXLCell cell = sheet.Cell(r, c);
+                        XRect box = new XRect(margin + left[c] * scale, y, Range.ColumnPoints(sheet, c) * scale, height);
+                        XFont font = new XFont("DejaVu Sans", 8 * scale, cell.Style.Font.Bold ? XFontStyle.Bold : XFontStyle.Regular, options);
+                        string text = cell.GetFormattedString();
+                        if (text != "")
+                            graphics.DrawString(text, font, XBrushes.Black, new XRect(box.X + 2, box.Y, box.Width - 4, box.Height), XStringFormats.CenterLeft);
+                        if (cell.Style.Border.TopBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.TopLeft, box.TopRight);
+                        if (cell.Style.Border.BottomBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.BottomLeft, box.BottomRight);
+                        if (cell.Style.Border.LeftBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.TopLeft, box.BottomLeft);
+                        if (cell.Style.Border.RightBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.TopRight, box.BottomRight);
+                    }
+                    foreach (IXLPicture picture in sheet.Pictures.Where(n => n.TopLeftCell.Address.RowNumber == r))
+                    {
+                        picture.ImageStream.Position = 0;
+                        XImage image = XImage.FromStream(() => new MemoryStream(((MemoryStream)picture.ImageStream).ToArray()));
+                        graphics.DrawImage(image, margin + left[picture.TopLeftCell.Address.ColumnNumber] * scale, y,
+                                           picture.Width * 0.75 * scale, picture.Height * 0.75 * scale);
+                    }
+                    y += height;
+                }
+            }
+            document.Save((string)Filename);
+        }
+
+        /// <summary>
         /// Closes the workbook. The callers pass SaveChanges 0, so nothing is saved.
         /// </summary>
         public void Close(object SaveChanges, object Filename, object RouteWorkbook)
@@ -193,6 +272,38 @@ namespace Microsoft.Office.Interop.Excel
         public void Activate()
         {
             application.ActiveSheet = this;
+        }
+
+        public Shapes Shapes
+        {
+            get { return new Shapes(Sheet); }
+        }
+    }
+
+    public class Shapes
+    {
+        private readonly IXLWorksheet sheet;
+
+        internal Shapes(IXLWorksheet sheet)
+        {
+            this.sheet = sheet;
+        }
+
+        /// <summary>
+        /// Puts the picture of a file at Left/Top (points from the sheet's corner), Width x Height
+        /// points; it is kept in the workbook.
+        /// </summary>
+        public void AddPicture(string Filename, MsoTriState LinkToFile, MsoTriState SaveWithDocument, float Left, float Top, float Width, float Height)
+        {
+            int row = 1, col = 1;
+            double top = 0, left = 0;
+            while (top + sheet.Row(row).Height <= Top) top += sheet.Row(row++).Height;
+            while (left + Range.ColumnPoints(sheet, col) <= Left) left += Range.ColumnPoints(sheet, col++);
+            using (MemoryStream image = new MemoryStream(File.ReadAllBytes(Filename)))
+            {
+                sheet.AddPicture(image).MoveTo(sheet.Cell(row, col), (int)((Left - left) * 4 / 3), (int)((Top - top) * 4 / 3))
+                     .WithSize((int)(Width * 4 / 3), (int)(Height * 4 / 3));
+            }
         }
     }
 
@@ -264,6 +375,42 @@ namespace Microsoft.Office.Interop.Excel
             get { return this; }
         }
 
+        public Borders Borders
+        {
+            get { return new RangeBorders(sheet.Range(row1, col1, row2, col2)); }
+        }
+
+        public double RowHeight
+        {
+            get { return sheet.Row(row1).Height; }
+            set { sheet.Rows(row1, row2).Height = value; }
+        }
+
+        /// <summary>
+        /// Points from the sheet's left edge to this block's first column.
+        /// </summary>
+        public double Left
+        {
+            get { return Enumerable.Range(1, col1 - 1).Sum(c => ColumnPoints(sheet, c)); }
+        }
+
+        /// <summary>
+        /// Points from the sheet's top edge to this block's first row.
+        /// </summary>
+        public double Top
+        {
+            get { return Enumerable.Range(1, row1 - 1).Sum(r => sheet.Row(r).Height); }
+        }
+
+        /// <summary>
+        /// A column's width in points: its width in characters, at 7 pixels (5.25 points) each
+        /// plus 5 pixels of padding.
+        /// </summary>
+        internal static double ColumnPoints(IXLWorksheet sheet, int column)
+        {
+            return (sheet.Column(column).Width * 7 + 5) * 0.75;
+        }
+
         /// <summary>
         /// Fits the widths of this block's columns to the contents of its cells.
         /// </summary>
@@ -286,6 +433,48 @@ namespace Microsoft.Office.Interop.Excel
         {
             get { return font.Bold; }
             set { font.Bold = value; }
+        }
+    }
+
+    /// <summary>
+    /// The borders of a block of cells, by edge; setting a LineStyle draws a thin line there.
+    /// </summary>
+    internal class RangeBorders : Borders, Border
+    {
+        private readonly IXLRange range;
+        private XlBordersIndex index;
+
+        internal RangeBorders(IXLRange range)
+        {
+            this.range = range;
+        }
+
+        public Border this[XlBordersIndex Index]
+        {
+            get { index = Index; return this; }
+        }
+
+        public object LineStyle
+        {
+            get { return null; }
+            set
+            {
+                IXLBorder border = range.Style.Border;
+                switch (index)
+                {
+                case XlBordersIndex.xlEdgeLeft: border.LeftBorder = XLBorderStyleValues.Thin; break;
+                case XlBordersIndex.xlEdgeTop: border.TopBorder = XLBorderStyleValues.Thin; break;
+                case XlBordersIndex.xlEdgeBottom: border.BottomBorder = XLBorderStyleValues.Thin; break;
+                case XlBordersIndex.xlEdgeRight: border.RightBorder = XLBorderStyleValues.Thin; break;
+                case XlBordersIndex.xlInsideVertical: foreach (IXLRangeColumn c in range.Columns().Take(range.ColumnCount() - 1)) c.Style.Border.RightBorder = XLBorderStyleValues.Thin; break;
+                case XlBordersIndex.xlInsideHorizontal: foreach (IXLRangeRow r in range.Rows().Take(range.RowCount() - 1)) r.Style.Border.BottomBorder = XLBorderStyleValues.Thin; break;
+                }
+            }
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            yield return this;
         }
     }
 }
