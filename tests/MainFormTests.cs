@@ -22,7 +22,11 @@ namespace SIR.Tests
         static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
         readonly string[] hostArgs = Environment.GetCommandLineArgs();
-        readonly string[] savedPaths = { Globals.AppDocumentsDir, Globals.PublicAppDocumentsDir, Globals.ActivationFile, Globals.OldActivationFile, Globals.DeactivationFile };
+        readonly string[] savedPaths = { Globals.AppDocumentsDir, Globals.PublicAppDocumentsDir, Globals.ActivationFile, Globals.OldActivationFile, Globals.DeactivationFile, Globals.CurrentLanguage };
+        readonly Dictionary<string, string> savedLabels = new Dictionary<string, string>(Globals.ApplicationLabels);
+        readonly Dictionary<string, string> savedMessages = new Dictionary<string, string>(Globals.ApplicationMessages);
+        readonly List<SIRTypes.LanguageType> savedLangs = Globals.AllLangs.ToList();
+        readonly float savedFontSize = Globals.CurrentFontSize;
         readonly Timer answer = new Timer { Interval = 100 };
         readonly List<string> closed = new List<string>();
         MainForm form;
@@ -70,6 +74,20 @@ namespace SIR.Tests
             Globals.ActivationFile = savedPaths[2];
             Globals.OldActivationFile = savedPaths[3];
             Globals.DeactivationFile = savedPaths[4];
+            // The window loads the language file into these; other tests expect them as they were.
+            Globals.CurrentLanguage = savedPaths[5];
+            Globals.CurrentFontSize = savedFontSize;
+            Restore(Globals.ApplicationLabels, savedLabels);
+            Restore(Globals.ApplicationMessages, savedMessages);
+            Globals.AllLangs.Clear();
+            savedLangs.ForEach(Globals.AllLangs.Add);
+        }
+
+        static void Restore(Dictionary<string, string> texts, Dictionary<string, string> saved)
+        {
+            texts.Clear();
+            foreach (var t in saved)
+                texts.Add(t.Key, t.Value);
         }
 
         static IEnumerable<Control> All(Control c)
