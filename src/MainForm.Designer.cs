@@ -181,9 +181,6 @@ namespace SIR
             ((System.ComponentModel.ISupportInitialize)(this.LargePhotoImage)).BeginInit();
             this.SuspendLayout();
             // 
-            // ToolTip1
-            // 
-            // 
             // MenuImageList
             // 
             this.MenuImageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
