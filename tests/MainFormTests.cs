@@ -12,7 +12,7 @@ namespace SIR.Tests
     /// <summary>
     /// The main window as Program starts it, behind the licence check: a file passed to the
     /// constructor is opened after the login, which a timer answers. The same timer closes every
-    /// other dialog or message box that opens, and remembers which.
+    /// other dialog or message box that opens, and keeps the message text or the dialog's name.
     /// </summary>
     public class MainFormTests : IDisposable
     {
@@ -49,12 +49,13 @@ namespace SIR.Tests
                 {
                     if (f is LoginForm)
                     {
-                        All(f).OfType<TextBox>().First(t => t.UseSystemPasswordChar || t.PasswordChar != '\0').Text = TestFile.UserPassword;
+                        FormDriver.Get<TextBox>(f, "PasswordText").Text = TestFile.UserPassword;
                         f.AcceptButton.PerformClick();
                     }
                     else if (!(f is MainForm))
                     {
-                        closed.Add(f.GetType().Name);
+                        FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        closed.Add(text != null ? (string)text.GetValue(f) : f.GetType().Name);
                         f.Close();
                     }
                 }
@@ -90,11 +91,6 @@ namespace SIR.Tests
                 texts.Add(t.Key, t.Value);
         }
 
-        static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-        }
-
         T Field<T>(string name)
         {
             return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -107,7 +103,7 @@ namespace SIR.Tests
                 .Invoke(c, new object[] { e ?? EventArgs.Empty });
         }
 
-        // Picks an item of an open combo box by its key.
+        // Picks the item of an open combo box that isItem accepts, as a click in its list does.
         static void Choose(ComboBox cb, Func<object, bool> isItem)
         {
             int i = cb.Items.Cast<object>().ToList().FindIndex(x => isItem(x));
@@ -120,7 +116,7 @@ namespace SIR.Tests
             return new RichTextBox { Text = text }.Rtf;
         }
 
-        // A new register file holding a subject and a person to act; the file is left closed.
+        // A new register file holding a subject and a person to act.
         static string NewFile(out int subjectId, out int actionById)
         {
             string file = TestFile.NewFile();
@@ -139,6 +135,8 @@ namespace SIR.Tests
             return insp.Id;
         }
 
+        // As Program does: the constructor opens the file behind the login, Show runs Load and
+        // with it the licence check.
         MainForm Open(string file)
         {
             DBHandler.disconnectFromDB();
@@ -277,7 +275,7 @@ namespace SIR.Tests
             {
                 Open("");
                 Assert.False(Field<bool>("applicationActivated"));
-                Assert.Single(closed);
+                Assert.Equal(new[] { Utils.AppMessage("21") }, closed);
                 Assert.StartsWith("Status: Deactivated", Field<ToolStripStatusLabel>("ActivationStatusLabel").Text);
                 Field<ToolStripButton>("NewFileButton").PerformClick();
                 Field<ToolStripButton>("OpenFileButton").PerformClick();
