@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,11 +23,9 @@ namespace SIR.Tests
         static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
         readonly string[] hostArgs = Environment.GetCommandLineArgs();
-        readonly string[] savedPaths = { Globals.AppDocumentsDir, Globals.PublicAppDocumentsDir, Globals.ActivationFile, Globals.OldActivationFile, Globals.DeactivationFile, Globals.CurrentLanguage };
-        readonly Dictionary<string, string> savedLabels = new Dictionary<string, string>(Globals.ApplicationLabels);
-        readonly Dictionary<string, string> savedMessages = new Dictionary<string, string>(Globals.ApplicationMessages);
-        readonly List<SIRTypes.LanguageType> savedLangs = Globals.AllLangs.ToList();
-        readonly float savedFontSize = Globals.CurrentFontSize;
+        // The window loads the language file, the settings and the folders into Globals; other
+        // tests expect them as they were.
+        readonly Dictionary<FieldInfo, object> savedGlobals = typeof(Globals).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => Copy(f.GetValue(null)));
         readonly Timer answer = new Timer { Interval = 100 };
         readonly List<string> closed = new List<string>();
         MainForm form;
@@ -70,25 +69,17 @@ namespace SIR.Tests
                 form.Dispose();
             DBHandler.disconnectFromDB();
             mono_runtime_set_main_args(hostArgs.Length, hostArgs);
-            Globals.AppDocumentsDir = savedPaths[0];
-            Globals.PublicAppDocumentsDir = savedPaths[1];
-            Globals.ActivationFile = savedPaths[2];
-            Globals.OldActivationFile = savedPaths[3];
-            Globals.DeactivationFile = savedPaths[4];
-            // The window loads the language file into these; other tests expect them as they were.
-            Globals.CurrentLanguage = savedPaths[5];
-            Globals.CurrentFontSize = savedFontSize;
-            Restore(Globals.ApplicationLabels, savedLabels);
-            Restore(Globals.ApplicationMessages, savedMessages);
-            Globals.AllLangs.Clear();
-            savedLangs.ForEach(Globals.AllLangs.Add);
+            foreach (var g in savedGlobals)
+                g.Key.SetValue(null, Copy(g.Value));
         }
 
-        static void Restore(Dictionary<string, string> texts, Dictionary<string, string> saved)
+        static object Copy(object value)
         {
-            texts.Clear();
-            foreach (var t in saved)
-                texts.Add(t.Key, t.Value);
+            if (value is Dictionary<string, string> texts)
+                return new Dictionary<string, string>(texts);
+            if (value is Collection<SIRTypes.LanguageType> langs)
+                return new Collection<SIRTypes.LanguageType>(langs.ToList());
+            return value;
         }
 
         T Field<T>(string name)
@@ -155,8 +146,8 @@ namespace SIR.Tests
             Assert.True(DBHandler.isConnectedToDB());
             Assert.True(Field<TabControl>("InspectionTabControl").Visible);
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
-            Assert.Equal("TODAY-01", Field<System.Collections.ObjectModel.Collection<TextBox>>("RefNoTextBox").Single().Text);
-            Assert.Equal("Scaffolding", Field<System.Collections.ObjectModel.Collection<TextBox>>("SubjectTextBox").Single().Text);
+            Assert.Equal("TODAY-01", Field<Collection<TextBox>>("RefNoTextBox").Single().Text);
+            Assert.Equal("Scaffolding", Field<Collection<TextBox>>("SubjectTextBox").Single().Text);
         }
 
         [Fact]
@@ -164,22 +155,22 @@ namespace SIR.Tests
         {
             int subjectId, actionById;
             Open(NewFile(out subjectId, out actionById));
-            var subject = Field<System.Collections.ObjectModel.Collection<TextBox>>("SubjectTextBox");
+            var subject = Field<Collection<TextBox>>("SubjectTextBox");
             Raise(subject[0], "OnEnter");
             Raise(subject[0], "OnClick");
-            Choose(Field<System.Collections.ObjectModel.Collection<ComboBox>>("SubjectComboBox")[0], x => ((KeyValuePair<string, int>)x).Value == subjectId);
+            Choose(Field<Collection<ComboBox>>("SubjectComboBox")[0], x => ((KeyValuePair<string, int>)x).Value == subjectId);
 
-            var finding = Field<System.Collections.ObjectModel.Collection<RichTextBoxExtended.RichTextBoxExtended>>("FindingRichTextBox")[0];
+            var finding = Field<Collection<RichTextBoxExtended.RichTextBoxExtended>>("FindingRichTextBox")[0];
             Raise(finding, "OnEnter");
             finding.RichTextBox.Text = "Missing toe board";
             Raise(finding, "OnLeave");
 
             foreach (string row in new[] { "ActionBy", "Priority", "Status" })
             {
-                TextBox box = Field<System.Collections.ObjectModel.Collection<TextBox>>(row + "TextBox")[0];
+                TextBox box = Field<Collection<TextBox>>(row + "TextBox")[0];
                 Raise(box, "OnEnter");
                 Raise(box, "OnClick");
-                ComboBox combo = Field<System.Collections.ObjectModel.Collection<ComboBox>>(row + "ComboBox")[0];
+                ComboBox combo = Field<Collection<ComboBox>>(row + "ComboBox")[0];
                 if (row == "Status")
                     Choose(combo, x => ((KeyValuePair<string, SIRTypes.StatusType>)x).Value == SIRTypes.StatusType.InProgress);
                 else
@@ -206,7 +197,7 @@ namespace SIR.Tests
             AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
             AddInspection(DateTime.Now, 2, subjectId, actionById, "TODAY-02");
             Open(file);
-            var cells = Field<System.Collections.ObjectModel.Collection<System.Collections.ObjectModel.Collection<Panel>>>("inspectionPanel");
+            var cells = Field<Collection<Collection<Panel>>>("inspectionPanel");
             Panel finding = cells[0][2];
             int width = finding.Width;
             Raise(finding, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, width - 2, 10, 0));
