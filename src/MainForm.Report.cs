@@ -215,7 +215,7 @@ namespace SIR
                 try
                 {
                     dummyRtb.RichTextBox.Rtf = record.Finding.Replace(@"\urtf1\ansi\ansicpg65001", "\\rtf1\\ansi\\ansicpg1252");
-                    finding = dummyRtb.RichTextBox.Text;
+                    finding = dummyRtb.RichTextBox.Text.TrimEnd();
                 }
                 catch
                 {

@@ -293,7 +293,7 @@ namespace Microsoft.Office.Interop.Excel
         /// Puts the picture of a file at Left/Top (points from the sheet's corner), Width x Height
         /// points; it is kept in the workbook.
         /// </summary>
-        public void AddPicture(string Filename, MsoTriState LinkToFile, MsoTriState SaveWithDocument, float Left, float Top, float Width, float Height)
+        public void AddPicture(string Filename, MsoTriState LinkToFile, MsoTriState SaveWithDocument, double Left, double Top, double Width, double Height)
         {
             int row = 1, col = 1;
             double top = 0, left = 0;

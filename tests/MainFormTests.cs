@@ -278,5 +278,45 @@ namespace SIR.Tests
                 Globals.ActivationFile = saved;
             }
         }
+
+        // The report's work, as produceReport runs it after the options dialog, with these options.
+        string Report(string name, bool excel, string columns, int topFromBeginning, int topCurrent)
+        {
+            foreach (var option in new Dictionary<string, object> { { "reportIncludeSectionA", false }, { "reportIncludeSectionB", true },
+                { "reportIncludeSectionC", false }, { "reportIncludePhotosB", true }, { "reportExcel", excel }, { "reportIncludeColumns", columns },
+                { "reportTopSubjectsFromBeginning", topFromBeginning }, { "reportTopSubjectsCurrent", topCurrent } })
+                typeof(MainForm).GetField(option.Key, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, option.Value);
+            string file = Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N") + name);
+            Assert.True((bool)typeof(MainForm).GetMethod("WriteReport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file }));
+            return file;
+        }
+
+        [Fact]
+        public void The_report_lists_the_chosen_sections_and_columns()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            SIRTypes.InspectionType today = DBHandler.readInspections(false, "Inspections.Id=" + AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01")).Single();
+            today.Photo = new System.Drawing.Bitmap(8, 8);
+            DBHandler.updateInspection(ref today, true);
+            AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
+            Open(file);
+
+            using (var book = new ClosedXML.Excel.XLWorkbook(Report(".xlsx", true, "1", 0, 5)))
+            {
+                var sheet = book.Worksheet(1);
+                var texts = sheet.CellsUsed().Select(c => c.GetString()).ToList();
+                Assert.Contains("TODAY-01", texts);
+                Assert.Contains("Site Manager", texts);
+                Assert.Contains("Loose boards", texts);
+                Assert.DoesNotContain("PREV-01", texts);
+                Assert.DoesNotContain(Field<TextBox>("ReferenceLabel").Text, texts);
+                Assert.DoesNotContain(Utils.AppLabel("Section A", "Rep8"), texts);
+                Assert.DoesNotContain(Utils.AppLabel("Top Subjects From Beginning", "225a"), texts);
+                Assert.Contains(Utils.AppLabel("Top Subjects From Previous Month", "225b"), texts);
+                Assert.Single(sheet.Pictures);
+            }
+            Assert.Contains("(Project)", File.ReadAllText(Report(".pdf", false, "0,1", 5, 5), System.Text.Encoding.GetEncoding(1252)));
+        }
     }
 }
