@@ -318,5 +318,35 @@ namespace SIR.Tests
             }
             Assert.Contains("(Project)", File.ReadAllText(Report(".pdf", false, "0,1", 5, 5), System.Text.Encoding.GetEncoding(1252)));
         }
+
+        [Fact]
+        public void Without_a_file_the_texts_come_from_the_shipped_language_file()
+        {
+            Globals.ApplicationMessages.Clear();
+            Open("");
+            Assert.Contains(Globals.AllLangs, l => l.Code == "ENG" && l.Name == "English");
+            Assert.Equal("Site Inspection Register", Utils.AppMessage("SIR"));
+            Assert.Equal(Globals.ApplicationLabels["1"], Field<ToolStripButton>("OpenFileButton").Text);
+            Assert.DoesNotContain("Message [", Utils.AppMessage("901"));
+        }
+
+        [Fact]
+        public void An_open_file_keeps_its_labels_once_and_its_own_texts_win()
+        {
+            int subjectId, actionById;
+            Open(NewFile(out subjectId, out actionById));
+            MethodInfo changeLanguage = typeof(MainForm).GetMethod("ChangeLanguage", BindingFlags.NonPublic | BindingFlags.Instance);
+            changeLanguage.Invoke(form, null);
+            int stored = DBHandler.readLabels("ENG").Count;
+            Assert.Equal(Globals.ApplicationLabels.Count + Globals.ApplicationMessages.Count + 1, stored);
+            changeLanguage.Invoke(form, null);
+            Assert.Equal(stored, DBHandler.readLabels("ENG").Count);
+
+            SIRTypes.LabelType open = DBHandler.readLabels("ENG").Single(l => l.LabelCateg == "T" && l.LabelCode == "1");
+            open.LabelDescription = "Open register";
+            DBHandler.updateLabel(open);
+            changeLanguage.Invoke(form, null);
+            Assert.Equal("Open register", Field<ToolStripButton>("OpenFileButton").Text);
+        }
     }
 }
