@@ -567,16 +567,9 @@ namespace SIR {
         }
 
         private void SendKeyDown(Keys keyCode) {
-            Key key;
-            try {
-                // Keys is mapped to Key by enum name. A name with no Key counterpart, such as
-                // Keys.ShiftKey, falls back to Key.None.
-                key = (Key)Enum.Parse(typeof(Key), keyCode.ToString());
-            }
-            catch {
-                key = Key.None;
-            }
-            var vk = (VirtualKeyCode)KeyInterop.VirtualKeyFromKey(key);
+            // A Keys key code is the Windows virtual-key code itself (KeyInterop, which maps a WPF
+            // Key to it, is not implemented under Mono).
+            var vk = (VirtualKeyCode)(keyCode & Keys.KeyCode);
             InputSimulator.SimulateKeyDown(vk);
         }
     }

@@ -348,5 +348,18 @@ namespace SIR.Tests
             changeLanguage.Invoke(form, null);
             Assert.Equal("Open register", Field<ToolStripButton>("OpenFileButton").Text);
         }
+
+        [Fact]
+        public void A_key_typed_in_a_subject_cell_opens_its_list()
+        {
+            int subjectId, actionById;
+            Open(NewFile(out subjectId, out actionById));
+            TextBox subject = Field<Collection<TextBox>>("SubjectTextBox")[0];
+            form.Activate();
+            subject.Focus();
+            Assert.True(subject.Focused);
+            Raise(form, "OnKeyDown", new KeyEventArgs(Keys.S));
+            Assert.True(Field<Collection<ComboBox>>("SubjectComboBox")[0].Visible);
+        }
     }
 }
