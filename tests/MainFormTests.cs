@@ -28,6 +28,7 @@ namespace SIR.Tests
         readonly Dictionary<FieldInfo, object> savedGlobals = typeof(Globals).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => Copy(f.GetValue(null)));
         readonly Timer answer = new Timer { Interval = 100 };
         readonly List<string> closed = new List<string>();
+        readonly string reportDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"))).FullName;
         MainForm form;
 
         public MainFormTests()
@@ -49,6 +50,11 @@ namespace SIR.Tests
                     if (f is LoginForm)
                     {
                         FormDriver.Get<TextBox>(f, "PasswordText").Text = TestFile.UserPassword;
+                        f.AcceptButton.PerformClick();
+                    }
+                    else if (f is ReportOptionsForm)
+                    {
+                        FormDriver.Get<TextBox>(f, "ReportFolderTextBox").Text = reportDir;
                         f.AcceptButton.PerformClick();
                     }
                     else if (!(f is MainForm))
@@ -279,15 +285,18 @@ namespace SIR.Tests
             }
         }
 
-        // The report's work, as produceReport runs it after the options dialog, with these options.
-        string Report(string name, bool excel, string columns, int topFromBeginning, int topCurrent)
+        // The Report button with these options; the timer gives the options dialog a folder and
+        // presses its Report button.
+        string Report(bool excel, string columns, int topFromBeginning, int topCurrent)
         {
             foreach (var option in new Dictionary<string, object> { { "reportIncludeSectionA", false }, { "reportIncludeSectionB", true },
                 { "reportIncludeSectionC", false }, { "reportIncludePhotosB", true }, { "reportExcel", excel }, { "reportIncludeColumns", columns },
                 { "reportTopSubjectsFromBeginning", topFromBeginning }, { "reportTopSubjectsCurrent", topCurrent } })
                 typeof(MainForm).GetField(option.Key, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, option.Value);
-            string file = Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N") + name);
-            Assert.True((bool)typeof(MainForm).GetMethod("WriteReport", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { file }));
+            Field<ToolStripButton>("ReportButton").PerformClick();
+            Assert.Equal(reportDir, Globals.LastReportDir);
+            string file = Path.Combine(reportDir, "Project" + (excel ? ".xlsx" : ".pdf"));
+            Assert.Equal(string.Format(Utils.AppMessage("144"), file), closed.Last());
             return file;
         }
 
@@ -302,7 +311,7 @@ namespace SIR.Tests
             AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
             Open(file);
 
-            using (var book = new ClosedXML.Excel.XLWorkbook(Report(".xlsx", true, "1", 0, 5)))
+            using (var book = new ClosedXML.Excel.XLWorkbook(Report(true, "1", 0, 5)))
             {
                 var sheet = book.Worksheet(1);
                 var texts = sheet.CellsUsed().Select(c => c.GetString()).ToList();
@@ -316,7 +325,7 @@ namespace SIR.Tests
                 Assert.Contains(Utils.AppLabel("Top Subjects From Previous Month", "225b"), texts);
                 Assert.Single(sheet.Pictures);
             }
-            Assert.Contains("(Project)", File.ReadAllText(Report(".pdf", false, "0,1", 5, 5), System.Text.Encoding.GetEncoding(1252)));
+            Assert.Contains("(Project)", File.ReadAllText(Report(false, "0,1", 5, 5), System.Text.Encoding.GetEncoding(1252)));
         }
 
         [Fact]
