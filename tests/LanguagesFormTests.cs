@@ -12,18 +12,6 @@ namespace SIR.Tests
         public void Inserts_a_language_into_the_open_file()
         {
             TestFile.NewFile();
-            // LanguagesForm reads ENG.lng beside the running exe even with a file open. Under
-            // dotnet test that is the test host's folder, so a minimal one is put there for the
-            // test, and what was made is removed after it.
-            string resources = Path.Combine(Application.StartupPath, "Resources");
-            string langDir = Path.Combine(resources, "Lang");
-            string engFile = Path.Combine(langDir, "ENG.lng");
-            string made = !Directory.Exists(resources) ? resources : !Directory.Exists(langDir) ? langDir : File.Exists(engFile) ? null : engFile;
-            if (made != null)
-            {
-                Directory.CreateDirectory(langDir);
-                File.WriteAllText(engFile, "[LANGUAGES]\nENG=English,ENG.png\n\n[LABELS]\n181=English Label\n\n[MESSAGES]\n12=Delete language <parameter>?\n");
-            }
             try
             {
                 LanguagesForm form = new LanguagesForm();
@@ -48,8 +36,6 @@ namespace SIR.Tests
             {
                 Globals.AllLangs.Remove(Globals.AllLangs.FirstOrDefault(l => l.Code == "FRA"));
                 Globals.AllFileLangs.Remove(Globals.AllFileLangs.FirstOrDefault(l => l.Code == "FRA"));
-                if (made == engFile) File.Delete(engFile);
-                else if (made != null) Directory.Delete(made, true);
             }
         }
     }

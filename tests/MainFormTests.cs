@@ -17,12 +17,6 @@ namespace SIR.Tests
     /// </summary>
     public class MainFormTests : IDisposable
     {
-        // MainForm reads its files beside Application.ExecutablePath, which Mono takes from the first
-        // command-line argument (the test host); it is pointed at the SIR.exe copied beside the tests.
-        [DllImport("__Internal")]
-        static extern int mono_runtime_set_main_args(int argc, string[] argv);
-
-        readonly string[] hostArgs = Environment.GetCommandLineArgs();
         // The window loads the language file, the settings and the folders into Globals; other
         // tests expect them as they were.
         readonly Dictionary<FieldInfo, object> savedGlobals = typeof(Globals).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => Copy(f.GetValue(null)));
@@ -33,7 +27,7 @@ namespace SIR.Tests
 
         public MainFormTests()
         {
-            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe") });
+            TestFile.RunAsProgram();
             string dir = Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"));
             Globals.AppDocumentsDir = Path.Combine(dir, "user");
             Globals.PublicAppDocumentsDir = Path.Combine(dir, "public");
@@ -74,7 +68,6 @@ namespace SIR.Tests
             if (form != null)
                 form.Dispose();
             DBHandler.disconnectFromDB();
-            mono_runtime_set_main_args(hostArgs.Length, hostArgs);
             foreach (var g in savedGlobals)
                 g.Key.SetValue(null, Copy(g.Value));
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,6 +14,19 @@ namespace SIR.Tests
     {
         public const string UserPassword = "user pass";
 
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        /// <summary>
+        /// The program looks for its files (language files, template, config, Files folder) beside
+        /// Application.ExecutablePath, which Mono takes from the first command-line argument, the
+        /// test host: it is pointed at the SIR.exe built beside the tests.
+        /// </summary>
+        public static void RunAsProgram()
+        {
+            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe") });
+        }
+
         public static string TemplatePath
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "SIRTemplateDB.mfsi"); }
@@ -20,6 +34,7 @@ namespace SIR.Tests
 
         public static string NewFile(string name = "Project")
         {
+            RunAsProgram();
             string dir = Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string file = Path.Combine(dir, name + ".mfsi");
