@@ -22,6 +22,7 @@ namespace SIR.Tests
         readonly Dictionary<FieldInfo, object> savedGlobals = typeof(Globals).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => Copy(f.GetValue(null)));
         readonly Timer answer = new Timer { Interval = 100 };
         readonly List<string> closed = new List<string>();
+        DialogResult answerMessages = DialogResult.Cancel;
         readonly string reportDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"))).FullName;
         MainForm form;
 
@@ -55,7 +56,10 @@ namespace SIR.Tests
                     {
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         closed.Add(text != null ? (string)text.GetValue(f) : f.GetType().Name);
-                        f.Close();
+                        if (text != null)
+                            f.DialogResult = answerMessages;
+                        else
+                            f.Close();
                     }
                 }
             };
@@ -147,6 +151,42 @@ namespace SIR.Tests
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
             Assert.Equal("TODAY-01", Field<Collection<TextBox>>("RefNoTextBox").Single().Text);
             Assert.Equal("Scaffolding", Field<Collection<TextBox>>("SubjectTextBox").Single().Text);
+            Assert.Equal(Utils.AppLabel("Total", "106") + ": 1", Field<TextBox>("StatBCountRaisedTextBox").Text);
+        }
+
+        [Fact]
+        public void Deleting_a_record_removes_it_from_the_file()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            Open(file);
+            typeof(MainForm).GetField("currentInspectionRow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+            answerMessages = DialogResult.Yes;
+            Field<Button>("DeleteRecordButton").PerformClick();
+            Assert.Contains(string.Format(Utils.AppMessage("78"), "TODAY-01"), closed);
+            Assert.Empty(DBHandler.readInspections(false));
+        }
+
+        [Fact]
+        public void Closing_the_window_saves_its_preferences()
+        {
+            Open("");
+            ToolStripItem size12 = Field<ToolStripSplitButton>("FontSizeButton").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "12");
+            typeof(MainForm).GetMethod("FontSizeButton_DropDownItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new ToolStripItemClickedEventArgs(size12) });
+            answerMessages = DialogResult.Yes;
+            form.Close();
+            Assert.Contains(Utils.AppMessage("901"), closed);
+            var config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(Globals.AppDocumentsDir, "SIR.exe.config") }, System.Configuration.ConfigurationUserLevel.None);
+            Assert.Equal("12", config.AppSettings.Settings["FontSize"].Value);
+        }
+
+        [Fact]
+        public void About_shows_the_about_box()
+        {
+            Open("");
+            Field<ToolStripButton>("AboutButton").PerformClick();
+            Assert.Contains("AboutForm", closed);
         }
 
         [Fact]
@@ -231,6 +271,16 @@ namespace SIR.Tests
             status.SelectedValue = SIRTypes.StatusType.Completed;
             Assert.Contains(DBHandler.readInspectionStatusPerMonth("InspectionId=" + id), s => s.InspectionStatus == SIRTypes.StatusType.Completed);
             Assert.Equal(SIRTypes.StatusType.Completed, DBHandler.readInspections(false, "Inspections.Id=" + id).Single().InspectionStatus);
+        }
+
+        [Fact]
+        public void A_double_click_on_a_previous_finding_shows_it_in_full()
+        {
+            int id;
+            DataGridView grid = PreviousInspections(out id);
+            grid.CurrentCell = grid.Rows[0].Cells["Finding"];
+            Raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(grid.Columns["Finding"].Index, 0));
+            Assert.Contains("UserInputForm", closed);
         }
 
         [Fact]
