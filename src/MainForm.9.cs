@@ -537,9 +537,9 @@ namespace SIR {
         private void ReferencesDataGrid_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
             if (registerInspectionChanges) {
                 DataGridView currentDataGridView = (DataGridView)sender;
-                // Edits to any column except index 10 mark the row through its RowChanged cell.
-                // This happens only after population has finished.
-                if (e.ColumnIndex != 10)
+                // Edits to any column except RowChanged itself mark the row through its RowChanged
+                // cell. This happens only after population has finished.
+                if (e.ColumnIndex != currentDataGridView.Columns["RowChanged"].Index)
                     currentDataGridView.Rows[e.RowIndex].Cells["RowChanged"].Value = "True";
             }
         }

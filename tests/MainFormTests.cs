@@ -229,6 +229,22 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void A_reference_chosen_in_a_row_is_linked_to_its_inspection()
+        {
+            int subjectId, actionById, referenceId, lastModified;
+            string file = NewFile(out subjectId, out actionById);
+            DBHandler.insertReference("BS 5975", "Temporary works", out referenceId, out lastModified);
+            DBHandler.insertReference("EN 12811", "Scaffolds", out referenceId, out lastModified);
+            int id = AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            Open(file);
+            DataGridView grid = Field<Collection<DataGridView>>("ReferenceDataGrid")[0];
+            Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+            ComboBox combo = Field<Collection<ComboBox>>("ReferenceComboBox")[0];
+            combo.SelectedIndex = combo.Items.Cast<KeyValuePair<string, int>>().ToList().FindIndex(x => x.Value == referenceId);
+            Assert.Equal("EN 12811", DBHandler.readInspectionReferences(id, "").Single().ReferenceName);
+        }
+
+        [Fact]
         public void Dragging_a_cell_edge_resizes_that_column_in_every_row()
         {
             int subjectId, actionById;
