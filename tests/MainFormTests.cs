@@ -190,6 +190,21 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void The_down_and_up_buttons_step_the_working_date()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
+            Open(file);
+            Assert.DoesNotContain(Field<Collection<TextBox>>("RefNoTextBox"), t => t.Text != "");
+            Field<Button>("DownButton").PerformClick();
+            Assert.Equal(DateTime.Now.AddDays(-1).ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
+            Assert.Equal("PREV-01", Field<Collection<TextBox>>("RefNoTextBox")[0].Text);
+            Field<Button>("UpButton").PerformClick();
+            Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
+        }
+
+        [Fact]
         public void A_record_filled_in_on_the_sheet_is_stored_and_a_new_one_added()
         {
             int subjectId, actionById;
