@@ -23,6 +23,7 @@ namespace SIR.Tests
         readonly Timer answer = new Timer { Interval = 100 };
         readonly List<string> closed = new List<string>();
         DialogResult answerMessages = DialogResult.Cancel;
+        string fileToChoose;
         readonly string reportDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"))).FullName;
         MainForm form;
 
@@ -46,6 +47,14 @@ namespace SIR.Tests
                     {
                         FormDriver.Get<TextBox>(f, "PasswordText").Text = TestFile.UserPassword;
                         f.AcceptButton.PerformClick();
+                    }
+                    else if (f.GetType().Name == "DialogForm" && fileToChoose != null)
+                    {
+                        // Mono's file dialog: the second plain ComboBox holds the file name, the
+                        // second Button accepts.
+                        f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = fileToChoose;
+                        fileToChoose = null;
+                        f.Controls.OfType<Button>().ElementAt(1).PerformClick();
                     }
                     else if (f is ReportOptionsForm)
                     {
@@ -152,6 +161,21 @@ namespace SIR.Tests
             Assert.Equal("TODAY-01", Field<Collection<TextBox>>("RefNoTextBox").Single().Text);
             Assert.Equal("Scaffolding", Field<Collection<TextBox>>("SubjectTextBox").Single().Text);
             Assert.Equal(Utils.AppLabel("Total", "106") + ": 1", Field<TextBox>("StatBCountRaisedTextBox").Text);
+        }
+
+        [Fact]
+        public void A_photo_chosen_for_a_row_is_stored_with_its_inspection()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            int id = AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            fileToChoose = Path.Combine(Path.GetDirectoryName(file), "site.png");
+            new System.Drawing.Bitmap(8, 8).Save(fileToChoose, System.Drawing.Imaging.ImageFormat.Png);
+            Open(file);
+            Raise(Field<Collection<PictureBox>>("PhotoImage")[0], "OnMouseEnter");
+            Field<Button>("AttachedFileAttachButton").PerformClick();
+            Assert.NotNull(DBHandler.getInspectionPhoto(id));
+            Assert.Equal("site.png", DBHandler.readInspections(false, "Inspections.Id=" + id).Single().PhotoFileName);
         }
 
         [Fact]
@@ -312,6 +336,19 @@ namespace SIR.Tests
             grid.CurrentCell = grid.Rows[0].Cells["Finding"];
             Raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(grid.Columns["Finding"].Index, 0));
             Assert.Contains("UserInputForm", closed);
+        }
+
+        [Fact]
+        public void A_previous_inspection_copied_and_pasted_becomes_one_of_the_working_date()
+        {
+            int id;
+            DataGridView grid = PreviousInspections(out id);
+            grid.Rows[0].Selected = true;
+            typeof(MainForm).GetMethod("MenuCopyInspectionsHandler", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new ToolStripMenuItem(), EventArgs.Empty });
+            Field<TabControl>("InspectionTabControl").SelectedIndex = 0;
+            typeof(MainForm).GetMethod("PasteButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            SIRTypes.InspectionType copy = DBHandler.readInspections(false, "InspectionDate=" + DateTime.Now.ToString("yyyyMMdd")).Single();
+            Assert.Equal(DBHandler.readInspections(false, "Inspections.Id=" + id).Single().Finding, copy.Finding);
         }
 
         [Fact]
