@@ -183,6 +183,8 @@ namespace Microsoft.Office.Interop.Excel
                     left[c] = c == 1 ? 0 : left[c - 1] + Range.ColumnPoints(sheet, c - 1);
                 // A4 landscape is 842 points wide.
                 double scale = Math.Min(1, (842 - 2 * margin) / left[lastCol + 1]);
+                XFont regular = new XFont("DejaVu Sans", 8 * scale, XFontStyle.Regular, options);
+                XFont bold = new XFont("DejaVu Sans", 8 * scale, XFontStyle.Bold, options);
                 XGraphics graphics = null;
                 double y = 0;
                 for (int r = 1; r <= lastRow; r++)
@@ -199,11 +201,10 @@ namespace Microsoft.Office.Interop.Excel
                     for (int c = 1; c <= lastCol; c++)
                     {
                         IXLCell cell = sheet.Cell(r, c);
-                        XRect box = new XRect(margin + left[c] * scale, y, Range.ColumnPoints(sheet, c) * scale, height);
-                        XFont font = new XFont("DejaVu Sans", 8 * scale, cell.Style.Font.Bold ? XFontStyle.Bold : XFontStyle.Regular, options);
+                        XRect box = new XRect(margin + left[c] * scale, y, (left[c + 1] - left[c]) * scale, height);
                         string text = cell.GetFormattedString();
                         if (text != "")
-                            graphics.DrawString(text, font, XBrushes.Black, new XRect(box.X + 2, box.Y, box.Width - 4, box.Height), XStringFormats.CenterLeft);
+                            graphics.DrawString(text, cell.Style.Font.Bold ? bold : regular, XBrushes.Black, new XRect(box.X + 2, box.Y, box.Width - 4, box.Height), XStringFormats.CenterLeft);
                         if (cell.Style.Border.TopBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.TopLeft, box.TopRight);
                         if (cell.Style.Border.BottomBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.BottomLeft, box.BottomRight);
                         if (cell.Style.Border.LeftBorder != XLBorderStyleValues.None) graphics.DrawLine(XPens.Black, box.TopLeft, box.BottomLeft);
@@ -211,7 +212,6 @@ namespace Microsoft.Office.Interop.Excel
                     }
                     foreach (IXLPicture picture in sheet.Pictures.Where(n => n.TopLeftCell.Address.RowNumber == r))
                     {
-                        picture.ImageStream.Position = 0;
                         XImage image = XImage.FromStream(() => new MemoryStream(((MemoryStream)picture.ImageStream).ToArray()));
                         graphics.DrawImage(image, margin + left[picture.TopLeftCell.Address.ColumnNumber] * scale, y,
                                            picture.Width * 0.75 * scale, picture.Height * 0.75 * scale);
