@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -14,19 +13,14 @@ namespace SIR.Tests
     /// </summary>
     public class DialogsMainTests
     {
-        static T Get<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         static void Type(Form form, string textBox, string text)
         {
-            Get<TextBox>(form, textBox).Text = text;
+            FormDriver.Get<TextBox>(form, textBox).Text = text;
         }
 
         static void Call(Form form, string handler)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            FormDriver.Raise(form, handler, null, EventArgs.Empty);
         }
 
         /// <summary>
@@ -106,7 +100,7 @@ namespace SIR.Tests
             TestFile.NewFile();
             SettingsForm form = new SettingsForm();
             Call(form, "SettingsForm_Load");
-            Get<ComboBox>(form, "PeriodicityComboBox").SelectedIndex = 1;
+            FormDriver.Get<ComboBox>(form, "PeriodicityComboBox").SelectedIndex = 1;
             Type(form, "RefNoFormatText", "YYYYWW-##");
             using (CloseMessageBox())
             {
@@ -174,7 +168,7 @@ namespace SIR.Tests
                 ActivationForm cancelled = new ActivationForm("", true);
                 Type(cancelled, "ActivationCodeText", "ABCDE-12345");
                 cancelled.Show();
-                Get<Button>(cancelled, "ActivationCancelButton").PerformClick();
+                FormDriver.Get<Button>(cancelled, "ActivationCancelButton").PerformClick();
                 Assert.Equal(DialogResult.Cancel, cancelled.DialogResult);
                 Assert.False(File.Exists(Globals.ActivationFile));
                 cancelled.Dispose();

@@ -50,11 +50,9 @@ namespace SIR.Tests
                     }
                     else if (f.GetType().Name == "DialogForm" && fileToChoose != null)
                     {
-                        // Mono's file dialog: the second plain ComboBox holds the file name, the
-                        // second Button accepts.
-                        f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = fileToChoose;
+                        string file = fileToChoose;
                         fileToChoose = null;
-                        f.Controls.OfType<Button>().ElementAt(1).PerformClick();
+                        ModalDialogs.ChooseFile(f, file);
                     }
                     else if (f is ReportOptionsForm)
                     {
@@ -96,7 +94,7 @@ namespace SIR.Tests
 
         T Field<T>(string name)
         {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return FormDriver.Get<T>(form, name);
         }
 
         // Raises a control event the way user input does, e.g. Raise(textBox, "OnClick").

@@ -36,30 +36,24 @@ namespace SIR.Tests
                 }
                 else if (form.GetType().Name == "DialogForm" && answers.Count > 0 && answers.Peek() is string)
                 {
-                    // Mono's file dialog: the second plain ComboBox holds the file name, the second
-                    // Button accepts.
-                    form.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = (string)answers.Dequeue();
-                    form.Controls.OfType<Button>().ElementAt(1).PerformClick();
+                    ChooseFile(form, (string)answers.Dequeue());
                 }
             }
+        }
+
+        /// <summary>
+        /// Accepts Mono's file dialog with a file name: the second plain ComboBox holds the name,
+        /// the second Button accepts.
+        /// </summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = path;
+            dialog.Controls.OfType<Button>().ElementAt(1).PerformClick();
         }
 
         public void Dispose()
         {
             timer.Dispose();
-        }
-
-        /// <summary>
-        /// Calls a private handler or method of a form.
-        /// </summary>
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, Private).Invoke(target, args);
-        }
-
-        public static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, Private).GetValue(target);
         }
     }
 }

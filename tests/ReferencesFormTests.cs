@@ -34,14 +34,14 @@ namespace SIR.Tests
             using (ReferencesForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs(attachment, zip))
             {
-                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "ReferencesDataGrid");
-                ModalDialogs.Call(form, "ReferenceDataGrid_CellMouseMove", grid,
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "ReferencesDataGrid");
+                FormDriver.Raise(form, "ReferenceDataGrid_CellMouseMove", grid,
                     new DataGridViewCellMouseEventArgs(2, 0, 1, 1, new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0)));
-                ModalDialogs.Call(form, "FileAttachButton_ButtonClick", ModalDialogs.Field<Button>(form, "FileAttachButton"), EventArgs.Empty);
+                FormDriver.Raise(form, "FileAttachButton_ButtonClick", FormDriver.Get<Button>(form, "FileAttachButton"), EventArgs.Empty);
                 Assert.Equal("guard.txt", grid[2, 0].Value);
                 Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(DBHandler.getReferenceAttachedFile(id).FileObject));
 
-                ModalDialogs.Call(form, "ExportButton_Click", form, EventArgs.Empty);
+                FormDriver.Raise(form, "ExportButton_Click", form, EventArgs.Empty);
                 Assert.Equal(new[] { "Message [137]" }, dialogs.Messages);
             }
 
@@ -49,7 +49,7 @@ namespace SIR.Tests
             using (ReferencesForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs(zip))
             {
-                ModalDialogs.Call(form, "ImportButton_Click", form, EventArgs.Empty);
+                FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
                 Assert.Equal(new[] { "Message [140]" }, dialogs.Messages);
             }
             SIRTypes.ReferenceType imported = DBHandler.readReferences().Single();
@@ -76,12 +76,12 @@ namespace SIR.Tests
             using (ReferencesForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs())
             {
-                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "ReferencesDataGrid");
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "ReferencesDataGrid");
                 int row = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells["Id"].Value, used)).Index;
                 int other = 1 - row;
 
                 // Another reference's code is refused and the code put back.
-                ModalDialogs.Call(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
+                FormDriver.Raise(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
                 grid[0, other].Value = "R1";
                 Assert.Equal("R2", grid[0, other].Value);
 
@@ -92,7 +92,7 @@ namespace SIR.Tests
 
                 // A reference that an inspection uses is not deleted.
                 DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(grid.Rows[row]);
-                ModalDialogs.Call(form, "DataGridView_UserDeletingRow", grid, deleting);
+                FormDriver.Raise(form, "DataGridView_UserDeletingRow", grid, deleting);
                 Assert.True(deleting.Cancel);
 
                 Assert.Equal(new[] { "Message [38]", "Message [72a]", "Message [37]" }, dialogs.Messages);

@@ -33,7 +33,7 @@ namespace SIR.Tests
             using (SubjectsForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs(xlsx))
             {
-                ModalDialogs.Call(form, "ExportButton_Click", form, EventArgs.Empty);
+                FormDriver.Raise(form, "ExportButton_Click", form, EventArgs.Empty);
             }
 
             using (XLWorkbook book = new XLWorkbook(xlsx))
@@ -65,9 +65,9 @@ namespace SIR.Tests
             using (SubjectsForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs(DialogResult.OK, xlsx))
             {
-                ModalDialogs.Call(form, "ImportButton_Click", form, EventArgs.Empty);
+                FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
                 Assert.Equal(new[] { "Message [29a]", "Message [29c]" }, dialogs.Messages);
-                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "SubjectsDataGrid");
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "SubjectsDataGrid");
                 Assert.Equal(new object[] { "Cranes", "Noise" }, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Cells["Id"].Value != null).Select(r => r.Cells["Name"].Value));
             }
             Assert.Equal(new[] { "Cranes", "Noise" }, DBHandler.readSubjects().Select(s => s.Name).OrderBy(n => n));
@@ -87,23 +87,23 @@ namespace SIR.Tests
             using (SubjectsForm form = OpenForm())
             using (ModalDialogs dialogs = new ModalDialogs())
             {
-                DataGridView grid = ModalDialogs.Field<DataGridView>(form, "SubjectsDataGrid");
-                Assert.False(ModalDialogs.Field<Button>(form, "ImportButton").Enabled);
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "SubjectsDataGrid");
+                Assert.False(FormDriver.Get<Button>(form, "ImportButton").Enabled);
                 int row = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells["Id"].Value, used.Id)).Index;
                 int other = row == 0 ? 1 : 0;
 
                 // Another subject's name, then an empty name: each is refused and the name put back.
-                ModalDialogs.Call(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
+                FormDriver.Raise(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
                 string otherName = (string)grid[0, other].Value;
                 grid[0, other].Value = used.Name;
                 Assert.Equal(otherName, grid[0, other].Value);
-                ModalDialogs.Call(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
+                FormDriver.Raise(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
                 grid[0, other].Value = "";
                 Assert.Equal(otherName, grid[0, other].Value);
 
                 // A subject that an inspection uses is not deleted.
                 DataGridViewRowCancelEventArgs deleting = new DataGridViewRowCancelEventArgs(grid.Rows[row]);
-                ModalDialogs.Call(form, "DataGridView_UserDeletingRow", grid, deleting);
+                FormDriver.Raise(form, "DataGridView_UserDeletingRow", grid, deleting);
                 Assert.True(deleting.Cancel);
 
                 Assert.Equal(new[] { "Message [28]", "Message [70]", "Message [27]" }, dialogs.Messages);
