@@ -451,7 +451,7 @@ namespace SIR
                         // After decoding, the text from index 7 onward must be exactly an
                         // eight-digit yyyyMMdd date in the invariant culture. Anything else is
                         // treated as invalid.
-                        if (!DateTime.TryParseExact(Utils.Dec(activationCode).Substring(7), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out productionDate))
+                        if (!DateTime.TryParseExact(Utils.Dec(activationCode).PadRight(7).Substring(7), formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out productionDate))
                         {
                             MessageBox.Show(Utils.AppMessage("21"), Utils.AppMessage("SIR"));
                             activationStatusLabelParams = new string[] { "Status: Deactivated<parameter>. Click to start activation process", "204a", "" };

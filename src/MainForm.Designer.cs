@@ -458,6 +458,7 @@ namespace SIR
             // 
             this.ActivationStatusLabel.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.ActivationStatusLabel.Image = ((System.Drawing.Image)(resources.GetObject("ActivationStatusLabel.Image")));
+            this.ActivationStatusLabel.IsLink = true;
             this.ActivationStatusLabel.Name = "ActivationStatusLabel";
             this.ActivationStatusLabel.Size = new System.Drawing.Size(16, 17);
             this.ActivationStatusLabel.Click += new System.EventHandler(this.ActivationStatusLabel_Click);

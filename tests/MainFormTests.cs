@@ -370,11 +370,14 @@ namespace SIR.Tests
             Assert.False(Field<TabControl>("InspectionTabControl").Visible);
         }
 
-        [Fact]
-        public void A_made_up_activation_file_leaves_the_application_not_activated()
+        // A full code with its seed word, and a short trial code (no seed word).
+        [Theory]
+        [InlineData("ABCDEFGHIJKLMNOPQ", "seed")]
+        [InlineData("ABC", "")]
+        public void A_made_up_activation_file_leaves_the_application_not_activated(string code, string seedWord)
         {
             string activationFile = Path.Combine(Globals.AppDocumentsDir, "made-up.act");
-            File.WriteAllLines(activationFile, new[] { "0123456789", "ABCDEFGHIJKLMNOPQ", "seed" });
+            File.WriteAllLines(activationFile, new[] { "0123456789", code, seedWord });
             string saved = Globals.ActivationFile;
             Globals.ActivationFile = activationFile;
             try
@@ -387,6 +390,9 @@ namespace SIR.Tests
                 Field<ToolStripButton>("OpenFileButton").PerformClick();
                 Application.DoEvents();
                 Assert.Single(closed);
+                // The refused code can be replaced: the status label opens the activation dialog.
+                Field<ToolStripStatusLabel>("ActivationStatusLabel").PerformClick();
+                Assert.Equal("ActivationForm", closed.Last());
             }
             finally
             {
