@@ -20,113 +20,113 @@ namespace SIR
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            Globals.LastOpenDir = ConfigurationManager.AppSettings["LastOpenDir"];
-            Globals.LastLinkFileDir = ConfigurationManager.AppSettings["LastLinkFileDir"];
-            Globals.LastReportDir = ConfigurationManager.AppSettings["LastReportDir"];
-            Globals.LastExportDir = ConfigurationManager.AppSettings["LastExportDir"];
+            Globals.LastOpenDir = AppSetting("LastOpenDir");
+            Globals.LastLinkFileDir = AppSetting("LastLinkFileDir");
+            Globals.LastReportDir = AppSetting("LastReportDir");
+            Globals.LastExportDir = AppSetting("LastExportDir");
 
             // A missing key gives null, which fails TryParse, so the default width applies.
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["RefNoWidth"], out refNoWidth))
+            if (!int.TryParse((string)AppSetting("RefNoWidth"), out refNoWidth))
             {
                 refNoWidth = 100;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["SubjectWidth"], out subjectWidth))
+            if (!int.TryParse((string)AppSetting("SubjectWidth"), out subjectWidth))
             {
                 subjectWidth = 200;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["FindingWidth"], out findingWidth))
+            if (!int.TryParse((string)AppSetting("FindingWidth"), out findingWidth))
             {
                 findingWidth = 300;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["ReferenceWidth"], out referenceWidth))
+            if (!int.TryParse((string)AppSetting("ReferenceWidth"), out referenceWidth))
             {
                 referenceWidth = 100;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["ReferenceNameWidth"], out referenceNameWidth))
+            if (!int.TryParse((string)AppSetting("ReferenceNameWidth"), out referenceNameWidth))
             {
                 referenceNameWidth = 70;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["ReferenceFileWidth"], out referenceFileWidth))
+            if (!int.TryParse((string)AppSetting("ReferenceFileWidth"), out referenceFileWidth))
             {
                 referenceFileWidth = 30;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["ActionByWidth"], out actionByWidth))
+            if (!int.TryParse((string)AppSetting("ActionByWidth"), out actionByWidth))
             {
                 actionByWidth = 100;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["PriorityWidth"], out priorityWidth))
+            if (!int.TryParse((string)AppSetting("PriorityWidth"), out priorityWidth))
             {
                 priorityWidth = 100;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["StatusWidth"], out statusWidth))
+            if (!int.TryParse((string)AppSetting("StatusWidth"), out statusWidth))
             {
                 statusWidth = 100;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["PhotoWidth"], out photoWidth))
+            if (!int.TryParse((string)AppSetting("PhotoWidth"), out photoWidth))
             {
                 photoWidth = 100;
             }
 
             // Only the exact, case-sensitive text "True" keeps the section's current value. Any
             // other value or a missing key turns it off.
-            if (ConfigurationManager.AppSettings["ReportIncludeSectionA"] != "True")
+            if (AppSetting("ReportIncludeSectionA") != "True")
             {
                 reportIncludeSectionA = false;
             }
 
-            if (ConfigurationManager.AppSettings["ReportIncludeSectionB"] != "True")
+            if (AppSetting("ReportIncludeSectionB") != "True")
             {
                 reportIncludeSectionB = false;
             }
 
-            if (ConfigurationManager.AppSettings["ReportIncludeSectionC"] != "True")
+            if (AppSetting("ReportIncludeSectionC") != "True")
             {
                 reportIncludeSectionC = false;
             }
 
-            if (ConfigurationManager.AppSettings["ReportIncludePhotosA"] != "True")
+            if (AppSetting("ReportIncludePhotosA") != "True")
             {
                 reportIncludePhotosA = false;
             }
 
-            if (ConfigurationManager.AppSettings["ReportIncludePhotosB"] != "True")
+            if (AppSetting("ReportIncludePhotosB") != "True")
             {
                 reportIncludePhotosB = false;
             }
 
-            if (ConfigurationManager.AppSettings["ReportIncludePhotosC"] != "True")
+            if (AppSetting("ReportIncludePhotosC") != "True")
             {
                 reportIncludePhotosC = false;
             }
 
             // Reset first so that only the exact value "Excel" selects Excel output.
             reportExcel = false;
-            if(ConfigurationManager.AppSettings["ReportOutput"] == "Excel") {
+            if(AppSetting("ReportOutput") == "Excel") {
                 reportExcel = true;
             }
 
             // A missing or non-numeric value gives 15 subjects.
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["reportTopSubjectsFromBeginning"], out reportTopSubjectsFromBeginning))
+            if (!int.TryParse((string)AppSetting("ReportTopSubjectsFromBeginning"), out reportTopSubjectsFromBeginning))
             {
                 reportTopSubjectsFromBeginning = 15;
             }
 
-            if (!int.TryParse((string)ConfigurationManager.AppSettings["ReportTopSubjectsCurrent"], out reportTopSubjectsCurrent))
+            if (!int.TryParse((string)AppSetting("ReportTopSubjectsCurrent"), out reportTopSubjectsCurrent))
             {
                 reportTopSubjectsCurrent = 15;
             }
 
             // Stays null when the key is absent.
-            reportIncludeColumns = ConfigurationManager.AppSettings["ReportIncludeColumns"];
+            reportIncludeColumns = AppSetting("ReportIncludeColumns");
 
             RefNoLabel.BackColor = Globals.ABackColor;
             SubjectLabel.BackColor = Globals.ABackColor;

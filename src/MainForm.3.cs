@@ -219,7 +219,7 @@ namespace SIR {
         }
 
         private void ExitButton_Click(object sender, EventArgs e) {
-            Application.Exit();
+            Close();
         }
 
         /// <summary>

@@ -464,6 +464,7 @@ namespace SIR
                         // The first tab is selected before the working date is set and the data is
                         // filled.
                         InspectionTabControl.SelectedTab = InspectionTabControl.TabPages[0];
+                        inspectionsUpdateOnly = false;
                         SetWorkingDate(wd, true);
                         FillInspectionData();
                         Cursor.Current = Cursors.Default;

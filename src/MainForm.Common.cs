@@ -421,7 +421,7 @@ namespace SIR
         }
         /// <summary>
         /// Returns true if the working date is empty or acceptable for the current periodicity. It
-        /// sets workingDateUpper to the last day the entry covers, and it may set
+        /// sets workingDateUpper to the last day an accepted entry covers, and it may set
         /// inspectionsUpdateOnly. An entry is refused if any stored inspection of any periodicity
         /// lies after it.
         /// </summary>
@@ -432,6 +432,7 @@ namespace SIR
             string workingWeekUpper = "";
             string workingMonthUpper = "";
             int workingWeekNo = 0;
+            DateTime previousWorkingDateUpper = workingDateUpper;
 
             if (workingDate == "")
             {
@@ -594,6 +595,10 @@ namespace SIR
                         MessageBox.Show(string.Format(Utils.AppMessage("60"), workingDate), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         break;
                 }
+                if (!isValid)
+                {
+                    workingDateUpper = previousWorkingDateUpper;
+                }
                 return isValid;
             }
             else
@@ -614,9 +619,9 @@ namespace SIR
 
         /// <summary>
         /// Returns false only when a changed date fails validation. In that case the edit is
-        /// reverted. workingDateChangeAct is cleared before validating, so a Validating event
-        /// raised by the message boxes or by focus changes returns early instead of validating
-        /// again.
+        /// reverted and the previous mode kept. workingDateChangeAct is cleared while validating,
+        /// so a Validating event raised by the message boxes or by focus changes returns early
+        /// instead of validating again.
         /// </summary>
         private bool ValidateWorkingDateText()
         {
@@ -629,9 +634,11 @@ namespace SIR
                 if (workingDateChangeAct)
                 {
                     workingDateChangeAct = false;
+                    bool updateOnly = inspectionsUpdateOnly;
                     inspectionsUpdateOnly = false;
                     if (!WorkingDateTextIsValid(WorkingDateText.Text))
                     {
+                        inspectionsUpdateOnly = updateOnly;
                         WorkingDateText.Undo();
                         if (Globals.Settings.Periodicity == PeriodicityType.Daily)
                         {
@@ -641,6 +648,7 @@ namespace SIR
                             string tmp = DateTime.ParseExact(inspectionWorkingDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).ToShortDateString();
                             if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
                         }
+                        workingDateChangeAct = true;
                         return false;
                     }
 

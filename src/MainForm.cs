@@ -383,17 +383,16 @@ namespace SIR
             WorkingPeriodText.BorderStyle = BorderStyle.None;
 
             //Load initialization values
-            if (ConfigurationManager.AppSettings["Lang"] != "")
+            if (AppSetting("Lang") != "")
             {
-                // Lang and FontSize are read through ConfigurationManager.AppSettings, the running
-                // application's own config, not through configManager. Only a Lang value other
-                // than "" replaces the current Globals.CurrentLanguage.
-                Globals.CurrentLanguage = ConfigurationManager.AppSettings["Lang"];
+                // Lang and FontSize are read from the per-user copy, as all preferences are. Only a
+                // Lang value other than "" replaces the current Globals.CurrentLanguage.
+                Globals.CurrentLanguage = AppSetting("Lang");
             }
            int outLen = 0;
             // A missing or non-numeric FontSize makes TryParse return false. The size then falls
             // back to 9.
-            if (int.TryParse(ConfigurationManager.AppSettings["FontSize"], out outLen))
+            if (int.TryParse(AppSetting("FontSize"), out outLen))
             {
                 Globals.CurrentFontSize = outLen;
             }
@@ -412,6 +411,16 @@ namespace SIR
             {
                 OpenFile(selectedFile);
             }
+        }
+
+        /// <summary>
+        /// A preference as MainForm_FormClosed writes it into the per-user copy of the config;
+        /// null when the key is missing.
+        /// </summary>
+        private static string AppSetting(string key)
+        {
+            KeyValueConfigurationElement setting = configManager.AppSettings.Settings[key];
+            return setting == null ? null : setting.Value;
         }
     }
 }

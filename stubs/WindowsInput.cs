@@ -1,7 +1,9 @@
 // Stands in for the WindowsInput (InputSimulator) library, which sends keys through user32 and
 // cannot work here. MainForm.9.cs (SendKeyDown) re-sends a typed key, as a Windows virtual-key
 // code, to the combo it has just focused; here the key goes by SendKeys, which under Mono types
-// it into the focused control of the active window.
+// it into the focused control of the active window. Like a real key-down, it is queued and handled
+// after the current handler has returned.
+using System.Threading;
 using System.Windows.Forms;
 
 namespace WindowsInput
@@ -29,7 +31,7 @@ namespace WindowsInput
             if (keys == "") return;
             // A key typed with Shift held comes out shifted, as a real key-down would.
             if ((Control.ModifierKeys & Keys.Shift) != 0) keys = "+" + keys;
-            SendKeys.Send(keys);
+            SynchronizationContext.Current.Post(state => SendKeys.Send(keys), null);
         }
 
         // SendKeys text of the key; "" for keys that type nothing (modifiers, unknown codes).

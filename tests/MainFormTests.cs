@@ -191,16 +191,19 @@ namespace SIR.Tests
         }
 
         [Fact]
-        public void Closing_the_window_saves_its_preferences()
+        public void Exit_saves_the_preferences_and_the_next_start_reads_them()
         {
             Open("");
             ToolStripItem size12 = Field<ToolStripSplitButton>("FontSizeButton").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "12");
             typeof(MainForm).GetMethod("FontSizeButton_DropDownItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, new ToolStripItemClickedEventArgs(size12) });
+            typeof(MainForm).GetField("findingWidth", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, 345);
             answerMessages = DialogResult.Yes;
-            form.Close();
+            Field<ToolStripButton>("ExitButton").PerformClick();
             Assert.Contains(Utils.AppMessage("901"), closed);
-            var config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(new System.Configuration.ExeConfigurationFileMap { ExeConfigFilename = Path.Combine(Globals.AppDocumentsDir, "SIR.exe.config") }, System.Configuration.ConfigurationUserLevel.None);
-            Assert.Equal("12", config.AppSettings.Settings["FontSize"].Value);
+            Globals.CurrentFontSize = 9;
+            Open("");
+            Assert.Equal(12, Globals.CurrentFontSize);
+            Assert.Equal(345, Field<int>("findingWidth"));
         }
 
         [Fact]
@@ -224,6 +227,30 @@ namespace SIR.Tests
             Assert.Equal("PREV-01", Field<Collection<TextBox>>("RefNoTextBox")[0].Text);
             Field<Button>("UpButton").PerformClick();
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
+        }
+
+        [Fact]
+        public void After_a_refused_working_date_a_valid_one_is_taken_and_records_are_stored_on_it()
+        {
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            AddInspection(DateTime.Now.AddDays(-2), 1, subjectId, actionById, "PREV-01");
+            Open(file);
+            TextBox date = Field<TextBox>("WorkingDateText");
+            Raise(date, "OnEnter");
+            date.Text = DateTime.Now.AddDays(-3).ToShortDateString();
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Assert.Equal(string.Format(Utils.AppMessage("56"), DateTime.Now.AddDays(-3).ToShortDateString()), closed.Last());
+            Assert.Equal(DateTime.Now.ToShortDateString(), date.Text);
+            Assert.Equal(DateTime.Now.Date, Field<DateTime>("workingDateUpper"));
+
+            date.Text = DateTime.Now.AddDays(-1).ToShortDateString();
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Raise(Field<Collection<TextBox>>("SubjectTextBox")[0], "OnEnter");
+            Raise(Field<Collection<TextBox>>("SubjectTextBox")[0], "OnClick");
+            Choose(Field<Collection<ComboBox>>("SubjectComboBox")[0], x => ((KeyValuePair<string, int>)x).Value == subjectId);
+            Assert.Equal("PREV-01", DBHandler.readInspections(false, "InspectionDate=" + DateTime.Now.AddDays(-2).ToString("yyyyMMdd")).Single().ReferenceNumber);
+            Assert.Equal(subjectId, DBHandler.readInspections(false, "InspectionDate=" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd")).Single().SubjectId);
         }
 
         [Fact]
@@ -473,17 +500,28 @@ namespace SIR.Tests
             Assert.Equal("Open register", Field<ToolStripButton>("OpenFileButton").Text);
         }
 
+        [DllImport("libX11")]
+        static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
         [Fact]
-        public void A_key_typed_in_a_subject_cell_opens_its_list()
+        public void A_key_typed_in_a_subject_cell_opens_its_list_and_reaches_it()
         {
             int subjectId, actionById;
+            // The program's key-downs are queued on its message loop, through the context that
+            // Windows Forms installs on its thread (xunit installs its own).
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Open(NewFile(out subjectId, out actionById));
             TextBox subject = Field<Collection<TextBox>>("SubjectTextBox")[0];
-            form.Activate();
+            // The window gets the X input focus, as a click into it would give.
+            XSetInputFocus((IntPtr)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), form.Handle, 2, IntPtr.Zero);
+            Application.DoEvents();
             subject.Focus();
             Assert.True(subject.Focused);
             Raise(form, "OnKeyDown", new KeyEventArgs(Keys.S));
-            Assert.True(Field<Collection<ComboBox>>("SubjectComboBox")[0].Visible);
+            ComboBox combo = Field<Collection<ComboBox>>("SubjectComboBox")[0];
+            Assert.True(combo.Visible);
+            Application.DoEvents();
+            Assert.StartsWith("s", combo.Text, StringComparison.OrdinalIgnoreCase);
         }
     }
 }
