@@ -128,7 +128,9 @@ namespace SIR
                 // CellValueChanged again and would otherwise be saved as an edit.
                 registerChanges = false; // ne pas enregistrer les modifications ci-dessous
                 DataGridView grid = (DataGridView)sender;
-                string actionBy = grid[e.ColumnIndex, e.RowIndex].Value == null ? "" : grid[e.ColumnIndex, e.RowIndex].Value.ToString();
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
+                string actionBy = grid[e.ColumnIndex, e.RowIndex].EditedFormattedValue == null ? "" : grid[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
 
                 if (e.ColumnIndex == 0 && !actionBy.Equals(""))
                 {

@@ -186,10 +186,12 @@ namespace SIR
 
                 DataGridView dg = ((DataGridView)sender);
 
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
                 string priorityName = "";
-                if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+                if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
                 {
-                    priorityName = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+                    priorityName = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
                 }
 
                 // The duplicate check runs only for non-empty names typed in the name column.

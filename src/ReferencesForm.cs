@@ -190,10 +190,12 @@ namespace SIR
 				registerChanges = false;
 				DataGridView dg = (DataGridView)sender;
 				
+				// The edited value, not Value: under Mono the row being added still reads empty
+				// while the code typed into it is committed.
 				string cellValue = "";
-				if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+				if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
 				{
-					cellValue = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+					cellValue = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
 				}
 				
 				// Codes must be unique in the grid. The comparison is an exact, case-sensitive

@@ -206,10 +206,12 @@ namespace SIR
             if (registerChanges) {
                 registerChanges = false;
                 DataGridView dg = (DataGridView)sender;
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
                 string value = "";
-                if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+                if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
                 {
-                    value = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+                    value = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
                 }
                 // Column 0 is the Name column. Reordering columns by the user changes only the
                 // display order, not this index. The comparison is exact and case sensitive.

@@ -36,6 +36,20 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void A_name_typed_once_into_the_new_row_is_stored_once()
+        {
+            TestFile.NewFile();
+            ActionByForm form;
+            DataGridView grid = Open(out form);
+
+            grid.CurrentCell = grid["Name", grid.NewRowIndex];
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = "Ann Lee";
+            Assert.Empty(FormDriver.Answer(DialogResult.OK, () => grid.EndEdit()));
+            Assert.Equal("Ann Lee", DBHandler.readActionBy().Single().Name);
+        }
+
+        [Fact]
         public void Refuses_a_duplicate_or_empty_name_and_deleting_a_person_in_use()
         {
             TestFile.NewFile();
