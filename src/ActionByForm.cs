@@ -300,6 +300,10 @@ namespace SIR
         private void MenuDeleteHandler(object sender, EventArgs e)
         {
             DataGridView dg = ActionByDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             // A right-clicked current row is selected so the loop below includes it; unsaved rows
             // are never selected here.
             if (dg.SelectedRows.Count == 0 && dg.CurrentRow != null && dg.CurrentRow.Cells["Id"].Value != null)

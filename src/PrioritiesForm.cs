@@ -419,6 +419,10 @@ namespace SIR
         private void MenuDeleteHandler(object sender, EventArgs e)
         {
             DataGridView dg = PrioritiesDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             // With nothing selected, the current saved row is selected so the menu deletes the row
             // under the cursor.
             if (dg.SelectedRows.Count == 0 && dg.CurrentRow != null && dg.CurrentRow.Cells["Id"].Value != null)

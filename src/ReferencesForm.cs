@@ -452,6 +452,10 @@ namespace SIR
 		void MenuDeleteHandler(object sender, EventArgs e)
 		{
 			DataGridView dg = ReferencesDataGrid;
+			// Under Mono a right-click on the current cell puts it in edit mode. The edit is
+			// cancelled first, or removing the row would commit it as an update of the row just
+			// deleted.
+			dg.CancelEdit();
 			// If no row is selected, the current row is used, but only if it has been stored (has
 			// an Id).
 			if (dg.SelectedRows.Count == 0)

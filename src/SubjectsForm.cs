@@ -373,6 +373,10 @@ namespace SIR
         private void MenuDeleteHandler(Object sender, EventArgs e)
         {
             DataGridView dg = this.SubjectsDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             if (dg.SelectedRows.Count == 0)
             {
                 // With nothing selected, the current row is used, but only if it holds a saved

@@ -50,6 +50,22 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void Deleting_a_person_whose_name_is_being_edited_deletes_it_and_nothing_more()
+        {
+            TestFile.NewFile();
+            int id, lastModified;
+            DBHandler.insertActionBy("Bob", out id, out lastModified);
+            ActionByForm form;
+            DataGridView grid = Open(out form);
+
+            grid.CurrentCell = grid["Name", 0];
+            grid.BeginEdit(false);
+            Assert.Equal(new[] { "Message [30]" }, FormDriver.Answer(DialogResult.Yes, () => FormDriver.Raise(form, "MenuDeleteHandler", form, EventArgs.Empty)));
+            Assert.Empty(DBHandler.readActionBy());
+            Assert.Equal(1, grid.RowCount);
+        }
+
+        [Fact]
         public void Refuses_a_duplicate_or_empty_name_and_deleting_a_person_in_use()
         {
             TestFile.NewFile();
