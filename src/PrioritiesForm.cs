@@ -261,6 +261,10 @@ namespace SIR
                             case SIRTypes.RecordUpdateStateType.Successful:
                                 dg.Rows[e.RowIndex].Cells["Id"].Value = recordId;
                                 dg.Rows[e.RowIndex].Cells["LastModified"].Value = lastModified;
+                                // The colour stored goes into the cell's style, which the update
+                                // path sends back.
+                                dg.Rows[e.RowIndex].Cells["BackColor"].Style.BackColor = backColor_;
+                                dg.Rows[e.RowIndex].Cells["BackColor"].Style.ForeColor = backColor_;
                                 // After a save, later reverts return to the saved name.
                                 origCellValue = priorityName;
                                 break;

@@ -45,6 +45,23 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void A_priority_added_and_then_reordered_keeps_its_colour()
+        {
+            TestFile.NewFile();
+            PrioritiesForm form;
+            DataGridView grid = Open(out form);
+
+            int row = grid.Rows.Add();
+            grid.CurrentCell = grid["PriorityCode", row];
+            grid["PriorityCode", row].Value = "URGENT";
+            grid["DisplayOrder", row].Value = "4";
+
+            SIRTypes.PriorityType urgent = DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT");
+            Assert.Equal(4, urgent.DisplayOrder);
+            Assert.Equal(Color.White.ToArgb(), urgent.BackColor.ToArgb());
+        }
+
+        [Fact]
         public void Refuses_a_duplicate_or_empty_name_and_an_order_that_is_no_number()
         {
             TestFile.NewFile();
