@@ -51,10 +51,10 @@ namespace SIR
             DataGridViewCheckBoxColumn chk = new DataGridViewCheckBoxColumn();
             chk.Name = "PriorityCritical";
             chk.HeaderText = Utils.AppLabel("Critical","216b");
-            // These strings match bool.ToString() at the fill loop, and Convert.ToBoolean reads
-            // them back when saving.
-            chk.FalseValue = "False";
-            chk.TrueValue = "True";
+            // The cells hold bools, the only values Mono draws as ticked or not, and
+            // Convert.ToBoolean reads them back when saving.
+            chk.FalseValue = false;
+            chk.TrueValue = true;
             // The checkbox on a new row shows as ticked.
             chk.CellTemplate.Value = true;
             chk.CellTemplate.Style.NullValue = true;
@@ -107,7 +107,7 @@ namespace SIR
                 PrioritiesDataGrid.Rows[i].Cells["BackColor"].Style.BackColor = pr.BackColor;
                 PrioritiesDataGrid.Rows[i].Cells["BackColor"].Style.ForeColor = pr.BackColor;
 
-                PrioritiesDataGrid.Rows[i].Cells["PriorityCritical"].Value = pr.PriorityCritical.ToString();
+                PrioritiesDataGrid.Rows[i].Cells["PriorityCritical"].Value = pr.PriorityCritical;
 
                 PrioritiesDataGrid.Rows[i].Cells["LastModified"].Value = pr.LastModified.ToString();
             }

@@ -30,12 +30,13 @@ namespace SIR.Tests
             PrioritiesForm form;
             DataGridView grid = Open(out form);
             Assert.Equal("HIGH", grid["PriorityCode", 0].Value);
+            Assert.Equal(true, grid["PriorityCritical", 0].Value);
 
             int row = grid.Rows.Add();
             grid.CurrentCell = grid["PriorityCode", row];
             grid["DisplayOrder", row].Value = "4";
             grid["PriorityCode", row].Value = "URGENT";
-            grid["PriorityCritical", row].Value = "True";
+            grid["PriorityCritical", row].Value = true;
             FormDriver.Answer(PickRed, () => FormDriver.Raise(form, "DataGridView_CellClick", grid, new DataGridViewCellEventArgs(2, row)));
 
             SIRTypes.PriorityType urgent = DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT");
