@@ -697,8 +697,10 @@ namespace SIR
 			using (Package package = Package.Open(zipFileName, FileMode.Open, FileAccess.Read))
 			foreach (PackagePart part in package.GetParts())
 			{
+				// The part name is unescaped, since Mono gives it as written ("/my file.pdf") and
+				// .NET escaped ("/my%20file.pdf"); either way the file is unpacked as "my file.pdf".
 				string filePath = 
-					Path.GetFullPath(Path.Combine(tempDir, part.Uri.OriginalString.TrimStart('/')));
+					Path.GetFullPath(Path.Combine(tempDir, Uri.UnescapeDataString(part.Uri.OriginalString).TrimStart('/')));
 				string dirPath = Path.GetDirectoryName(filePath);
 
 				if (!Directory.Exists(dirPath))
@@ -831,11 +833,9 @@ namespace SIR
 									ReferencesDataGrid.NotifyCurrentCellDirty(true);
 									ReferencesDataGrid.EndEdit();
 									ReferencesDataGrid.NotifyCurrentCellDirty(false);
-									// Part names are escaped when the zip is written, so "my
-									// file.pdf" is stored and unpacked as "my%20file.pdf". The
-									// spreadsheet keeps the plain name, so the spaces are escaped
-									// again here to find the file on disk.
-									string attachedFilePath = Path.Combine(tempDir, attachedFileName.Replace(" ", "%20"));
+									// UnzipFile unpacks each part under its unescaped name, the
+									// plain name the spreadsheet keeps.
+									string attachedFilePath = Path.Combine(tempDir, attachedFileName);
 									// Only a file that lies under the unpacked folder and exists
 									// there is read into the database. Other names are still
 									// written into the grid cell.

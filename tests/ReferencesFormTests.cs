@@ -23,11 +23,11 @@ namespace SIR.Tests
         }
 
         [Fact]
-        public void A_reference_with_an_attached_file_goes_through_a_zip_into_a_fresh_file()
+        public void A_reference_with_an_attached_file_whose_name_has_a_space_goes_through_a_zip_into_a_fresh_file()
         {
             string dir = Path.GetDirectoryName(TestFile.NewFile());
             int id = AddReference("R1", "Guard rails");
-            string attachment = Path.Combine(dir, "guard.txt");
+            string attachment = Path.Combine(dir, "guard rails.txt");
             File.WriteAllText(attachment, "rails at 1 m");
             string zip = Path.Combine(dir, "References.zip");
 
@@ -38,7 +38,7 @@ namespace SIR.Tests
                 FormDriver.Raise(form, "ReferenceDataGrid_CellMouseMove", grid,
                     new DataGridViewCellMouseEventArgs(2, 0, 1, 1, new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0)));
                 FormDriver.Raise(form, "FileAttachButton_ButtonClick", FormDriver.Get<Button>(form, "FileAttachButton"), EventArgs.Empty);
-                Assert.Equal("guard.txt", grid[2, 0].Value);
+                Assert.Equal("guard rails.txt", grid[2, 0].Value);
                 Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(DBHandler.getReferenceAttachedFile(id).FileObject));
 
                 FormDriver.Raise(form, "ExportButton_Click", form, EventArgs.Empty);
@@ -56,7 +56,7 @@ namespace SIR.Tests
             Assert.Equal("R1", imported.ReferenceCode);
             Assert.Equal("Guard rails", imported.Description);
             SIRTypes.AttachedFileType file = DBHandler.getReferenceAttachedFile(imported.Id);
-            Assert.Equal("guard.txt", file.FileName);
+            Assert.Equal("guard rails.txt", file.FileName);
             Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(file.FileObject));
         }
 
