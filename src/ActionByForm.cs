@@ -128,7 +128,9 @@ namespace SIR
                 // CellValueChanged again and would otherwise be saved as an edit.
                 registerChanges = false; // ne pas enregistrer les modifications ci-dessous
                 DataGridView grid = (DataGridView)sender;
-                string actionBy = grid[e.ColumnIndex, e.RowIndex].Value == null ? "" : grid[e.ColumnIndex, e.RowIndex].Value.ToString();
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
+                string actionBy = grid[e.ColumnIndex, e.RowIndex].EditedFormattedValue == null ? "" : grid[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
 
                 if (e.ColumnIndex == 0 && !actionBy.Equals(""))
                 {
@@ -298,6 +300,10 @@ namespace SIR
         private void MenuDeleteHandler(object sender, EventArgs e)
         {
             DataGridView dg = ActionByDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             // A right-clicked current row is selected so the loop below includes it; unsaved rows
             // are never selected here.
             if (dg.SelectedRows.Count == 0 && dg.CurrentRow != null && dg.CurrentRow.Cells["Id"].Value != null)

@@ -51,10 +51,10 @@ namespace SIR
             DataGridViewCheckBoxColumn chk = new DataGridViewCheckBoxColumn();
             chk.Name = "PriorityCritical";
             chk.HeaderText = Utils.AppLabel("Critical","216b");
-            // These strings match bool.ToString() at the fill loop, and Convert.ToBoolean reads
-            // them back when saving.
-            chk.FalseValue = "False";
-            chk.TrueValue = "True";
+            // The cells hold bools, the only values Mono draws as ticked or not, and
+            // Convert.ToBoolean reads them back when saving.
+            chk.FalseValue = false;
+            chk.TrueValue = true;
             // The checkbox on a new row shows as ticked.
             chk.CellTemplate.Value = true;
             chk.CellTemplate.Style.NullValue = true;
@@ -107,7 +107,7 @@ namespace SIR
                 PrioritiesDataGrid.Rows[i].Cells["BackColor"].Style.BackColor = pr.BackColor;
                 PrioritiesDataGrid.Rows[i].Cells["BackColor"].Style.ForeColor = pr.BackColor;
 
-                PrioritiesDataGrid.Rows[i].Cells["PriorityCritical"].Value = pr.PriorityCritical.ToString();
+                PrioritiesDataGrid.Rows[i].Cells["PriorityCritical"].Value = pr.PriorityCritical;
 
                 PrioritiesDataGrid.Rows[i].Cells["LastModified"].Value = pr.LastModified.ToString();
             }
@@ -186,10 +186,12 @@ namespace SIR
 
                 DataGridView dg = ((DataGridView)sender);
 
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
                 string priorityName = "";
-                if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+                if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
                 {
-                    priorityName = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+                    priorityName = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
                 }
 
                 // The duplicate check runs only for non-empty names typed in the name column.
@@ -259,6 +261,10 @@ namespace SIR
                             case SIRTypes.RecordUpdateStateType.Successful:
                                 dg.Rows[e.RowIndex].Cells["Id"].Value = recordId;
                                 dg.Rows[e.RowIndex].Cells["LastModified"].Value = lastModified;
+                                // The colour stored goes into the cell's style, which the update
+                                // path sends back.
+                                dg.Rows[e.RowIndex].Cells["BackColor"].Style.BackColor = backColor_;
+                                dg.Rows[e.RowIndex].Cells["BackColor"].Style.ForeColor = backColor_;
                                 // After a save, later reverts return to the saved name.
                                 origCellValue = priorityName;
                                 break;
@@ -417,6 +423,10 @@ namespace SIR
         private void MenuDeleteHandler(object sender, EventArgs e)
         {
             DataGridView dg = PrioritiesDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             // With nothing selected, the current saved row is selected so the menu deletes the row
             // under the cursor.
             if (dg.SelectedRows.Count == 0 && dg.CurrentRow != null && dg.CurrentRow.Cells["Id"].Value != null)

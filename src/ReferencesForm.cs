@@ -190,10 +190,12 @@ namespace SIR
 				registerChanges = false;
 				DataGridView dg = (DataGridView)sender;
 				
+				// The edited value, not Value: under Mono the row being added still reads empty
+				// while the code typed into it is committed.
 				string cellValue = "";
-				if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+				if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
 				{
-					cellValue = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+					cellValue = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
 				}
 				
 				// Codes must be unique in the grid. The comparison is an exact, case-sensitive
@@ -450,6 +452,10 @@ namespace SIR
 		void MenuDeleteHandler(object sender, EventArgs e)
 		{
 			DataGridView dg = ReferencesDataGrid;
+			// Under Mono a right-click on the current cell puts it in edit mode. The edit is
+			// cancelled first, or removing the row would commit it as an update of the row just
+			// deleted.
+			dg.CancelEdit();
 			// If no row is selected, the current row is used, but only if it has been stored (has
 			// an Id).
 			if (dg.SelectedRows.Count == 0)
@@ -691,8 +697,10 @@ namespace SIR
 			using (Package package = Package.Open(zipFileName, FileMode.Open, FileAccess.Read))
 			foreach (PackagePart part in package.GetParts())
 			{
+				// The part name is unescaped, since Mono gives it as written ("/my file.pdf") and
+				// .NET escaped ("/my%20file.pdf"); either way the file is unpacked as "my file.pdf".
 				string filePath = 
-					Path.GetFullPath(Path.Combine(tempDir, part.Uri.OriginalString.TrimStart('/')));
+					Path.GetFullPath(Path.Combine(tempDir, Uri.UnescapeDataString(part.Uri.OriginalString).TrimStart('/')));
 				string dirPath = Path.GetDirectoryName(filePath);
 
 				if (!Directory.Exists(dirPath))
@@ -825,11 +833,9 @@ namespace SIR
 									ReferencesDataGrid.NotifyCurrentCellDirty(true);
 									ReferencesDataGrid.EndEdit();
 									ReferencesDataGrid.NotifyCurrentCellDirty(false);
-									// Part names are escaped when the zip is written, so "my
-									// file.pdf" is stored and unpacked as "my%20file.pdf". The
-									// spreadsheet keeps the plain name, so the spaces are escaped
-									// again here to find the file on disk.
-									string attachedFilePath = Path.Combine(tempDir, attachedFileName.Replace(" ", "%20"));
+									// UnzipFile unpacks each part under its unescaped name, the
+									// plain name the spreadsheet keeps.
+									string attachedFilePath = Path.Combine(tempDir, attachedFileName);
 									// Only a file that lies under the unpacked folder and exists
 									// there is read into the database. Other names are still
 									// written into the grid cell.

@@ -206,10 +206,12 @@ namespace SIR
             if (registerChanges) {
                 registerChanges = false;
                 DataGridView dg = (DataGridView)sender;
+                // The edited value, not Value: under Mono the row being added still reads empty
+                // while the name typed into it is committed.
                 string value = "";
-                if (dg[e.ColumnIndex, e.RowIndex].Value != null)
+                if (dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue != null)
                 {
-                    value = dg[e.ColumnIndex, e.RowIndex].Value.ToString();
+                    value = dg[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
                 }
                 // Column 0 is the Name column. Reordering columns by the user changes only the
                 // display order, not this index. The comparison is exact and case sensitive.
@@ -371,6 +373,10 @@ namespace SIR
         private void MenuDeleteHandler(Object sender, EventArgs e)
         {
             DataGridView dg = this.SubjectsDataGrid;
+            // Under Mono a right-click on the current cell puts it in edit mode. The edit is
+            // cancelled first, or removing the row would commit it as an update of the row just
+            // deleted.
+            dg.CancelEdit();
             if (dg.SelectedRows.Count == 0)
             {
                 // With nothing selected, the current row is used, but only if it holds a saved

@@ -30,18 +30,36 @@ namespace SIR.Tests
             PrioritiesForm form;
             DataGridView grid = Open(out form);
             Assert.Equal("HIGH", grid["PriorityCode", 0].Value);
+            Assert.Equal(true, grid["PriorityCritical", 0].Value);
 
             int row = grid.Rows.Add();
             grid.CurrentCell = grid["PriorityCode", row];
             grid["DisplayOrder", row].Value = "4";
             grid["PriorityCode", row].Value = "URGENT";
-            grid["PriorityCritical", row].Value = "True";
+            grid["PriorityCritical", row].Value = true;
             FormDriver.Answer(PickRed, () => FormDriver.Raise(form, "DataGridView_CellClick", grid, new DataGridViewCellEventArgs(2, row)));
 
             SIRTypes.PriorityType urgent = DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT");
             Assert.Equal(4, urgent.DisplayOrder);
             Assert.True(urgent.PriorityCritical);
             Assert.Equal(Color.Red.ToArgb(), urgent.BackColor.ToArgb());
+        }
+
+        [Fact]
+        public void A_priority_added_and_then_reordered_keeps_its_colour()
+        {
+            TestFile.NewFile();
+            PrioritiesForm form;
+            DataGridView grid = Open(out form);
+
+            int row = grid.Rows.Add();
+            grid.CurrentCell = grid["PriorityCode", row];
+            grid["PriorityCode", row].Value = "URGENT";
+            grid["DisplayOrder", row].Value = "4";
+
+            SIRTypes.PriorityType urgent = DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT");
+            Assert.Equal(4, urgent.DisplayOrder);
+            Assert.Equal(Color.White.ToArgb(), urgent.BackColor.ToArgb());
         }
 
         [Fact]
