@@ -39,6 +39,11 @@ namespace SIR
             // inspectionPanel.
             int gI = Convert.ToInt32(gPbx.Tag);
 
+            // A box of a page that FillInspectionData has since rebuilt may still be painted; its
+            // row is no longer in inspectionPanel.
+            if (!PhotoImage.Contains(gPbx))
+                return;
+
             if (gPbx.Image != null)
             {
 

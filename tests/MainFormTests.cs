@@ -127,11 +127,11 @@ namespace SIR.Tests
             return file;
         }
 
-        static int AddInspection(DateTime day, int number, int subjectId, int actionById, string refNo)
+        static int AddInspection(DateTime day, int number, int subjectId, int actionById, string refNo, System.Drawing.Image photo = null)
         {
             SIRTypes.PriorityType p = DBHandler.readPriorities("")[0];
             SIRTypes.InspectionType insp = new SIRTypes.InspectionType(-1, int.Parse(day.ToString("yyyyMMdd")), number, Utils.InspectionMonth(day), refNo,
-                SIRTypes.PeriodicityType.Daily, subjectId, Rtf("Loose boards"), actionById, p.Id, p.PriorityCritical, SIRTypes.StatusType.NoAction, "", 0, null, null);
+                SIRTypes.PeriodicityType.Daily, subjectId, Rtf("Loose boards"), actionById, p.Id, p.PriorityCritical, SIRTypes.StatusType.NoAction, "", 0, photo, null);
             DBHandler.insertInspection(ref insp);
             return insp.Id;
         }
@@ -176,18 +176,34 @@ namespace SIR.Tests
             Assert.Equal("site.png", DBHandler.readInspections(false, "Inspections.Id=" + id).Single().PhotoFileName);
         }
 
+        // A photo box of the page as it was before the rebuild must not act on the new rows.
         [Fact]
-        public void Deleting_a_record_removes_it_from_the_file()
+        public void Deleting_a_record_removes_it_from_the_file_and_rebuilds_the_page()
         {
             int subjectId, actionById;
             string file = NewFile(out subjectId, out actionById);
             AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            int kept = AddInspection(DateTime.Now, 2, subjectId, actionById, "TODAY-02", new System.Drawing.Bitmap(40, 30));
             Open(file);
-            typeof(MainForm).GetField("currentInspectionRow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-            answerMessages = DialogResult.Yes;
-            Field<Button>("DeleteRecordButton").PerformClick();
+            List<Exception> thrown = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => thrown.Add(e.Exception);
+            Application.ThreadException += caught;
+            try
+            {
+                typeof(MainForm).GetField("currentInspectionRow", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+                answerMessages = DialogResult.Yes;
+                Field<Button>("DeleteRecordButton").PerformClick();
+                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; )
+                    Application.DoEvents();
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+            }
             Assert.Contains(string.Format(Utils.AppMessage("78"), "TODAY-01"), closed);
-            Assert.Empty(DBHandler.readInspections(false));
+            Assert.Equal(kept, DBHandler.readInspections(false).Single().Id);
+            Assert.Empty(thrown);
+            Assert.NotNull(Field<Collection<PictureBox>>("PhotoImage").Single().Image);
         }
 
         [Fact]
