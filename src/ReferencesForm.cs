@@ -278,8 +278,8 @@ namespace SIR
 				
 				
 				// an existing row is being modified
-				if (dg.Rows[e.RowIndex].Cells["Id"].Value != null && 
-				    !dg.Rows[e.RowIndex].Cells["Id"].Value.ToString().Equals(""))
+				if (dg.Rows[e.RowIndex].Cells["ReferenceCode"].Value != null && 
+				    !dg.Rows[e.RowIndex].Cells["ReferenceCode"].Value.ToString().Equals(""))
 				{
 					int lastModified = 0;
 					string attachedFileName = "";

@@ -85,6 +85,11 @@ namespace SIR.Tests
                 grid[0, other].Value = "R1";
                 Assert.Equal("R2", grid[0, other].Value);
 
+                // An existing reference's code cannot be emptied either.
+                FormDriver.Raise(form, "DataGridView_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(0, other));
+                grid[0, other].Value = "";
+                Assert.Equal("R2", grid[0, other].Value);
+
                 // A new row with an empty code is not stored.
                 int added = grid.Rows.Add();
                 grid[0, added].Value = "";
@@ -95,7 +100,7 @@ namespace SIR.Tests
                 FormDriver.Raise(form, "DataGridView_UserDeletingRow", grid, deleting);
                 Assert.True(deleting.Cancel);
 
-                Assert.Equal(new[] { "Message [38]", "Message [72a]", "Message [37]" }, dialogs.Messages);
+                Assert.Equal(new[] { "Message [38]", "Message [72a]", "Message [72a]", "Message [37]" }, dialogs.Messages);
             }
             Assert.Equal(new[] { "R1", "R2" }, DBHandler.readReferences().Select(r => r.ReferenceCode).OrderBy(c => c));
         }
