@@ -168,7 +168,9 @@ namespace SIR {
             this.PreviousInspectionsDataGrid.RowsDefaultCellStyle.Font = new Font(this.PreviousInspectionsDataGrid.DefaultCellStyle.Font.FontFamily, Globals.CurrentFontSize, this.PreviousInspectionsDataGrid.RowsDefaultCellStyle.Font.Style);
             (this.PreviousInspectionsDataGrid.Columns["Photo"] as DataGridViewButtonColumn).DefaultCellStyle.Font = this.PreviousInspectionsDataGrid.RowsDefaultCellStyle.Font;
 
-            if (Globals.Settings.Periodicity == PeriodicityType.Weekly && Globals.Settings.FirstWeekStart == FirstWeekStartType.FirstFullWeek)  
+            // Weekly records are stored under Jan1 week numbers, so the range is turned into those
+            // whatever the periodicity in force.
+            if (Globals.Settings.FirstWeekStart == FirstWeekStartType.FirstFullWeek)
             {
                 prevFromDate = Utils.GetWeekNumber(this.DateFromDateTimePicker.Value, FirstWeekStartType.Jan1).ToString();
                 prevToDate = Utils.GetWeekNumber(this.DateToDateTimePicker.Value, FirstWeekStartType.Jan1).ToString();

@@ -404,6 +404,24 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void A_weekly_record_is_found_in_the_previous_range_under_daily_periodicity()
+        {
+            // A new file is daily with first-full-week numbering; 2026 begins on a Thursday, so
+            // its Jan1 week numbers are one above its first-full-week ones.
+            int subjectId, actionById;
+            string file = NewFile(out subjectId, out actionById);
+            SIRTypes.PriorityType p = DBHandler.readPriorities("")[0];
+            SIRTypes.InspectionType insp = new SIRTypes.InspectionType(-1, Utils.GetWeekNumber(new DateTime(2026, 6, 10), SIRTypes.FirstWeekStartType.Jan1), 1, 202606, "WEEK-01",
+                SIRTypes.PeriodicityType.Weekly, subjectId, Rtf("Loose boards"), actionById, p.Id, p.PriorityCritical, SIRTypes.StatusType.NoAction, "", 0, null, null);
+            DBHandler.insertInspection(ref insp);
+            Open(file);
+            Field<TabControl>("InspectionTabControl").SelectedIndex = 1;
+            Field<DateTimePicker>("DateFromDateTimePicker").Value = new DateTime(2026, 6, 8);
+            Field<DateTimePicker>("DateToDateTimePicker").Value = new DateTime(2026, 6, 14);
+            Assert.Equal("WEEK-01", Field<DataGridView>("PreviousInspectionsDataGrid").Rows.Cast<DataGridViewRow>().Single().Cells["ReferenceNumber"].Value);
+        }
+
+        [Fact]
         public void Closing_the_file_hides_the_tabs()
         {
             int subjectId, actionById;
