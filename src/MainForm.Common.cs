@@ -648,6 +648,12 @@ namespace SIR
                             string tmp = DateTime.ParseExact(inspectionWorkingDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).ToShortDateString();
                             if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
                         }
+                        else
+                        {
+                            // A week or month is held as yyyynn and shown as "yyyy-nn".
+                            string tmp = inspectionWorkingDate.ToString().Insert(4, "-");
+                            if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
+                        }
                         workingDateChangeAct = true;
                         return false;
                     }

@@ -270,6 +270,25 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void A_refused_working_month_puts_the_month_back()
+        {
+            int subjectId, actionById, lastModified;
+            string file = NewFile(out subjectId, out actionById);
+            SIRTypes.SettingsType settings = DBHandler.getSettings();
+            settings.Periodicity = SIRTypes.PeriodicityType.Monthly;
+            DBHandler.updateSettings(settings, out lastModified);
+            Open(file);
+            TextBox date = Field<TextBox>("WorkingDateText");
+            string month = date.Text;
+            Raise(date, "OnEnter");
+            date.Text = DateTime.Now.AddMonths(1).ToString("yyyy-M");
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Assert.Equal(Utils.AppMessage("63"), closed.Last());
+            Assert.Equal(DateTime.Now.ToString("yyyy-MM"), month);
+            Assert.Equal(month, date.Text);
+        }
+
+        [Fact]
         public void A_record_filled_in_on_the_sheet_is_stored_and_a_new_one_added()
         {
             int subjectId, actionById;
