@@ -443,7 +443,8 @@ namespace SIR
             if (Globals.Settings.Periodicity == PeriodicityType.Daily)
             {
                 //Valid date format MM/dd/yyyy or yyyymmdd    
-                if (!DateTime.TryParse(workingDate, CultureInfo.CurrentCulture, DateTimeStyles.None, out workingDateTime))
+                if (!DateTime.TryParse(workingDate, CultureInfo.CurrentCulture, DateTimeStyles.None, out workingDateTime) &&
+                    !DateTime.TryParseExact(workingDate, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out workingDateTime))
                 {
                     MessageBox.Show(Utils.AppMessage("55"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return false;

@@ -260,7 +260,8 @@ namespace SIR.Tests
             Assert.Equal(DateTime.Now.ToShortDateString(), date.Text);
             Assert.Equal(DateTime.Now.Date, Field<DateTime>("workingDateUpper"));
 
-            date.Text = DateTime.Now.AddDays(-1).ToShortDateString();
+            // A day may also be typed as yyyyMMdd.
+            date.Text = DateTime.Now.AddDays(-1).ToString("yyyyMMdd");
             Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
             Raise(Field<Collection<TextBox>>("SubjectTextBox")[0], "OnEnter");
             Raise(Field<Collection<TextBox>>("SubjectTextBox")[0], "OnClick");
