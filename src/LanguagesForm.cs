@@ -1155,9 +1155,11 @@ namespace SIR
               if (item.DisplayLang == Globals.CurrentLanguage)
               {
                 // Two rows per listed language: the new language's name and flag in that language,
-                // and that language's name and flag in the new one.
+                // and that language's name and flag in the new one. For the new language itself
+                // both are the same row, written once.
                 DBHandler.insertLabel(new SIRTypes.LabelType(0, item.Code, newCode, "L", newDesc + "," + newFlag, 0));
-                DBHandler.insertLabel(new SIRTypes.LabelType(0, newCode, item.Code, "L", item.Name + "," + item.FlagFile, 0));
+                if (item.Code != newCode)
+                  DBHandler.insertLabel(new SIRTypes.LabelType(0, newCode, item.Code, "L", item.Name + "," + item.FlagFile, 0));
               }
             }
 

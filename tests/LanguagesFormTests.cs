@@ -27,6 +27,7 @@ namespace SIR.Tests
 
                 Assert.Contains(DBHandler.readLanguages("ENG"), l => l.Code == "FRA" && l.Name == "French");
                 Assert.Contains(DBHandler.readLabels("FRA"), l => l.LabelCateg == "T" && l.LabelCode == "181" && l.LabelDescription == "English Label");
+                Assert.Single(DBHandler.readLabels("FRA"), l => l.LabelCateg == "L" && l.LabelCode == "FRA");
                 Assert.Equal("FRA", FormDriver.Get<ComboBox>(form, "LanguageSelectionComboBox").SelectedValue);
                 DataGridView grid = FormDriver.Get<DataGridView>(form, "LabelsDataGrid");
                 Assert.EndsWith("(French)", grid.Columns["OtherLangLabel"].HeaderText);
