@@ -223,8 +223,10 @@ namespace SIR
         {
             ComboBox cb = (ComboBox)sender;
             currentInspectionRow = Convert.ToInt32(cb.Tag);
-            // Ignores selections raised while displayReferenceCombo rebinds the combo.
-            if (referenceComboAct == true)
+            // Ignores selections raised while displayReferenceCombo rebinds the combo, and those of
+            // a combo already left (hidden), which Mono raises when it puts the shown text back on
+            // losing focus.
+            if (referenceComboAct == true && cb.Visible)
             {
                 KeyValuePair<string, int> newSelectedValue = new KeyValuePair<string, int>("", -1);
                 newSelectedValue = (KeyValuePair<string, int>)cb.SelectedItem;

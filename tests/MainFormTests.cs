@@ -340,6 +340,13 @@ namespace SIR.Tests
             DataGridView grid = Field<Collection<DataGridView>>("ReferenceDataGrid")[0];
             Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(0, 0));
             ComboBox combo = Field<Collection<ComboBox>>("ReferenceComboBox")[0];
+            // Escape (under Mono it clears the selection without an event), then a click elsewhere:
+            // nothing was chosen, though on losing focus Mono puts the shown text back.
+            typeof(ComboBox).GetField("selected_index", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(combo, -1);
+            Raise(combo, "OnLeave");
+            Raise(combo, "OnLostFocus");
+            Assert.Empty(DBHandler.readInspectionReferences(id, ""));
+            Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(0, 0));
             combo.SelectedIndex = combo.Items.Cast<KeyValuePair<string, int>>().ToList().FindIndex(x => x.Value == referenceId);
             Assert.Equal("EN 12811", DBHandler.readInspectionReferences(id, "").Single().ReferenceName);
         }
