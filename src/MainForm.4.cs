@@ -385,7 +385,10 @@ namespace SIR
                     // The working date is reset to the current period in the new periodicity
                     // before the data is refilled.
                     SetWorkingDate(wd, true);       
-                    FillInspectionData();        
+                    // Validated as Refresh does, which also moves workingDateUpper to the end of
+                    // the new period before the data is refilled.
+                    origWorkingDate = "";
+                    ValidateWorkingDateText();
                 }
             }
         }

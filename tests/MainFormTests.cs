@@ -24,6 +24,7 @@ namespace SIR.Tests
         readonly List<string> closed = new List<string>();
         DialogResult answerMessages = DialogResult.Cancel;
         string fileToChoose;
+        int periodicityToChoose = -1;
         readonly string reportDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sirtests", Guid.NewGuid().ToString("N"))).FullName;
         MainForm form;
 
@@ -53,6 +54,12 @@ namespace SIR.Tests
                         string file = fileToChoose;
                         fileToChoose = null;
                         ModalDialogs.ChooseFile(f, file);
+                    }
+                    else if (f is SettingsForm && periodicityToChoose >= 0)
+                    {
+                        FormDriver.Get<ComboBox>(f, "PeriodicityComboBox").SelectedIndex = periodicityToChoose;
+                        periodicityToChoose = -1;
+                        FormDriver.Raise(f, "SettingsOKButton_Click", f, EventArgs.Empty);
                     }
                     else if (f is ReportOptionsForm)
                     {
@@ -287,6 +294,26 @@ namespace SIR.Tests
             Assert.Equal(Utils.AppMessage("63"), closed.Last());
             Assert.Equal(DateTime.Now.ToString("yyyy-MM"), month);
             Assert.Equal(month, date.Text);
+        }
+
+        [Fact]
+        public void A_new_periodicity_starts_at_the_current_day_and_ends_the_period_there()
+        {
+            int subjectId, actionById, lastModified;
+            string file = NewFile(out subjectId, out actionById);
+            SIRTypes.SettingsType settings = DBHandler.getSettings();
+            settings.Periodicity = SIRTypes.PeriodicityType.Monthly;
+            DBHandler.updateSettings(settings, out lastModified);
+            Open(file);
+            TextBox date = Field<TextBox>("WorkingDateText");
+            Raise(date, "OnEnter");
+            date.Text = DateTime.Now.AddMonths(-1).ToString("yyyy-M");
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            periodicityToChoose = 0;
+            FormDriver.Raise(form, "SettingsButton_Click", form, EventArgs.Empty);
+            Assert.Equal(SIRTypes.PeriodicityType.Daily, Globals.Settings.Periodicity);
+            Assert.Equal(DateTime.Now.ToShortDateString(), date.Text);
+            Assert.Equal(DateTime.Now.Date, Field<DateTime>("workingDateUpper"));
         }
 
         [Fact]
