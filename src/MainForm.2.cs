@@ -649,11 +649,10 @@ namespace SIR
             string fileContents = string.Empty;
             // fileName needs to be recalculated since it is now a recursive call
             string fileName = System.IO.Path.Combine(Globals.PublicAppDocumentsDir, "Lang", langCo + ".lng");
-            // If the file is not there - should never happen really
+            // A language inserted into an open register has no .lng file. Its texts come from the
+            // register's rows, and ENG.lng only supplies missing ones; the language stays current.
             if (!System.IO.File.Exists(fileName))
             {
-                // Also switches Globals.CurrentLanguage to ENG, whatever langCo was.
-                Globals.CurrentLanguage = "ENG";
                 fileName = System.IO.Path.Combine(Globals.PublicAppDocumentsDir, "Lang", "ENG.lng");
             }
             using (FileStream stream = File.Open(fileName, FileMode.Open))

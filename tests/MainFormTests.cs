@@ -592,6 +592,31 @@ namespace SIR.Tests
         static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
 
         [Fact]
+        public void A_language_kept_only_in_the_file_can_be_chosen_and_left_again()
+        {
+            int subjectId, actionById;
+            Open(NewFile(out subjectId, out actionById));
+            // Inserted as the Application Labels dialog does it; the window then relabels itself.
+            LanguagesForm labels = new LanguagesForm();
+            FormDriver.Raise(labels, "LanguagesForm_Load", labels, EventArgs.Empty);
+            answer.Stop();
+            FormDriver.Answer(dialog =>
+            {
+                LanguageInsertForm insert = (LanguageInsertForm)dialog;
+                insert.LanguageInsertAbbreviationText.Text = "FRA";
+                insert.LanguageInsertNameText.Text = "French";
+                insert.LanguageInsertFlagFileText.Text = "FRA.png";
+                insert.AcceptButton.PerformClick();
+            }, () => FormDriver.Raise(labels, "InsertLanguageButton_Click", labels, EventArgs.Empty));
+            answer.Start();
+            FormDriver.Raise(form, "ChangeLanguage");
+            ToolStripDropDownItem menu = Field<ToolStripDropDownItem>("SelectLanguageButton");
+            FormDriver.Raise(form, "LanguageButton_DropDownItemClicked", menu, new ToolStripItemClickedEventArgs(menu.DropDownItems.Cast<ToolStripItem>().Single(i => (string)i.Tag == "FRA")));
+            Assert.Equal("FRA", Globals.CurrentLanguage);
+            Assert.Contains(menu.DropDownItems.Cast<ToolStripItem>(), i => (string)i.Tag == "ENG");
+        }
+
+        [Fact]
         public void A_key_typed_in_a_subject_cell_opens_its_list_and_reaches_it()
         {
             int subjectId, actionById;
