@@ -641,20 +641,20 @@ namespace SIR
                     {
                         inspectionsUpdateOnly = updateOnly;
                         WorkingDateText.Undo();
+                        string tmp;
                         if (Globals.Settings.Periodicity == PeriodicityType.Daily)
                         {
                             // inspectionWorkingDate holds a yyyyMMdd value. It is turned back into
-                            // the short date shown in the box. Text is assigned only if it
-                            // differs, to avoid another TextChanged.
-                            string tmp = DateTime.ParseExact(inspectionWorkingDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).ToShortDateString();
-                            if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
+                            // the short date shown in the box.
+                            tmp = DateTime.ParseExact(inspectionWorkingDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture).ToShortDateString();
                         }
                         else
                         {
                             // A week or month is held as yyyynn and shown as "yyyy-nn".
-                            string tmp = inspectionWorkingDate.ToString().Insert(4, "-");
-                            if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
+                            tmp = inspectionWorkingDate.ToString().Insert(4, "-");
                         }
+                        // Text is assigned only if it differs, to avoid another TextChanged.
+                        if (WorkingDateText.Text != tmp) { WorkingDateText.Text = tmp; }
                         workingDateChangeAct = true;
                         return false;
                     }

@@ -277,8 +277,8 @@ namespace SIR.Tests
             Assert.Equal(subjectId, DBHandler.readInspections(false, "InspectionDate=" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd")).Single().SubjectId);
         }
 
-        [Fact]
-        public void A_refused_working_month_puts_the_month_back()
+        // Opens a new file kept by month and returns its working date box.
+        TextBox OpenMonthlyFile()
         {
             int subjectId, actionById, lastModified;
             string file = NewFile(out subjectId, out actionById);
@@ -286,7 +286,13 @@ namespace SIR.Tests
             settings.Periodicity = SIRTypes.PeriodicityType.Monthly;
             DBHandler.updateSettings(settings, out lastModified);
             Open(file);
-            TextBox date = Field<TextBox>("WorkingDateText");
+            return Field<TextBox>("WorkingDateText");
+        }
+
+        [Fact]
+        public void A_refused_working_month_puts_the_month_back()
+        {
+            TextBox date = OpenMonthlyFile();
             string month = date.Text;
             Raise(date, "OnEnter");
             date.Text = DateTime.Now.AddMonths(1).ToString("yyyy-M");
@@ -299,13 +305,7 @@ namespace SIR.Tests
         [Fact]
         public void A_new_periodicity_starts_at_the_current_day_and_ends_the_period_there()
         {
-            int subjectId, actionById, lastModified;
-            string file = NewFile(out subjectId, out actionById);
-            SIRTypes.SettingsType settings = DBHandler.getSettings();
-            settings.Periodicity = SIRTypes.PeriodicityType.Monthly;
-            DBHandler.updateSettings(settings, out lastModified);
-            Open(file);
-            TextBox date = Field<TextBox>("WorkingDateText");
+            TextBox date = OpenMonthlyFile();
             Raise(date, "OnEnter");
             date.Text = DateTime.Now.AddMonths(-1).ToString("yyyy-M");
             Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
