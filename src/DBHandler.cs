@@ -443,7 +443,7 @@ namespace SIR
                 {
                     rollbackTransaction();
                 }
-                return SIRTypes.RecordUpdateStateType.Successful;
+                return SIRTypes.RecordUpdateStateType.Unsuccessful;
             }
         }
 
@@ -537,8 +537,7 @@ namespace SIR
                 {
                     if (lang.Code == langCode)
                     {
-                        insertLanguage(lang.Code, lang.Name, lang.DisplayOrder);
-                        break;
+                        return insertLanguage(lang.Code, lang.Name, lang.DisplayOrder);
                     }
                 }
             }
@@ -633,7 +632,7 @@ namespace SIR
                 {
                     rollbackTransaction();
                 }
-                return SIRTypes.RecordUpdateStateType.Successful;
+                return SIRTypes.RecordUpdateStateType.Unsuccessful;
             }
         }
 

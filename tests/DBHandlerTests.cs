@@ -46,6 +46,20 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void Language_and_label_inserts_report_a_register_locked_by_another_user()
+        {
+            string file = TestFile.NewFile();
+            // Another user of the register is writing: a write transaction of theirs is open.
+            using (var other = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            using (other.OpenAndReturn().BeginTransaction())
+            {
+                Assert.Equal(RecordUpdateStateType.Unsuccessful, DBHandler.insertLanguage("FRA", "French", 2));
+                Assert.Equal(RecordUpdateStateType.Unsuccessful, DBHandler.insertLabel(new LabelType(0, "ENG", "1", "T", "Open")));
+            }
+            Assert.DoesNotContain(DBHandler.readLanguages(""), l => l.Code == "FRA");
+        }
+
+        [Fact]
         public void Subjects_are_kept_and_a_used_subject_is_not_deleted()
         {
             TestFile.NewFile();
