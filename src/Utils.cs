@@ -561,11 +561,11 @@ namespace SIR
             int rSum = 0;
             if ((firstWeekStart == null ? Globals.Settings.FirstWeekStart : (SIRTypes.FirstWeekStartType)firstWeekStart) == SIRTypes.FirstWeekStartType.FirstFullWeek)
             {
-                while (GetWeekNumber(dt) % 100 > 1) { dt = dt.AddDays(1); rSum++; };
+                while (GetWeekNumber(dt, firstWeekStart) % 100 > 1) { dt = dt.AddDays(1); rSum++; };
                 rSum -= 1;
                 return new DateTime(yr, 1, 1).AddDays(wn * 7 + rSum);
             }
-            while (GetWeekNumber(dt) % 100 == 1) { dt = dt.AddDays(1); rSum++; };
+            while (GetWeekNumber(dt, firstWeekStart) % 100 == 1) { dt = dt.AddDays(1); rSum++; };
             rSum -= 1;
             return new DateTime(yr, 1, 1).AddDays((wn - 1) * 7 + rSum);    
         }

@@ -65,6 +65,8 @@ namespace SIR.Tests
             Assert.Equal(new DateTime(2023, 3, 12), Utils.GetLastDateOfWeekNumber(202310));
             // 2024 starts on a Monday, so its week 1 is 1-7 Jan.
             Assert.Equal(new DateTime(2024, 1, 7), Utils.GetLastDateOfWeekNumber(202401));
+            // A rule asked for wins over the file's: week 2 of 2023 under Jan1 ends on Sunday 8 Jan.
+            Assert.Equal(new DateTime(2023, 1, 8), Utils.GetLastDateOfWeekNumber(202302, FirstWeekStartType.Jan1));
         }
 
         [Fact]
