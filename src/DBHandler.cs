@@ -2955,6 +2955,7 @@ namespace SIR
                 SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE Inspections    SET PhotoFileName = @photoFileName     "
                         + ", Photo = @file"
+                        + ", LastModified = " + currEpoch.ToString()
                         + "  WHERE Id = " + inspection.Id.ToString()
                         + "   AND LastModified = " + inspection.LastModified.ToString()
                     , conn, transaction);
@@ -2962,9 +2963,26 @@ namespace SIR
 
                 if (inspection.Photo != null)
                 {
-                    updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = inspection.Photo;
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
+                    using (var stream = new MemoryStream())
+                    {
+                        bitmap.Save(stream, ImageFormat.Jpeg);
+                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
+                    }
                 }
-                updateCmd.ExecuteNonQuery();
+                else
+                {
+                    updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = DBNull.Value;
+                }
+                if (updateCmd.ExecuteNonQuery() == 0)
+                {
+                    if (transaction != null && transaction.Connection != null)
+                    {
+                        rollbackTransaction();
+                    }
+                    return SIRTypes.RecordUpdateStateType.UpdatedByOtherUser;
+                }
+                inspection.LastModified = currEpoch;
 
                 insertAuditTrail("Update Photo of Inspection: " + inspection.ReferenceNumber);
 

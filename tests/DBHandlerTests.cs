@@ -184,6 +184,20 @@ namespace SIR.Tests
             Assert.Equal(Stale, DBHandler.updateInspection(ref i, false));
             i.LastModified = stamp;
 
+            // A photo is stored as JPEG bytes and no photo clears it; each change moves the stamp on.
+            Thread.Sleep(1100);   // a new second, so the stamp changes
+            i.Photo = new Bitmap(4, 4);
+            i.PhotoFileName = "crack.jpg";
+            Assert.Equal(OK, DBHandler.updateInspectionPhoto(i));
+            Assert.Equal(4, Image.FromStream(DBHandler.getInspectionPhoto(i.Id)).Width);
+            i.Photo = null;
+            Assert.Equal(OK, DBHandler.updateInspectionPhoto(i));
+            Assert.Null(DBHandler.getInspectionPhoto(i.Id));
+            int photoStamp = i.LastModified;
+            i.LastModified = stamp;   // as read before the photo changed
+            Assert.Equal(Stale, DBHandler.updateInspectionPhoto(i));
+            i.LastModified = photoStamp;
+
             Assert.Equal(OK, DBHandler.insertInspectionReference(i.Id, rid, out linkId, out lm));
             InspectionReferenceType link = DBHandler.readInspectionReferences(i.Id).Single();
             Assert.Equal("ISO 45001", link.ReferenceName);
