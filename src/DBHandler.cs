@@ -2537,13 +2537,12 @@ namespace SIR
                 addTextParameter(insertCmd, "@photoFileName", inspection.PhotoFileName);
                 if (inspection.Photo != null)
                 {
-                    Bitmap bitmap = new Bitmap(inspection.Photo);
-                    using (inspection.Photo)
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
                     {
                         using (var stream = new MemoryStream())
                         {
                             bitmap.Save(stream, ImageFormat.Jpeg);
-                            insertCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.GetBuffer();
+                            insertCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
                         }
                     }
                 }
@@ -2641,11 +2640,11 @@ namespace SIR
 
                 if (updatePhoto && inspection.Photo != null)
                 {
-                    Bitmap bitmap = new Bitmap(inspection.Photo);
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
                     using (var stream = new MemoryStream())
                     {
                         bitmap.Save(stream, ImageFormat.Jpeg);
-                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.GetBuffer();
+                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
                     }
                 }
 
