@@ -52,7 +52,7 @@ namespace SIR
             string tempPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Files");
             try
             { if (!Directory.Exists(tempPath)) Directory.CreateDirectory(tempPath); }
-            catch (IOException e)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 MessageBox.Show("Unable to create directory " + tempPath + "\r\n(" + e.Message + ")", AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return "";

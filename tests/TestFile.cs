@@ -22,9 +22,9 @@ namespace SIR.Tests
         /// Application.ExecutablePath, which Mono takes from the first command-line argument, the
         /// test host: it is pointed at the SIR.exe built beside the tests.
         /// </summary>
-        public static void RunAsProgram()
+        public static void RunAsProgram(string exePath = null)
         {
-            mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe") });
+            mono_runtime_set_main_args(1, new[] { exePath ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SIR.exe") });
         }
 
         public static string TemplatePath

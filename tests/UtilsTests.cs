@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using static SIR.SIRTypes;
 
@@ -37,6 +40,24 @@ namespace SIR.Tests
             Assert.Equal("24.3-003", Utils.FormatReferenceNumber(PeriodicityType.Monthly, "YY.M-###", 202403, 3));
             // No number yet: the trailing placeholders go.
             Assert.Equal("20240305", Utils.FormatReferenceNumber(PeriodicityType.Daily, "YYYYMMDD##", 20240305, 0));
+        }
+
+        [Fact]
+        public void TempFileName_gives_no_name_when_the_Files_folder_cannot_be_made()
+        {
+            // The program sits in a folder where no folder may be made, as a protected program folder.
+            TestFile.RunAsProgram("/sys/SIR.exe");
+            try
+            {
+                string name = null;
+                List<string> texts = FormDriver.Answer(DialogResult.OK, () => name = Utils.TempFileName("photo.jpg"));
+                Assert.Equal("", name);
+                Assert.StartsWith("Unable to create directory /sys/Files", texts.Single());
+            }
+            finally
+            {
+                TestFile.RunAsProgram();
+            }
         }
 
         [Fact]
