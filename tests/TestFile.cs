@@ -20,7 +20,7 @@ namespace SIR.Tests
         /// <summary>
         /// The program looks for its files (language files, template, config, Files folder) beside
         /// Application.ExecutablePath, which Mono takes from the first command-line argument, the
-        /// test host: it is pointed at the SIR.exe built beside the tests.
+        /// test host: it is pointed at the SIR.exe built beside the tests, or at exePath.
         /// </summary>
         public static void RunAsProgram(string exePath = null)
         {
