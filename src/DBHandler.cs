@@ -443,7 +443,7 @@ namespace SIR
                 {
                     rollbackTransaction();
                 }
-                return SIRTypes.RecordUpdateStateType.Successful;
+                return SIRTypes.RecordUpdateStateType.Unsuccessful;
             }
         }
 
@@ -537,8 +537,7 @@ namespace SIR
                 {
                     if (lang.Code == langCode)
                     {
-                        insertLanguage(lang.Code, lang.Name, lang.DisplayOrder);
-                        break;
+                        return insertLanguage(lang.Code, lang.Name, lang.DisplayOrder);
                     }
                 }
             }
@@ -633,7 +632,7 @@ namespace SIR
                 {
                     rollbackTransaction();
                 }
-                return SIRTypes.RecordUpdateStateType.Successful;
+                return SIRTypes.RecordUpdateStateType.Unsuccessful;
             }
         }
 
@@ -2538,13 +2537,12 @@ namespace SIR
                 addTextParameter(insertCmd, "@photoFileName", inspection.PhotoFileName);
                 if (inspection.Photo != null)
                 {
-                    Bitmap bitmap = new Bitmap(inspection.Photo);
-                    using (inspection.Photo)
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
                     {
                         using (var stream = new MemoryStream())
                         {
                             bitmap.Save(stream, ImageFormat.Jpeg);
-                            insertCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.GetBuffer();
+                            insertCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
                         }
                     }
                 }
@@ -2642,11 +2640,11 @@ namespace SIR
 
                 if (updatePhoto && inspection.Photo != null)
                 {
-                    Bitmap bitmap = new Bitmap(inspection.Photo);
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
                     using (var stream = new MemoryStream())
                     {
                         bitmap.Save(stream, ImageFormat.Jpeg);
-                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.GetBuffer();
+                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
                     }
                 }
 
@@ -2956,6 +2954,7 @@ namespace SIR
                 SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE Inspections    SET PhotoFileName = @photoFileName     "
                         + ", Photo = @file"
+                        + ", LastModified = " + currEpoch.ToString()
                         + "  WHERE Id = " + inspection.Id.ToString()
                         + "   AND LastModified = " + inspection.LastModified.ToString()
                     , conn, transaction);
@@ -2963,9 +2962,26 @@ namespace SIR
 
                 if (inspection.Photo != null)
                 {
-                    updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = inspection.Photo;
+                    using (Bitmap bitmap = new Bitmap(inspection.Photo))
+                    using (var stream = new MemoryStream())
+                    {
+                        bitmap.Save(stream, ImageFormat.Jpeg);
+                        updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = stream.ToArray();
+                    }
                 }
-                updateCmd.ExecuteNonQuery();
+                else
+                {
+                    updateCmd.Parameters.Add("@file", System.Data.DbType.Binary).Value = DBNull.Value;
+                }
+                if (updateCmd.ExecuteNonQuery() == 0)
+                {
+                    if (transaction != null && transaction.Connection != null)
+                    {
+                        rollbackTransaction();
+                    }
+                    return SIRTypes.RecordUpdateStateType.UpdatedByOtherUser;
+                }
+                inspection.LastModified = currEpoch;
 
                 insertAuditTrail("Update Photo of Inspection: " + inspection.ReferenceNumber);
 

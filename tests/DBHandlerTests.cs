@@ -46,6 +46,20 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void Language_and_label_inserts_report_a_register_locked_by_another_user()
+        {
+            string file = TestFile.NewFile();
+            // Another user of the register is writing: a write transaction of theirs is open.
+            using (var other = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+            using (other.OpenAndReturn().BeginTransaction())
+            {
+                Assert.Equal(RecordUpdateStateType.Unsuccessful, DBHandler.insertLanguage("FRA", "French", 2));
+                Assert.Equal(RecordUpdateStateType.Unsuccessful, DBHandler.insertLabel(new LabelType(0, "ENG", "1", "T", "Open")));
+            }
+            Assert.DoesNotContain(DBHandler.readLanguages(""), l => l.Code == "FRA");
+        }
+
+        [Fact]
         public void Subjects_are_kept_and_a_used_subject_is_not_deleted()
         {
             TestFile.NewFile();
@@ -169,6 +183,20 @@ namespace SIR.Tests
             i.LastModified = stamp - 1;
             Assert.Equal(Stale, DBHandler.updateInspection(ref i, false));
             i.LastModified = stamp;
+
+            // A photo is stored as JPEG bytes and no photo clears it; each change moves the stamp on.
+            Thread.Sleep(1100);   // a new second, so the stamp changes
+            i.Photo = new Bitmap(4, 4);
+            i.PhotoFileName = "crack.jpg";
+            Assert.Equal(OK, DBHandler.updateInspectionPhoto(i));
+            Assert.Equal(4, Image.FromStream(DBHandler.getInspectionPhoto(i.Id)).Width);
+            i.Photo = null;
+            Assert.Equal(OK, DBHandler.updateInspectionPhoto(i));
+            Assert.Null(DBHandler.getInspectionPhoto(i.Id));
+            int photoStamp = i.LastModified;
+            i.LastModified = stamp;   // as read before the photo changed
+            Assert.Equal(Stale, DBHandler.updateInspectionPhoto(i));
+            i.LastModified = photoStamp;
 
             Assert.Equal(OK, DBHandler.insertInspectionReference(i.Id, rid, out linkId, out lm));
             InspectionReferenceType link = DBHandler.readInspectionReferences(i.Id).Single();

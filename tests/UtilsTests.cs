@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using static SIR.SIRTypes;
 
@@ -40,6 +43,24 @@ namespace SIR.Tests
         }
 
         [Fact]
+        public void TempFileName_gives_no_name_when_the_Files_folder_cannot_be_made()
+        {
+            // The program sits in a folder where no folder may be made, as a protected program folder.
+            TestFile.RunAsProgram("/sys/SIR.exe");
+            try
+            {
+                string name = null;
+                List<string> texts = FormDriver.Answer(DialogResult.OK, () => name = Utils.TempFileName("photo.jpg"));
+                Assert.Equal("", name);
+                Assert.StartsWith("Unable to create directory /sys/Files", texts.Single());
+            }
+            finally
+            {
+                TestFile.RunAsProgram();
+            }
+        }
+
+        [Fact]
         public void GetWeekNumber_follows_the_first_week_rule_and_the_first_day_of_week()
         {
             Use(FirstWeekStartType.Jan1);
@@ -65,6 +86,8 @@ namespace SIR.Tests
             Assert.Equal(new DateTime(2023, 3, 12), Utils.GetLastDateOfWeekNumber(202310));
             // 2024 starts on a Monday, so its week 1 is 1-7 Jan.
             Assert.Equal(new DateTime(2024, 1, 7), Utils.GetLastDateOfWeekNumber(202401));
+            // A rule asked for wins over the file's: week 2 of 2023 under Jan1 ends on Sunday 8 Jan.
+            Assert.Equal(new DateTime(2023, 1, 8), Utils.GetLastDateOfWeekNumber(202302, FirstWeekStartType.Jan1));
         }
 
         [Fact]
