@@ -478,11 +478,12 @@ namespace SIR
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLang.Name;
           }
         }
-        // Descriptions are "name,flag" split at the first comma; the part after it is the flag.
+        // Descriptions are "name,flag" split at the first comma; the part after it is the flag,
+        // which is empty when there is no comma.
         string[] label = OTHApplicationLanguagesDB[i].LabelDescription.Split(new char[] { ',' }, 2);
         LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = label[0];
         LabelsDataGrid.Rows[count].Cells["LastModified"].Value = OTHApplicationLanguagesDB[i].LastModified;
-        flagFiles.Add(label[1]);
+        flagFiles.Add(label.Length > 1 ? label[1] : "");
       }
 
       count++;
@@ -746,8 +747,10 @@ namespace SIR
     }
 
     /// <summary>
-    /// Writes every grid row back as an update in one collective transaction; any exception rolls
-    /// all of them back. Rows are sent with id 0 and the LastModified value from the hidden column.
+    /// Writes every grid row back as an update in one collective transaction; an update that fails
+    /// (for example a row changed or deleted by another user since it was read) or any exception
+    /// rolls all of them back, shows the error and returns false. Rows are sent with id 0 and the
+    /// LastModified value from the hidden column.
     /// </summary>
     private Boolean SaveLangInDB()
     {
@@ -771,9 +774,12 @@ namespace SIR
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[LABELS]")
           {
             // Convert.ToInt32 turns an empty LastModified cell into 0.
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString(),
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString(),
               "L", LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() + "," + flagFiles[ndx - 1]
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
             ndx++;
           }
 
@@ -790,8 +796,11 @@ namespace SIR
               lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
             ndx++;
           }
 
@@ -808,8 +817,11 @@ namespace SIR
               lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
 
             ndx++;
           }
@@ -817,7 +829,10 @@ namespace SIR
         }
         catch (Exception)
         {
+          // The edits stay in the grid, still unsaved.
           DBHandler.rollbackCollectiveTransaction();
+          MessageBox.Show(Utils.AppMessage("4"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+          return false;
         }
         if (currLang == "ENG") //refresh the working eng collections
         {
@@ -894,7 +909,8 @@ namespace SIR
 
     /// <summary>
     /// The close button has DialogResult OK, so closing with it saves without asking. Any other
-    /// close asks when there are unsaved edits, and Cancel keeps the form open.
+    /// close asks when there are unsaved edits, and Cancel keeps the form open, as does a failed
+    /// save.
     /// </summary>
     private void LanguagesForm_FormClosing(object sender, FormClosingEventArgs e)
     {
@@ -905,7 +921,7 @@ namespace SIR
           DialogResult resp = MessageBox.Show(Utils.AppMessage("11"), Utils.AppMessage("SIR"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
           if (resp == DialogResult.Yes)
           {
-            SaveLangFile("");
+            e.Cancel = !SaveLangFile("");
           }
           else if (resp == DialogResult.Cancel)
           {
@@ -916,7 +932,7 @@ namespace SIR
       }
       else
       {
-        SaveLangFile("");
+        e.Cancel = !SaveLangFile("");
       }
     }
 
@@ -1310,8 +1326,12 @@ namespace SIR
         {
           if (DBHandler.isConnectedToDB())
           {
+            // SaveLangFile clears changesExist, but the edits are still to be saved in the
+            // database.
+            Boolean unsaved = changesExist;
             changesExist = true;
             SaveLangFile(dlg.FileName, true);
+            changesExist = unsaved;
           }
           else
           {

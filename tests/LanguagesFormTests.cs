@@ -8,30 +8,71 @@ namespace SIR.Tests
 {
     public class LanguagesFormTests
     {
-        [Fact]
-        public void Inserts_a_language_into_the_open_file()
+        static DataGridViewRow Row(DataGridView grid, string id)
         {
-            TestFile.NewFile();
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Id"].Value == id);
+        }
+
+        static void Insert(LanguagesForm form, string code, string name, string labelsFile = "")
+        {
+            FormDriver.Answer(dialog =>
+            {
+                LanguageInsertForm insert = (LanguageInsertForm)dialog;
+                insert.LanguageInsertAbbreviationText.Text = code;
+                insert.LanguageInsertNameText.Text = name;
+                insert.LanguageInsertFlagFileText.Text = code + ".png";
+                insert.LanguageInsertLabelsText.Text = labelsFile;
+                insert.AcceptButton.PerformClick();
+            }, () => FormDriver.Raise(form, "InsertLanguageButton_Click", form, EventArgs.Empty));
+        }
+
+        static FormClosingEventArgs CloseWithOK(LanguagesForm form)
+        {
+            FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            form.DialogResult = DialogResult.OK;
+            FormDriver.Raise(form, "LanguagesForm_FormClosing", form, closing);
+            return closing;
+        }
+
+        [Fact]
+        public void Inserts_a_language_into_the_open_file_and_saves_its_labels()
+        {
+            string dir = Path.GetDirectoryName(TestFile.NewFile());
             try
             {
+                // A language row whose description has no flag part still fills the grid.
+                DBHandler.insertLabel(new SIRTypes.LabelType(0, "ENG", "ENG", "L", "English", 0));
                 LanguagesForm form = new LanguagesForm();
                 FormDriver.Raise(form, "LanguagesForm_Load", form, EventArgs.Empty);
-                FormDriver.Answer(dialog =>
-                {
-                    LanguageInsertForm insert = (LanguageInsertForm)dialog;
-                    insert.LanguageInsertAbbreviationText.Text = "FRA";
-                    insert.LanguageInsertNameText.Text = "French";
-                    insert.LanguageInsertFlagFileText.Text = "FRA.png";
-                    insert.AcceptButton.PerformClick();
-                }, () => FormDriver.Raise(form, "InsertLanguageButton_Click", form, EventArgs.Empty));
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "LabelsDataGrid");
+                Assert.Equal("English Label", Row(grid, "181").Cells["OtherLangLabel"].Value);
+
+                Insert(form, "FRA", "French");
 
                 Assert.Contains(DBHandler.readLanguages("ENG"), l => l.Code == "FRA" && l.Name == "French");
                 Assert.Contains(DBHandler.readLabels("FRA"), l => l.LabelCateg == "T" && l.LabelCode == "181" && l.LabelDescription == "English Label");
                 Assert.Single(DBHandler.readLabels("FRA"), l => l.LabelCateg == "L" && l.LabelCode == "FRA");
                 Assert.Equal("FRA", FormDriver.Get<ComboBox>(form, "LanguageSelectionComboBox").SelectedValue);
-                DataGridView grid = FormDriver.Get<DataGridView>(form, "LabelsDataGrid");
                 Assert.EndsWith("(French)", grid.Columns["OtherLangLabel"].HeaderText);
-                Assert.Equal("English", grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Id"].Value == "ENG").Cells["OtherLangLabel"].Value);
+                Assert.Equal("English", Row(grid, "ENG").Cells["OtherLangLabel"].Value);
+
+                // Edits exported before closing are still saved on close.
+                Row(grid, "181").Cells["OtherLangLabel"].Value = "Libellé anglais";
+                string export = Path.Combine(dir, "FRA.lng");
+                using (new ModalDialogs(export))
+                {
+                    FormDriver.Raise(form, "ExportLabelsFileButton_Click", form, EventArgs.Empty);
+                }
+                Assert.Contains("181=Libellé anglais", File.ReadAllLines(export));
+                Assert.False(CloseWithOK(form).Cancel);
+                Assert.Contains(DBHandler.readLabels("FRA"), l => l.LabelCode == "181" && l.LabelDescription == "Libellé anglais");
+
+                // Another user deletes French meanwhile: the save fails, says so and keeps the dialog open.
+                Row(grid, "181").Cells["OtherLangLabel"].Value = "Étiquette anglaise";
+                DBHandler.deleteLabels("FRA");
+                FormClosingEventArgs closing = null;
+                Assert.Equal(new[] { "Message [4]" }, FormDriver.Answer(DialogResult.OK, () => closing = CloseWithOK(form)));
+                Assert.True(closing.Cancel);
             }
             finally
             {
