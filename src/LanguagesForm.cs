@@ -370,10 +370,10 @@ namespace SIR
       LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = "[LABELS]";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = "";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].ReadOnly = true;
-      // Rows are paired by position, not by code. Row i takes the code and English text from the
-      // English list and the translation from the same index of the other list, so both files must
-      // list the same codes in the same order.
-      for (int i = 0; i < OTHApplicationLabels.Count; i++)
+      // Rows follow the English list. Each row takes the code and English text from it and the
+      // translation from the other list's entry with the same code, so a file that lacks a code or
+      // lists others still lines up.
+      for (int i = 0; i < ENGApplicationLabels.Count; i++)
       {
         string[] engLabel = ENGApplicationLabels[i].Split(new char[] { '=' }, 2);
         // An entry with an empty code gets no row.
@@ -389,7 +389,7 @@ namespace SIR
           {
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLabel[1];
           }
-          engLabel = OTHApplicationLabels[i].Split(new char[] { '=' }, 2);
+          engLabel = (OTHApplicationLabels.FirstOrDefault(l => l.StartsWith(engLabel[0] + "=")) ?? "").Split(new char[] { '=' }, 2);
           if (engLabel.Length > 1 && engLabel[1] != "")
           {
             LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = engLabel[1];
@@ -403,7 +403,7 @@ namespace SIR
       LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = "[MESSAGES]";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = "";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].ReadOnly = true;
-      for (int i = 0; i < OTHApplicationMessages.Count; i++)
+      for (int i = 0; i < ENGApplicationMessages.Count; i++)
       {
         string[] engLabel = ENGApplicationMessages[i].Split(new char[] { '=' }, 2);
         if (engLabel.Length != 0 && engLabel[0] != "")
@@ -416,7 +416,7 @@ namespace SIR
           {
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLabel[1];
           }
-          engLabel = OTHApplicationMessages[i].Split(new char[] { '=' }, 2);
+          engLabel = (OTHApplicationMessages.FirstOrDefault(l => l.StartsWith(engLabel[0] + "=")) ?? "").Split(new char[] { '=' }, 2);
           if (engLabel.Length > 1 && engLabel[1] != "")
           {
             LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = engLabel[1];
@@ -983,6 +983,9 @@ namespace SIR
         {
           if (ReadLangFile(item.Value, out OTHLangs, out OTHApplicationLabels, out OTHApplicationMessages))
           {
+            // The grid still holds the previous language; the new file is written from the English
+            // copy just read.
+            FillGrid();
             changesExist = true;
             SaveLangFile("", false);
           }
@@ -1189,6 +1192,9 @@ namespace SIR
             foreach (SIRTypes.LanguageType item in Globals.AllLangs)
             {
               string langFile = Path.Combine(Application.StartupPath, "Resources", "Lang", item.Code + ".lng");
+              // A language inserted without a labels file has no file yet; selecting it below writes
+              // one from ENG.lng, which by then lists it.
+              if (!File.Exists(langFile)) continue;
               List<string> fileLines = File.ReadAllLines(langFile).ToList();
               int ndx = 10;
               Boolean inserted = false;

@@ -80,5 +80,46 @@ namespace SIR.Tests
                 Globals.AllFileLangs.Remove(Globals.AllFileLangs.FirstOrDefault(l => l.Code == "FRA"));
             }
         }
+
+        [Fact]
+        public void Inserts_a_language_with_no_file_open()
+        {
+            string lang = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "Lang");
+            string eng = File.ReadAllText(Path.Combine(lang, "ENG.lng"));
+            string dir = Path.GetDirectoryName(TestFile.NewFile());
+            DBHandler.disconnectFromDB();
+            try
+            {
+                // A labels file that lacks label and message 1 and translates label 181.
+                string import = Path.Combine(dir, "labels.lng");
+                File.WriteAllLines(import, File.ReadAllLines(Path.Combine(lang, "ENG.lng")).Where(l => !l.StartsWith("1="))
+                    .Select(l => l == "181=English Label" ? "181=Deutsches Label" : l));
+                LanguagesForm form = new LanguagesForm();
+                FormDriver.Raise(form, "LanguagesForm_Load", form, EventArgs.Empty);
+                DataGridView grid = FormDriver.Get<DataGridView>(form, "LabelsDataGrid");
+
+                Insert(form, "DEU", "Deutsch", import);
+                Assert.Equal("Deutsches Label", Row(grid, "181").Cells["OtherLangLabel"].Value);
+                Assert.Equal("Labels File (optional)", Row(grid, "186d").Cells["EnglishLabel"].Value);
+                Assert.Equal("The report <parameter> could not be written.", Row(grid, "145").Cells["OtherLangLabel"].Value);
+
+                // Without a labels file the new language's file is the English copy.
+                Insert(form, "FRA", "French");
+                Assert.EndsWith("(French)", grid.Columns["OtherLangLabel"].HeaderText);
+                string[] fra = File.ReadAllLines(Path.Combine(lang, "FRA.lng"));
+                Assert.Contains("181=English Label", fra);
+                Assert.Contains("FRA=French,FRA.png", fra);
+            }
+            finally
+            {
+                File.WriteAllText(Path.Combine(lang, "ENG.lng"), eng);
+                File.Delete(Path.Combine(lang, "DEU.lng"));
+                File.Delete(Path.Combine(lang, "FRA.lng"));
+                foreach (string code in new[] { "DEU", "FRA" })
+                {
+                    Globals.AllLangs.Remove(Globals.AllLangs.FirstOrDefault(l => l.Code == code));
+                }
+            }
+        }
     }
 }
