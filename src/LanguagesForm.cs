@@ -574,6 +574,7 @@ namespace SIR
     {
       Dictionary<string, string> cbItems = new Dictionary<string, string>();
       cbFlagFiles.Clear();
+      prevLangOrder.Clear();
 
       int count = 0;
       foreach (SIRTypes.LanguageType item in Globals.AllLangs)
@@ -949,7 +950,10 @@ namespace SIR
       try
       {
         // The flag picture is shown only when a flag file name is set and the file exists in the
-        // Flags folder.
+        // Flags folder. The previous one is disposed, since Image.FromFile keeps its file open.
+        Image prevFlag = FlagImage.Image;
+        FlagImage.Image = null;
+        if (prevFlag != null) prevFlag.Dispose();
         if (cbFlagFiles[LanguageSelectionComboBox.SelectedIndex] != "" &&
           File.Exists(Path.Combine(Application.StartupPath, "Resources", "Lang", "Flags", cbFlagFiles[LanguageSelectionComboBox.SelectedIndex])))
         {
@@ -1090,6 +1094,9 @@ namespace SIR
           ReadLangFile("ENG", out ENGLangs, out ENGApplicationLabels, out ENGApplicationMessages);
         }
 
+        // Unsaved edits belong to the deleted language; the selection that rebinding the combo
+        // raises must not save them and so bring its file or rows back.
+        changesExist = false;
         FillLanguagesComboBox();
       }
     }
