@@ -370,10 +370,10 @@ namespace SIR
       LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = "[LABELS]";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = "";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].ReadOnly = true;
-      // Rows are paired by position, not by code. Row i takes the code and English text from the
-      // English list and the translation from the same index of the other list, so both files must
-      // list the same codes in the same order.
-      for (int i = 0; i < OTHApplicationLabels.Count; i++)
+      // Rows follow the English list. Each row takes the code and English text from it and the
+      // translation from the other list's entry with the same code, so a file that lacks a code or
+      // lists others still lines up.
+      for (int i = 0; i < ENGApplicationLabels.Count; i++)
       {
         string[] engLabel = ENGApplicationLabels[i].Split(new char[] { '=' }, 2);
         // An entry with an empty code gets no row.
@@ -389,7 +389,7 @@ namespace SIR
           {
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLabel[1];
           }
-          engLabel = OTHApplicationLabels[i].Split(new char[] { '=' }, 2);
+          engLabel = (OTHApplicationLabels.FirstOrDefault(l => l.StartsWith(engLabel[0] + "=")) ?? "").Split(new char[] { '=' }, 2);
           if (engLabel.Length > 1 && engLabel[1] != "")
           {
             LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = engLabel[1];
@@ -403,7 +403,7 @@ namespace SIR
       LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = "[MESSAGES]";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = "";
       LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].ReadOnly = true;
-      for (int i = 0; i < OTHApplicationMessages.Count; i++)
+      for (int i = 0; i < ENGApplicationMessages.Count; i++)
       {
         string[] engLabel = ENGApplicationMessages[i].Split(new char[] { '=' }, 2);
         if (engLabel.Length != 0 && engLabel[0] != "")
@@ -416,7 +416,7 @@ namespace SIR
           {
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLabel[1];
           }
-          engLabel = OTHApplicationMessages[i].Split(new char[] { '=' }, 2);
+          engLabel = (OTHApplicationMessages.FirstOrDefault(l => l.StartsWith(engLabel[0] + "=")) ?? "").Split(new char[] { '=' }, 2);
           if (engLabel.Length > 1 && engLabel[1] != "")
           {
             LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = engLabel[1];
@@ -478,11 +478,12 @@ namespace SIR
             LabelsDataGrid.Rows[count].Cells["EnglishLabel"].Value = engLang.Name;
           }
         }
-        // Descriptions are "name,flag" split at the first comma; the part after it is the flag.
+        // Descriptions are "name,flag" split at the first comma; the part after it is the flag,
+        // which is empty when there is no comma.
         string[] label = OTHApplicationLanguagesDB[i].LabelDescription.Split(new char[] { ',' }, 2);
         LabelsDataGrid.Rows[count].Cells["OtherLangLabel"].Value = label[0];
         LabelsDataGrid.Rows[count].Cells["LastModified"].Value = OTHApplicationLanguagesDB[i].LastModified;
-        flagFiles.Add(label[1]);
+        flagFiles.Add(label.Length > 1 ? label[1] : "");
       }
 
       count++;
@@ -573,6 +574,7 @@ namespace SIR
     {
       Dictionary<string, string> cbItems = new Dictionary<string, string>();
       cbFlagFiles.Clear();
+      prevLangOrder.Clear();
 
       int count = 0;
       foreach (SIRTypes.LanguageType item in Globals.AllLangs)
@@ -746,8 +748,10 @@ namespace SIR
     }
 
     /// <summary>
-    /// Writes every grid row back as an update in one collective transaction; any exception rolls
-    /// all of them back. Rows are sent with id 0 and the LastModified value from the hidden column.
+    /// Writes every grid row back as an update in one collective transaction; an update that fails
+    /// (for example a row changed or deleted by another user since it was read) or any exception
+    /// rolls all of them back, shows the error and returns false. Rows are sent with id 0 and the
+    /// LastModified value from the hidden column.
     /// </summary>
     private Boolean SaveLangInDB()
     {
@@ -771,9 +775,12 @@ namespace SIR
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[LABELS]")
           {
             // Convert.ToInt32 turns an empty LastModified cell into 0.
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString(),
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString(),
               "L", LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() + "," + flagFiles[ndx - 1]
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
             ndx++;
           }
 
@@ -790,8 +797,11 @@ namespace SIR
               lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
             ndx++;
           }
 
@@ -808,8 +818,11 @@ namespace SIR
               lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
-              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value)));
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
+              , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
+            {
+              throw new DataException();
+            }
 
             ndx++;
           }
@@ -817,7 +830,10 @@ namespace SIR
         }
         catch (Exception)
         {
+          // The edits stay in the grid, still unsaved.
           DBHandler.rollbackCollectiveTransaction();
+          MessageBox.Show(Utils.AppMessage("4"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+          return false;
         }
         if (currLang == "ENG") //refresh the working eng collections
         {
@@ -894,7 +910,8 @@ namespace SIR
 
     /// <summary>
     /// The close button has DialogResult OK, so closing with it saves without asking. Any other
-    /// close asks when there are unsaved edits, and Cancel keeps the form open.
+    /// close asks when there are unsaved edits, and Cancel keeps the form open, as does a failed
+    /// save.
     /// </summary>
     private void LanguagesForm_FormClosing(object sender, FormClosingEventArgs e)
     {
@@ -905,7 +922,7 @@ namespace SIR
           DialogResult resp = MessageBox.Show(Utils.AppMessage("11"), Utils.AppMessage("SIR"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
           if (resp == DialogResult.Yes)
           {
-            SaveLangFile("");
+            e.Cancel = !SaveLangFile("");
           }
           else if (resp == DialogResult.Cancel)
           {
@@ -916,7 +933,7 @@ namespace SIR
       }
       else
       {
-        SaveLangFile("");
+        e.Cancel = !SaveLangFile("");
       }
     }
 
@@ -933,7 +950,10 @@ namespace SIR
       try
       {
         // The flag picture is shown only when a flag file name is set and the file exists in the
-        // Flags folder.
+        // Flags folder. The previous one is disposed, since Image.FromFile keeps its file open.
+        Image prevFlag = FlagImage.Image;
+        FlagImage.Image = null;
+        if (prevFlag != null) prevFlag.Dispose();
         if (cbFlagFiles[LanguageSelectionComboBox.SelectedIndex] != "" &&
           File.Exists(Path.Combine(Application.StartupPath, "Resources", "Lang", "Flags", cbFlagFiles[LanguageSelectionComboBox.SelectedIndex])))
         {
@@ -967,6 +987,9 @@ namespace SIR
         {
           if (ReadLangFile(item.Value, out OTHLangs, out OTHApplicationLabels, out OTHApplicationMessages))
           {
+            // The grid still holds the previous language; the new file is written from the English
+            // copy just read.
+            FillGrid();
             changesExist = true;
             SaveLangFile("", false);
           }
@@ -1071,6 +1094,9 @@ namespace SIR
           ReadLangFile("ENG", out ENGLangs, out ENGApplicationLabels, out ENGApplicationMessages);
         }
 
+        // Unsaved edits belong to the deleted language; the selection that rebinding the combo
+        // raises must not save them and so bring its file or rows back.
+        changesExist = false;
         FillLanguagesComboBox();
       }
     }
@@ -1173,6 +1199,9 @@ namespace SIR
             foreach (SIRTypes.LanguageType item in Globals.AllLangs)
             {
               string langFile = Path.Combine(Application.StartupPath, "Resources", "Lang", item.Code + ".lng");
+              // A language inserted without a labels file has no file yet; selecting it below writes
+              // one from ENG.lng, which by then lists it.
+              if (!File.Exists(langFile)) continue;
               List<string> fileLines = File.ReadAllLines(langFile).ToList();
               int ndx = 10;
               Boolean inserted = false;
@@ -1310,8 +1339,12 @@ namespace SIR
         {
           if (DBHandler.isConnectedToDB())
           {
+            // SaveLangFile clears changesExist, but the edits are still to be saved in the
+            // database.
+            Boolean unsaved = changesExist;
             changesExist = true;
             SaveLangFile(dlg.FileName, true);
+            changesExist = unsaved;
           }
           else
           {
