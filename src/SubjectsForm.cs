@@ -500,17 +500,6 @@ namespace SIR
         {
             if (MessageBox.Show(Utils.AppMessage("29a"), Utils.AppMessage("SIR"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
-                // All subjects are deleted before the file is chosen. Cancelling the dialog or
-                // failing to read the file still leaves the list empty.
-                var res = DBHandler.deleteAllSubjects();
-                if (res == RecordUpdateStateType.Successful)
-                {
-                    SubjectsDataGrid.Rows.Clear();
-                }
-                else {
-                    MessageBox.Show(Utils.AppMessage("29b"), Utils.AppMessage("SIR"), MessageBoxButtons.OK);
-                    return;
-                }
                 var openFileDialog1 = new OpenFileDialog();
                 openFileDialog1.Filter = Utils.AppLabel("Excel files", "209h") + "|*.xlsx;*.xls";
                 openFileDialog1.Title = Utils.AppLabel("Select Excel file", "209g");
@@ -532,9 +521,21 @@ namespace SIR
                         ExcelApp xlApp = null;
                         xlApp = new ExcelApp();
                         bool displayAlerts = xlApp.DisplayAlerts;
-                        var xlWorkBook = xlApp.Workbooks.Open(openFileDialog1.FileName);
+                        Microsoft.Office.Interop.Excel.Workbook xlWorkBook = null;
                         try
                         {
+                            xlWorkBook = xlApp.Workbooks.Open(openFileDialog1.FileName);
+                            // All subjects are deleted only once the chosen file is open, so a
+                            // cancelled dialog or an unreadable file leaves the list as it was.
+                            var res = DBHandler.deleteAllSubjects();
+                            if (res == RecordUpdateStateType.Successful)
+                            {
+                                SubjectsDataGrid.Rows.Clear();
+                            }
+                            else {
+                                MessageBox.Show(Utils.AppMessage("29b"), Utils.AppMessage("SIR"), MessageBoxButtons.OK);
+                                return;
+                            }
                             xlApp.Workbooks[1].Sheets[1].Activate();
                             var i = 2;
                             // Row 1 holds the header, the same layout Export writes, so names are
@@ -561,10 +562,14 @@ namespace SIR
                         finally
                         {
 
-                            // Runs after success or failure: the workbook is closed without
-                            // saving, Excel quits, and the COM references are released.
-                            xlWorkBook.Close(0, Type.Missing, Type.Missing);
-                            if (Marshal.IsComObject(xlWorkBook)) Marshal.ReleaseComObject(xlWorkBook);
+                            // Runs after success or failure: the workbook, if it was opened, is
+                            // closed without saving, Excel quits, and the COM references are
+                            // released.
+                            if (xlWorkBook != null)
+                            {
+                                xlWorkBook.Close(0, Type.Missing, Type.Missing);
+                                if (Marshal.IsComObject(xlWorkBook)) Marshal.ReleaseComObject(xlWorkBook);
+                            }
                             xlApp.Application.Quit();
                             xlApp.Quit();
                             if (Marshal.IsComObject(xlApp)) Marshal.ReleaseComObject(xlApp);
@@ -573,6 +578,7 @@ namespace SIR
 
                     catch
                     {
+                        MessageBox.Show(Utils.AppMessage("29e"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }

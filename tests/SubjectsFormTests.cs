@@ -62,11 +62,23 @@ namespace SIR.Tests
                 book.SaveAs(xlsx);
             }
 
+            string broken = Path.Combine(Path.GetDirectoryName(xlsx), "Broken.xlsx");
+            File.WriteAllText(broken, "no workbook");
+
             using (SubjectsForm form = OpenForm())
-            using (ModalDialogs dialogs = new ModalDialogs(DialogResult.OK, xlsx))
             {
-                FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
-                Assert.Equal(new[] { "Message [29a]", "Message [29c]" }, dialogs.Messages);
+                // A cancelled file dialog, or a file that is no workbook, leaves the subjects as they were.
+                FormDriver.Answer(f => f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.OK : DialogResult.Cancel,
+                    () => FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty));
+                Assert.Equal(new[] { "Scaffolding" }, DBHandler.readSubjects().Select(s => s.Name));
+                using (ModalDialogs dialogs = new ModalDialogs(DialogResult.OK, broken, DialogResult.OK, xlsx))
+                {
+                    FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
+                    Assert.Equal(new[] { "Scaffolding" }, DBHandler.readSubjects().Select(s => s.Name));
+
+                    FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
+                    Assert.Equal(new[] { "Message [29a]", "Message [29e]", "Message [29a]", "Message [29c]" }, dialogs.Messages);
+                }
                 DataGridView grid = FormDriver.Get<DataGridView>(form, "SubjectsDataGrid");
                 Assert.Equal(new object[] { "Cranes", "Noise" }, grid.Rows.Cast<DataGridViewRow>().Where(r => r.Cells["Id"].Value != null).Select(r => r.Cells["Name"].Value));
             }
