@@ -484,6 +484,7 @@ namespace SIR
                         xlApp.Quit();
                         if (Marshal.IsComObject(xlApp)) Marshal.ReleaseComObject(xlApp);
                         Cursor.Current = Cursors.Default;
+                        MessageBox.Show(Utils.AppMessage("29d"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
 
@@ -492,6 +493,7 @@ namespace SIR
                 catch
                 {
                     Cursor.Current = Cursors.Default;
+                    MessageBox.Show(Utils.AppMessage("29d"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
