@@ -552,6 +552,9 @@ namespace SIR
                                     SubjectsDataGrid.Rows.Add();
                                 }
                                 SubjectsDataGrid.CurrentCell = SubjectsDataGrid.Rows[SubjectsDataGrid.Rows.Add()].Cells["Name"];
+                                // A name refused as a duplicate is put back to the empty cell, not
+                                // to the name imported before it.
+                                origCellValue = "";
                                 SubjectsDataGrid.CurrentCell.Value = (xlApp.Cells[i, 1].Value2).ToString();
                                 SubjectsDataGrid.NotifyCurrentCellDirty(true);
                                 SubjectsDataGrid.EndEdit();
