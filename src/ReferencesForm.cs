@@ -1083,8 +1083,10 @@ namespace SIR
 									Utils.AppMessage("SIR") ,
 									MessageBoxButtons.OK,
 									MessageBoxIcon.Error);
-								ReferencesDataGrid[columnIndex, rowIndex].Value = origCellValue;
-								break;
+								// The file cell keeps its own value; origCellValue may come from
+								// another cell.
+								ReferencesDataGrid[columnIndex, rowIndex].Value = cellValue;
+								return;
 							case SIRTypes.RecordUpdateStateType.UpdatedByOtherUser:
 								MessageBox.Show(
 									Utils.AppMessage("24"),
@@ -1092,7 +1094,7 @@ namespace SIR
 									MessageBoxButtons.OK,
 									MessageBoxIcon.Exclamation);
 								FillGrid();
-								break;
+								return;
 							default:
 								break;
 						}

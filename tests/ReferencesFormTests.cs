@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,17 +33,26 @@ namespace SIR.Tests
             string zip = Path.Combine(dir, "References.zip");
 
             using (ReferencesForm form = OpenForm())
-            using (ModalDialogs dialogs = new ModalDialogs(attachment, zip))
+            using (ModalDialogs dialogs = new ModalDialogs(attachment, attachment, zip))
             {
                 DataGridView grid = FormDriver.Get<DataGridView>(form, "ReferencesDataGrid");
                 FormDriver.Raise(form, "ReferenceDataGrid_CellMouseMove", grid,
                     new DataGridViewCellMouseEventArgs(2, 0, 1, 1, new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0)));
+
+                // A reference changed by another user since the grid was read takes no file.
+                Thread.Sleep(1100);
+                int lastModified;
+                DBHandler.updateReference(new SIRTypes.ReferenceType(id, "R1", "Guard rails", "", DBHandler.readReferences().Single().LastModified, null), out lastModified);
+                FormDriver.Raise(form, "FileAttachButton_ButtonClick", FormDriver.Get<Button>(form, "FileAttachButton"), EventArgs.Empty);
+                Assert.Equal("", grid[2, 0].Value);
+                Assert.Null(DBHandler.getReferenceAttachedFile(id));
+
                 FormDriver.Raise(form, "FileAttachButton_ButtonClick", FormDriver.Get<Button>(form, "FileAttachButton"), EventArgs.Empty);
                 Assert.Equal("guard rails.txt", grid[2, 0].Value);
                 Assert.Equal("rails at 1 m", System.Text.Encoding.UTF8.GetString(DBHandler.getReferenceAttachedFile(id).FileObject));
 
                 FormDriver.Raise(form, "ExportButton_Click", form, EventArgs.Empty);
-                Assert.Equal(new[] { "Message [137]" }, dialogs.Messages);
+                Assert.Equal(new[] { "Message [24]", "Message [137]" }, dialogs.Messages);
             }
 
             TestFile.NewFile();
