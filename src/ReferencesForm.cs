@@ -694,25 +694,33 @@ namespace SIR
 		/// </summary>
 		private bool UnzipFile(string zipFileName, string tempDir)
 		{
-			using (Package package = Package.Open(zipFileName, FileMode.Open, FileAccess.Read))
-			foreach (PackagePart part in package.GetParts())
+			try
 			{
-				// The part name is unescaped, since Mono gives it as written ("/my file.pdf") and
-				// .NET escaped ("/my%20file.pdf"); either way the file is unpacked as "my file.pdf".
-				string filePath = 
-					Path.GetFullPath(Path.Combine(tempDir, Uri.UnescapeDataString(part.Uri.OriginalString).TrimStart('/')));
-				string dirPath = Path.GetDirectoryName(filePath);
-
-				if (!Directory.Exists(dirPath))
+				using (Package package = Package.Open(zipFileName, FileMode.Open, FileAccess.Read))
+				foreach (PackagePart part in package.GetParts())
 				{
-					Directory.CreateDirectory(dirPath);
-				}
+					// The part name is unescaped, since Mono gives it as written ("/my file.pdf") and
+					// .NET escaped ("/my%20file.pdf"); either way the file is unpacked as "my file.pdf".
+					string filePath = 
+						Path.GetFullPath(Path.Combine(tempDir, Uri.UnescapeDataString(part.Uri.OriginalString).TrimStart('/')));
+					string dirPath = Path.GetDirectoryName(filePath);
 
-				using (Stream source = part.GetStream(FileMode.Open, FileAccess.Read))
-				using (FileStream destination = File.OpenWrite(filePath))
-				{
-					source.CopyTo(destination);
+					if (!Directory.Exists(dirPath))
+					{
+						Directory.CreateDirectory(dirPath);
+					}
+
+					using (Stream source = part.GetStream(FileMode.Open, FileAccess.Read))
+					using (FileStream destination = File.OpenWrite(filePath))
+					{
+						source.CopyTo(destination);
+					}
 				}
+			}
+			catch (System.Exception)
+			{
+				// A file that is no readable zip package is reported by the caller (message 139).
+				return false;
 			}
 
 			return true;			
@@ -765,10 +773,11 @@ namespace SIR
 						bool opAlertStatus = excelApp.DisplayAlerts;
 						
 
-						Microsoft.Office.Interop.Excel.Workbook excelWorkBook =
-							excelApp.Workbooks.Open(Path.Combine(tempDir, "References.xlsx"), System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value );
+						Microsoft.Office.Interop.Excel.Workbook excelWorkBook = null;
 						try
 						{
+							excelWorkBook =
+								excelApp.Workbooks.Open(Path.Combine(tempDir, "References.xlsx"), System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value );
 							dynamic worksheet1 =
 								excelApp.Workbooks[(object)1].Sheets[(object)1];
 							worksheet1.Activate();
@@ -855,11 +864,20 @@ namespace SIR
 								ReferencesDataGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 
 							}
+							MessageBox.Show(
+								Utils.AppMessage("140"),
+								Utils.AppMessage("SIR") ,
+								MessageBoxButtons.OK,
+								MessageBoxIcon.Information);
 						}
 						finally
 						{
-							excelWorkBook.Close(0,System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-							if (System.Runtime.InteropServices.Marshal.IsComObject(excelWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
+							// The workbook is closed only if it was opened; Excel is quit either way.
+							if (excelWorkBook != null)
+							{
+								excelWorkBook.Close(0,System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(excelWorkBook)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelWorkBook);
+							}
 							excelApp.Application.Quit();
 							excelApp.Quit();
 							if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
@@ -867,7 +885,11 @@ namespace SIR
 					}
 					catch (System.Exception)
 					{
-
+						MessageBox.Show(
+							Utils.AppMessage("140a"),
+							Utils.AppMessage("SIR") ,
+							MessageBoxButtons.OK,
+							MessageBoxIcon.Error);
 					}
 				
 				}
@@ -881,19 +903,13 @@ namespace SIR
 					
 				}
 				
-				// The unpacked folder is removed whatever the outcome. The completion message
-				// appears only when that removal succeeds.
+				// The unpacked folder is removed whatever the outcome.
 				if (Directory.Exists (tempDir))
 				{
 					try
 					{
 						
 						Directory.Delete(tempDir, true);
-						MessageBox.Show(
-							Utils.AppMessage("140"),
-							Utils.AppMessage("SIR") ,
-							MessageBoxButtons.OK,
-							MessageBoxIcon.Information);
 					}
 					catch
 					{

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Packaging;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -55,12 +56,23 @@ namespace SIR.Tests
                 Assert.Equal(new[] { "Message [24]", "Message [137]" }, dialogs.Messages);
             }
 
+            // A file that is no zip, and a zip without the spreadsheet, are reported as not imported.
+            string noZip = Path.Combine(dir, "No zip.zip");
+            File.WriteAllText(noZip, "no zip");
+            string noSheet = Path.Combine(dir, "No sheet.zip");
+            using (Package package = Package.Open(noSheet, FileMode.Create))
+            {
+                package.CreatePart(new Uri("/note.txt", UriKind.Relative), "text/plain");
+            }
             TestFile.NewFile();
             using (ReferencesForm form = OpenForm())
-            using (ModalDialogs dialogs = new ModalDialogs(zip))
+            using (ModalDialogs dialogs = new ModalDialogs(noZip, noSheet, zip))
             {
                 FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
-                Assert.Equal(new[] { "Message [140]" }, dialogs.Messages);
+                FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
+                Assert.Empty(DBHandler.readReferences());
+                FormDriver.Raise(form, "ImportButton_Click", form, EventArgs.Empty);
+                Assert.Equal(new[] { "Message [139]", "Message [140a]", "Message [140]" }, dialogs.Messages);
             }
             SIRTypes.ReferenceType imported = DBHandler.readReferences().Single();
             Assert.Equal("R1", imported.ReferenceCode);
