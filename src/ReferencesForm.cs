@@ -675,6 +675,11 @@ namespace SIR
 				catch
 				{
 					Cursor.Current = Cursors.Default;
+					MessageBox.Show(
+						Utils.AppMessage("138"),
+						Utils.AppMessage("SIR") ,
+						MessageBoxButtons.OK,
+						MessageBoxIcon.Error);
 				}
 			}
 			
