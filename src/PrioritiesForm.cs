@@ -494,8 +494,10 @@ namespace SIR
                     string colorStr = clrDlg.Color.ToArgb().ToString("X").Substring(2).PadLeft(6, '0');
 
                     // Writing the cell value raises CellValueChanged, which saves the new colour
-                    // through the update path. For a row not yet inserted, nothing is saved.
-                    dg.Rows[e.RowIndex].Cells["BackColor"].Value = " ";
+                    // through the update path. The value alternates between two blanks, so each
+                    // pick changes it and the cell shows no text. For a row not yet inserted,
+                    // nothing is saved.
+                    dg.Rows[e.RowIndex].Cells["BackColor"].Value = Equals(dg.Rows[e.RowIndex].Cells["BackColor"].Value, " ") ? "" : " ";
                     dg.CurrentCell = dg.Rows[e.RowIndex].Cells["PriorityCode"];
 
                 }

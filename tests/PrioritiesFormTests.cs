@@ -15,12 +15,15 @@ namespace SIR.Tests
             return FormDriver.Get<DataGridView>(form, "PrioritiesDataGrid");
         }
 
-        // Picks red in Mono's colour dialog and presses its OK button.
-        static void PickRed(Form dialog)
+        // Picks the colour in Mono's colour dialog and presses its OK button.
+        static Action<Form> Pick(Color color)
         {
-            ColorDialog colors = FormDriver.Get<ColorDialog>(dialog, "owner");
-            FormDriver.Get<Panel>(colors, "selectedColorPanel").BackColor = Color.Red;
-            FormDriver.Get<Button>(colors, "okButton").PerformClick();
+            return dialog =>
+            {
+                ColorDialog colors = FormDriver.Get<ColorDialog>(dialog, "owner");
+                FormDriver.Get<Panel>(colors, "selectedColorPanel").BackColor = color;
+                FormDriver.Get<Button>(colors, "okButton").PerformClick();
+            };
         }
 
         [Fact]
@@ -37,12 +40,16 @@ namespace SIR.Tests
             grid["DisplayOrder", row].Value = "4";
             grid["PriorityCode", row].Value = "URGENT";
             grid["PriorityCritical", row].Value = true;
-            FormDriver.Answer(PickRed, () => FormDriver.Raise(form, "DataGridView_CellClick", grid, new DataGridViewCellEventArgs(2, row)));
+            FormDriver.Answer(Pick(Color.Red), () => FormDriver.Raise(form, "DataGridView_CellClick", grid, new DataGridViewCellEventArgs(2, row)));
 
             SIRTypes.PriorityType urgent = DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT");
             Assert.Equal(4, urgent.DisplayOrder);
             Assert.True(urgent.PriorityCritical);
             Assert.Equal(Color.Red.ToArgb(), urgent.BackColor.ToArgb());
+
+            // A second colour picked for the same row is saved too.
+            FormDriver.Answer(Pick(Color.Blue), () => FormDriver.Raise(form, "DataGridView_CellClick", grid, new DataGridViewCellEventArgs(2, row)));
+            Assert.Equal(Color.Blue.ToArgb(), DBHandler.readPriorities().Single(p => p.PriorityCode == "URGENT").BackColor.ToArgb());
         }
 
         [Fact]
