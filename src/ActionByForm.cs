@@ -10,6 +10,10 @@ namespace SIR
     {
         bool registerChanges;
         string origCellValue = "";
+        /// <summary>
+        /// The grid's right-click menu, kept so that it is disposed when the next one is made.
+        /// </summary>
+        ContextMenuStrip gridMenu;
 
         public ActionByForm()
         {
@@ -346,7 +350,8 @@ namespace SIR
 
                 // The menu opens at the cursor, converted to grid coordinates.
                 Point p = dg.PointToClient(System.Windows.Forms.Cursor.Position);
-                ContextMenuStrip m = new ContextMenuStrip();
+                if (gridMenu != null) gridMenu.Dispose();
+                ContextMenuStrip m = gridMenu = new ContextMenuStrip();
                 m.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, MenuDeleteHandler));
 
                 m.Show(dg, p);

@@ -25,6 +25,11 @@ namespace SIR
         /// </summary>
         string origCellValue = "";
 
+        /// <summary>
+        /// The grid's right-click menu, kept so that it is disposed when the next one is made.
+        /// </summary>
+        private ContextMenuStrip gridMenu;
+
         public PrioritiesForm()
         {
             InitializeComponent();
@@ -464,7 +469,8 @@ namespace SIR
                 }
                 Point p = dg.PointToClient(Cursor.Position);
 
-                ContextMenuStrip cm = new ContextMenuStrip();
+                if (gridMenu != null) gridMenu.Dispose();
+                ContextMenuStrip cm = gridMenu = new ContextMenuStrip();
                 cm.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete","136"), null, MenuDeleteHandler));
                 cm.Show(dg, p);
             }

@@ -161,6 +161,10 @@ namespace SIR
 		private string origCellValue="";
 		private ToolTip toolTip1 = new ToolTip();
 		/// <summary>
+		/// The grid's right-click menu, kept so that it is disposed when the next one is made.
+		/// </summary>
+		private ContextMenuStrip gridMenu;
+		/// <summary>
 		/// Records the value before editing so a rejected change can be restored. Null is kept as
 		/// "".
 		/// </summary>
@@ -509,7 +513,8 @@ namespace SIR
 				ToolStripMenuItem menuDelete = new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, MenuDeleteHandler);
 
 
-				ContextMenuStrip cm = new ContextMenuStrip();
+				if (gridMenu != null) gridMenu.Dispose();
+				ContextMenuStrip cm = gridMenu = new ContextMenuStrip();
 				cm.Items.Add(menuDelete);
 				cm.Show(dg, MousePoint);
 			}	

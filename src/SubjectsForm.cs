@@ -24,6 +24,10 @@ namespace SIR
         /// </summary>
         private bool registerChanges;
         private int workingMonth;
+        /// <summary>
+        /// The grid's right-click menu, kept so that it is disposed when the next one is made.
+        /// </summary>
+        private ContextMenuStrip gridMenu;
 
         #endregion
 
@@ -422,7 +426,8 @@ namespace SIR
                 }
 
                 Point ClickPoint = dg.PointToClient(Cursor.Position);
-                ContextMenuStrip cm = new ContextMenuStrip();
+                if (gridMenu != null) gridMenu.Dispose();
+                ContextMenuStrip cm = gridMenu = new ContextMenuStrip();
 
                 ToolStripMenuItem menuItemDelete = new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteHandler));
                 cm.Items.Add(menuItemDelete);
