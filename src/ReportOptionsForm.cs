@@ -215,7 +215,6 @@ namespace SIR
             ColumnsFilterLabel.Left = ColumnsFilterListBox.Left;
             //Top Subjects
             Utils.PlaceUnder(TopSubjectsFromBeginningLabel, ColumnsFilterListBox, 20, false, false);
-            Utils.PlaceUnder(TopSubjectsFromPreviousMonthLabel, TopSubjectsFromBeginningTextBox, 20, false, false);
             //Adjust Top Subjects TextBox
             maxWidth = 0;
             // Both count boxes share one column, placed 5 px right of the wider of the two labels.
@@ -231,6 +230,8 @@ namespace SIR
             }
             // Raised 3 px so the taller text box lines up with its label.
             TopSubjectsFromBeginningTextBox.Top = TopSubjectsFromBeginningLabel.Top - 3;
+            // The second label goes under the first box once that box has its new place.
+            Utils.PlaceUnder(TopSubjectsFromPreviousMonthLabel, TopSubjectsFromBeginningTextBox, 20, false, false);
             TopSubjectsFromBeginningTextBox.Left = TopSubjectsFromBeginningLabel.Left + maxWidth + 5;
             // Keeps the box from passing the list box's right edge, even if that pulls it back
             // over its label.
@@ -624,6 +625,7 @@ namespace SIR
                 ReportFolderTextBox.Text = Path.GetDirectoryName(s.FileName);
                 FileNameTextBox.Text = Path.GetFileName(s.FileName);
             }
+            s.Dispose();
         }
         /// <summary>
         /// OnFormClosing
