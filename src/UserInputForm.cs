@@ -37,16 +37,16 @@ namespace SIR
 
             // Keep the window inside the virtual screen. For a 1920 wide screen and a 581 wide
             // form at left 1600, left becomes 1339. A form wider than the screen is pinned at 1.
-            if ((this.leftPos + this.Width) > r.Width)
+            if ((this.leftPos + this.Width) > r.Right)
             {
-                this.leftPos = r.Width - this.Width;
+                this.leftPos = r.Right - this.Width;
                 if (this.leftPos < 1)
                     this.leftPos = 1;
             }
 
-            if ((this.topPos + this.Height) > r.Height)
+            if ((this.topPos + this.Height) > r.Bottom)
             {
-                this.topPos = r.Height - this.Height;
+                this.topPos = r.Bottom - this.Height;
                 if (this.topPos < 1)
                     this.topPos = 1;
             }
