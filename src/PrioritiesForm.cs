@@ -25,6 +25,11 @@ namespace SIR
         /// </summary>
         string origCellValue = "";
 
+        /// <summary>
+        /// The grid's right-click menu, kept so that it is disposed when the next one is made.
+        /// </summary>
+        private ContextMenuStrip gridMenu;
+
         public PrioritiesForm()
         {
             InitializeComponent();
@@ -464,7 +469,8 @@ namespace SIR
                 }
                 Point p = dg.PointToClient(Cursor.Position);
 
-                ContextMenuStrip cm = new ContextMenuStrip();
+                if (gridMenu != null) gridMenu.Dispose();
+                ContextMenuStrip cm = gridMenu = new ContextMenuStrip();
                 cm.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete","136"), null, MenuDeleteHandler));
                 cm.Show(dg, p);
             }
@@ -494,8 +500,10 @@ namespace SIR
                     string colorStr = clrDlg.Color.ToArgb().ToString("X").Substring(2).PadLeft(6, '0');
 
                     // Writing the cell value raises CellValueChanged, which saves the new colour
-                    // through the update path. For a row not yet inserted, nothing is saved.
-                    dg.Rows[e.RowIndex].Cells["BackColor"].Value = " ";
+                    // through the update path. The value alternates between two blanks, so each
+                    // pick changes it and the cell shows no text. For a row not yet inserted,
+                    // nothing is saved.
+                    dg.Rows[e.RowIndex].Cells["BackColor"].Value = Equals(dg.Rows[e.RowIndex].Cells["BackColor"].Value, " ") ? "" : " ";
                     dg.CurrentCell = dg.Rows[e.RowIndex].Cells["PriorityCode"];
 
                 }
