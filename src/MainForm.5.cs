@@ -264,14 +264,14 @@ namespace SIR
                     MessageBoxIcon.Question))
                 == DialogResult.Yes)
             {
-                // Only an inspection that has a database Id is deleted from the database and
-                // removed from the list.
+                // Only an inspection that has a database Id is deleted from the database; a new
+                // row (Id -1) leaves the list all the same.
                 if (inspections[currInspectionRow].Id > -1)
                 {
                     DBHandler.deleteInspection(inspections[currInspectionRow]);
-                    inspections.RemoveAt(currInspectionRow);
-                    ComputeStatistics();
                 }
+                inspections.RemoveAt(currInspectionRow);
+                ComputeStatistics();
 
                 // The control lists are indexed in parallel with the inspections, so each one
                 // drops the same index.

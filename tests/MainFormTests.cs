@@ -211,6 +211,12 @@ namespace SIR.Tests
             Assert.Equal(kept, DBHandler.readInspections(false).Single().Id);
             Assert.Empty(thrown);
             Assert.NotNull(Field<Collection<PictureBox>>("PhotoImage").Single().Image);
+
+            // A row added and not stored yet is deleted through its own menu.
+            Field<Button>("AddRecordButton").PerformClick();
+            Field<Collection<PictureBox>>("PhotoImage")[1].ContextMenuStrip.Items[0].PerformClick();
+            Assert.Equal(kept, DBHandler.readInspections(false).Single().Id);
+            Assert.Single(Field<Collection<TextBox>>("RefNoTextBox"));
         }
 
         [Fact]
