@@ -241,16 +241,17 @@ namespace SIR
             if (ReferenceDataGrid[currentInspectionRow].CurrentRow != null && ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["Id"].Value != null &&
                 MessageBox.Show(string.Format(Utils.AppMessage("114"), ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["ReferenceName"].Value.ToString()), Utils.AppMessage("SIR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                // The database row is deleted before the grid row is removed. If this call throws,
+                // The database row is deleted before the grid row is removed. If this call fails,
                 // the grid still shows the reference.
-                DBHandler.deleteInspectionReference(new InspectionReferenceType(Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["Id"].Value), 
+                if (DBHandler.deleteInspectionReference(new InspectionReferenceType(Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["Id"].Value), 
                     Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["InspectionId"].Value), 
                     Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["ReferenceId"].Value), "", "", 
-                    Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["LastModified"].Value), null));
-
-                // CurrentRow is read again here, after the database call, to find the row to
-                // remove.
-                ReferenceDataGrid[currentInspectionRow].Rows.RemoveAt(ReferenceDataGrid[currentInspectionRow].CurrentRow.Index);
+                    Convert.ToInt32(ReferenceDataGrid[currentInspectionRow].CurrentRow.Cells["LastModified"].Value), null)) == RecordUpdateStateType.Successful)
+                {
+                    // CurrentRow is read again here, after the database call, to find the row to
+                    // remove.
+                    ReferenceDataGrid[currentInspectionRow].Rows.RemoveAt(ReferenceDataGrid[currentInspectionRow].CurrentRow.Index);
+                }
                 // The reference combo may still sit over the removed row, so it is hidden.
                 ReferenceComboBox[currentInspectionRow].Visible = false;
             }

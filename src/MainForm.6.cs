@@ -195,8 +195,12 @@ namespace SIR
                 string fileName = "";
                 int lastModified = 0;
 
-                // When newReferenceId is -1, fileName stays "" and lastModified stays 0 in the
-                // record that the delete path uses.
+                // The row's stored LastModified goes into the record for update and delete alike.
+                if (ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["LastModified"].Value != null)
+                    lastModified = Convert.ToInt32(ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["LastModified"].Value);
+
+                // When newReferenceId is -1, fileName stays "" in the record that the delete path
+                // uses.
                 if (newReferenceId > -1)
                 {
                     // The Tag is checked before the Value because the Tag is written only after a
@@ -210,14 +214,11 @@ namespace SIR
 
                     if (ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["AttachedFileName"].Value != null)
                         fileName = ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["AttachedFileName"].Value.ToString();
-
-                    if (ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["LastModified"].Value != null)
-                        lastModified = Convert.ToInt32(ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["LastModified"].Value);
                 }
 
                 // The record's ReferenceId comes from the combo's SelectedValue, not from the grid
-                // cell, and its own Id is passed as 0.
-                SIRTypes.InspectionReferenceType inspectionReference = new SIRTypes.InspectionReferenceType(0, 
+                // cell; its own Id is the row's stored Id (0 on a row not stored yet).
+                SIRTypes.InspectionReferenceType inspectionReference = new SIRTypes.InspectionReferenceType(Convert.ToInt32(ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["Id"].Value), 
                         inspections[currentInspectionRow].Id, Convert.ToInt32(ReferenceComboBox[currentInspectionRow].SelectedValue),
                         ReferenceDataGrid[currInspectionRow].Rows[rowIndex].Cells["ReferenceName"].Value.ToString(), fileName, lastModified, null);
 
@@ -272,9 +273,10 @@ namespace SIR
                     if (MessageBox.Show(string.Format(Utils.AppMessage("111"), ReferenceDataGrid[currentInspectionRow].Rows[rowIndex].Cells["ReferenceName"].Value.ToString()), Utils.AppMessage("SIR"),
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        DBHandler.deleteInspectionReference(inspectionReference);
-                        // After this, rowIndex no longer points to the deleted row.
-                        ReferenceDataGrid[currentInspectionRow].Rows.RemoveAt(rowIndex);
+                        // The row leaves the grid only when the database delete succeeded. After
+                        // this, rowIndex no longer points to the deleted row.
+                        if (DBHandler.deleteInspectionReference(inspectionReference) == SIRTypes.RecordUpdateStateType.Successful)
+                            ReferenceDataGrid[currentInspectionRow].Rows.RemoveAt(rowIndex);
                     }
                 }
                 // This runs after insert, update, delete and a declined delete alike.
