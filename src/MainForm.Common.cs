@@ -179,7 +179,8 @@ namespace SIR
         private void PreviousInspectionsDataGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView vDataGrid = (DataGridView)sender;
-            if (vDataGrid.Columns[e.ColumnIndex].Name == "Finding")
+            // A double-click on the column header (row -1) shows nothing.
+            if (e.RowIndex > -1 && vDataGrid.Columns[e.ColumnIndex].Name == "Finding")
             {
                 string text = "";
                 if (vDataGrid.CurrentCell.Value != null)
