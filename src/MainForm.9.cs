@@ -36,11 +36,12 @@ namespace SIR {
 
             // remove all dynamically created controls            
             int k = 0;
-            // The index only advances when a control is kept, because RemoveAt shifts the later
-            // controls down. Labels and Buttons stay; every other control is removed.
+            // The index only advances when a control is kept, because disposing a control removes
+            // it and shifts the later controls down. Labels and Buttons stay; every other control
+            // is disposed with its children.
             while (k < this.InspectionsBackPanel.Controls.Count) {
                 if (!(this.InspectionsBackPanel.Controls[k] is Label) && !(this.InspectionsBackPanel.Controls[k] is Button))
-                    this.InspectionsBackPanel.Controls.RemoveAt(k);
+                    this.InspectionsBackPanel.Controls[k].Dispose();
                 else
                     k++;
             }

@@ -251,9 +251,12 @@ namespace SIR.Tests
             AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
             Open(file);
             Assert.DoesNotContain(Field<Collection<TextBox>>("RefNoTextBox"), t => t.Text != "");
+            TextBox left = Field<Collection<TextBox>>("RefNoTextBox")[0];
             Field<Button>("DownButton").PerformClick();
             Assert.Equal(DateTime.Now.AddDays(-1).ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
             Assert.Equal("PREV-01", Field<Collection<TextBox>>("RefNoTextBox")[0].Text);
+            // The page's controls of the day left are released.
+            Assert.True(left.IsDisposed);
             Field<Button>("UpButton").PerformClick();
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
         }
