@@ -753,14 +753,18 @@ namespace SIR
                     Globals.LastLinkFileDir = Path.GetDirectoryName(vFileName);
                     try
                     {
-                        // Image.FromFile keeps the file open for as long as the image lives.
+                        // Image.FromFile keeps the file open for as long as the image lives, so
+                        // the photo it replaces is disposed.
+                        Image previous = PhotoImage[currentInspectionRow].Image;
                         PhotoImage[currentInspectionRow].Image = Image.FromFile(vFileName);
+                        if (previous != null) previous.Dispose();
                         inspections[currentInspectionRow].PhotoFileName = Path.GetFileName(vFileName);
                         inspections[currentInspectionRow].Photo = PhotoImage[currentInspectionRow].Image;
                         InspectionType inspection = inspections[currentInspectionRow];
                         DBHandler.updateInspection(ref inspection, true);
                     }
-                    catch (IOException err)
+                    // A file that is no image GDI+ can read throws OutOfMemoryException.
+                    catch (Exception err) when (err is IOException || err is OutOfMemoryException)
                     {
                         MessageBox.Show(string.Format(Utils.AppMessage("118"), vFileName) + "\r\n(" + err.Message + ")", Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }

@@ -174,9 +174,18 @@ namespace SIR.Tests
             int subjectId, actionById;
             string file = NewFile(out subjectId, out actionById);
             int id = AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            string bad = Path.Combine(Path.GetDirectoryName(file), "notes.png");
+            File.WriteAllText(bad, "not an image");
+            Open(file);
+            // A file that is no image is refused with a message.
+            fileToChoose = bad;
+            Raise(Field<Collection<PictureBox>>("PhotoImage")[0], "OnMouseEnter");
+            Field<Button>("AttachedFileAttachButton").PerformClick();
+            Assert.StartsWith(string.Format(Utils.AppMessage("118"), bad), closed.Last());
+            Assert.Null(DBHandler.getInspectionPhoto(id));
+
             fileToChoose = Path.Combine(Path.GetDirectoryName(file), "site.png");
             new System.Drawing.Bitmap(8, 8).Save(fileToChoose, System.Drawing.Imaging.ImageFormat.Png);
-            Open(file);
             Raise(Field<Collection<PictureBox>>("PhotoImage")[0], "OnMouseEnter");
             Field<Button>("AttachedFileAttachButton").PerformClick();
             Assert.NotNull(DBHandler.getInspectionPhoto(id));
