@@ -570,12 +570,14 @@ namespace SIR
                 {
                     case PeriodicityType.Daily:
                         // A later record normally blocks the date. A special user may still pick a
-                        // daily date up to 7 days before the latest later inspection, and then
-                        // only updates are allowed.
-                        if (Globals.IsSpecialUser)
+                        // daily date up to 7 days before the latest later daily inspection, and
+                        // then only updates are allowed; later weekly or monthly records alone
+                        // (six-digit keys) block it.
+                        InspectionType latestDay = vInspections.Where(x => x.Periodicity == PeriodicityType.Daily).OrderByDescending(x => x.InspectionDate).FirstOrDefault();
+                        if (Globals.IsSpecialUser && latestDay != null)
                         {
                             // SPECIAL USER
-                            DateTime upperdate = DateTime.ParseExact(vInspections.OrderByDescending(x => x.InspectionDate).ToList()[0].InspectionDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
+                            DateTime upperdate = DateTime.ParseExact(latestDay.InspectionDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
                             if (workingDateUpper >= upperdate.AddDays(-7))
                             {
                                 inspectionsUpdateOnly = true;

@@ -491,6 +491,16 @@ namespace SIR.Tests
             Field<DateTimePicker>("DateFromDateTimePicker").Value = new DateTime(2026, 6, 8);
             Field<DateTimePicker>("DateToDateTimePicker").Value = new DateTime(2026, 6, 14);
             Assert.Equal("WEEK-01", Field<DataGridView>("PreviousInspectionsDataGrid").Rows.Cast<DataGridViewRow>().Single().Cells["ReferenceNumber"].Value);
+
+            // A day before it is refused to the special user too: with no later daily record
+            // there is no day to count back from.
+            Globals.IsSpecialUser = true;
+            TextBox date = Field<TextBox>("WorkingDateText");
+            Raise(date, "OnEnter");
+            date.Text = new DateTime(2026, 6, 1).ToShortDateString();
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Assert.Equal(string.Format(Utils.AppMessage("56"), new DateTime(2026, 6, 1).ToShortDateString()), closed.Last());
+            Assert.Equal(DateTime.Now.ToShortDateString(), date.Text);
         }
 
         [Fact]
