@@ -216,11 +216,14 @@ namespace SIR
                                     if (inspections != null && inspections.Count > i)
                                         status =  inspections[i].InspectionStatus;
 
+                                    statusComboAct = false;
                                     StatusComboBox[i].SelectedValue = status;
 
                                     StatusComboBox[i].Visible = true;
                                     StatusComboBox[i].Focus();
                                     SendKeyDown(e.KeyCode);
+
+                                    statusComboAct = true;
                                 }
                             }
                         }

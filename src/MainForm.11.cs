@@ -605,12 +605,14 @@ namespace SIR
                 int gRecId = int.Parse(gInspectionRecords[gIl]);
                 foreach (SIRTypes.InspectionType gPrevInspection in prevInspections.Where(el => el.Id == gRecId))
                 {
-                    // Id -1 marks a record as not yet stored; the rest of this form tests for Id >
-                    // -1. This makes the copy a new record rather than the source one.
-                    gPrevInspection.Id = -1;
                     AddRecord();
                     int gIdx = inspections.Count - 1;
-                    inspections[gIdx] = gPrevInspection;
+                    // Id -1 marks a record as not yet stored; the rest of this form tests for Id >
+                    // -1. The copy is a new record, and the source one keeps its own Id.
+                    inspections[gIdx] = new SIRTypes.InspectionType(-1, gPrevInspection.InspectionDate, gPrevInspection.InspectionNumber, gPrevInspection.InspectionMonth,
+                        gPrevInspection.ReferenceNumber, gPrevInspection.Periodicity, gPrevInspection.SubjectId, gPrevInspection.Finding, gPrevInspection.ActionById,
+                        gPrevInspection.PriorityId, gPrevInspection.PriorityCritical, gPrevInspection.InspectionStatus, gPrevInspection.PhotoFileName,
+                        gPrevInspection.LastModified, gPrevInspection.Photo, gPrevInspection.PhotoStream);
                     // Store the record before copying references, because the references are
                     // inserted against inspections[gIdx].Id. The references and the photo are read
                     // from the source id, gRecId.

@@ -796,7 +796,8 @@ namespace SIR
                         }
                         catch (Exception)
                         {
-                            DBHandler.rollbackCollectiveTransaction();
+                            // A line that cannot be taken (e.g. a code given twice) is skipped; the
+                            // rows inserted so far stay in the transaction committed below.
                         }
                     }
                 }

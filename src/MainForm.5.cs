@@ -57,7 +57,8 @@ namespace SIR
 
         private void FindingRichTextBox_DoubleClick(object sender, EventArgs e)
         {
-            RichTextBoxExtended.RichTextBoxExtended richtb = FindingRichTextBox[currentInspectionRow];
+            // The sender is the inner RichTextBox of the row's finding box.
+            RichTextBoxExtended.RichTextBoxExtended richtb = FindingRichTextBox.First(f => f.RichTextBox == sender);
             currentInspectionRow = System.Int32.Parse(richtb.Tag.ToString());
 
             // Double-clicking toggles the formatting toolbar. Hiding it shrinks the finding panel
@@ -142,13 +143,16 @@ namespace SIR
                     sourceName.Add(references[i].ReferenceCode, references[i].Id);
                 }
 
-                // With no references left, the combo keeps whatever data source it had before.
+                // With no references left, the combo is emptied (a BindingSource over an empty
+                // dictionary throws under Mono).
                 if (references.Count > 0)
                 {
                     ReferenceComboBox[currentInspectionRow].DisplayMember = "Key";
                     ReferenceComboBox[currentInspectionRow].ValueMember = "Value";
                     ReferenceComboBox[currentInspectionRow].DataSource = new BindingSource(sourceName, null);
                 }
+                else
+                    ReferenceComboBox[currentInspectionRow].DataSource = null;
 
                 ReferenceComboBox[currentInspectionRow].Visible = true;
                 ReferenceComboBox[currentInspectionRow].BringToFront();
