@@ -130,7 +130,7 @@ namespace SIR {
                 {
                     Filter = Utils.AppLabel("Management Force SI Files", "196") + "|*.mfsi",
                     Title = Utils.AppLabel("New File (Management Force SI)", "198"),
-                    InitialDirectory = Application.ExecutablePath
+                    InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath)
                 };
                 MyFile.ShowDialog();
                 // ShowDialog's result is ignored; an empty FileName is what marks a cancelled
@@ -214,7 +214,9 @@ namespace SIR {
                             MessageBox.Show(Utils.AppMessage("89"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                     }
+                    passwordForm.Dispose();
                 }
+                MyFile.Dispose();
             }
         }
 
@@ -247,7 +249,9 @@ namespace SIR {
             Utils.SetText(InspectionTabControl.TabPages[0], "45");
             Utils.SetText(InspectionTabControl.TabPages[1], "46");
 
-            Utils.SetText(WorkingDateLabel, "15");
+            // Captioned for the open file's periodicity, as SetWorkingDate does.
+            Utils.SetText(WorkingDateLabel, Globals.Settings == null ? "15" : Globals.Settings.Periodicity == PeriodicityType.Weekly ? "16" :
+                Globals.Settings.Periodicity == PeriodicityType.Monthly ? "17" : "15");
             Utils.SetText(RefNoLabel, "85");
             Utils.SetText(SubjectLabel, "86");
             Utils.SetText(FindingLabel, "87");

@@ -506,13 +506,14 @@ namespace SIR
             if (Globals.LastOpenDir != "")
                 openFileDialog.InitialDirectory = Globals.LastOpenDir;
             else
-                openFileDialog.InitialDirectory = Application.ExecutablePath;
+                openFileDialog.InitialDirectory = Path.GetDirectoryName(Application.ExecutablePath);
             // The dialog result is not checked. A cancel leaves FileName empty, which OpenFile
             // treats as success with nothing opened.
             openFileDialog.ShowDialog();
 
             if (OpenFile(openFileDialog.FileName))
                 ChangeLanguage();
+            openFileDialog.Dispose();
         }
 
         private void ActionByButton_Click(object sender, EventArgs e)

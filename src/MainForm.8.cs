@@ -282,7 +282,7 @@ namespace SIR
             StatBCountRaisedTextBox.Text = Utils.AppLabel("Total", "106") + ": " + statBCountRaised.ToString();
             StatBCountCriticalTextBox.Text = Utils.AppLabel("Critical", "105") + ": " + statBCountCritical.ToString();
             StatBCountClosedTextBox.Text = Utils.AppLabel("Closed", "108l") + ": " + statBCountClosed.ToString();
-            StatBCountPendingTextBox.Text = Utils.AppLabel("Closed", "108d") + ": " + statBCountPending.ToString();
+            StatBCountPendingTextBox.Text = Utils.AppLabel("Pending", "108d") + ": " + statBCountPending.ToString();
             // Only a negative value shows as N/A. Explicit CurrentCulture gives the same result as
             // the plain ToString(format) calls below.
             StatB1PctTodayTextBox.Text = Utils.AppLabel("Today", "107") + ": " + (statB1PctCriticalToday > -1 ? (statB1PctCriticalToday * 100).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture) + "%" : Utils.AppLabel("N/A", "Rep28"));
