@@ -36,12 +36,16 @@ namespace SIR {
 
             // remove all dynamically created controls            
             int k = 0;
-            // The index only advances when a control is kept, because disposing a control removes
-            // it and shifts the later controls down. Labels and Buttons stay; every other control
-            // is disposed with its children.
+            // The index only advances when a control is kept, because RemoveAt shifts the later
+            // controls down. Labels and Buttons stay; every other control is removed and disposed
+            // with its children, once the message being handled is done: a click into one of them
+            // may be what brought this rebuild (through the working date's Validating).
             while (k < this.InspectionsBackPanel.Controls.Count) {
-                if (!(this.InspectionsBackPanel.Controls[k] is Label) && !(this.InspectionsBackPanel.Controls[k] is Button))
-                    this.InspectionsBackPanel.Controls[k].Dispose();
+                if (!(this.InspectionsBackPanel.Controls[k] is Label) && !(this.InspectionsBackPanel.Controls[k] is Button)) {
+                    Control removed = this.InspectionsBackPanel.Controls[k];
+                    this.InspectionsBackPanel.Controls.RemoveAt(k);
+                    if (IsHandleCreated) BeginInvoke(new Action(removed.Dispose)); else removed.Dispose();
+                }
                 else
                     k++;
             }

@@ -265,6 +265,7 @@ namespace SIR.Tests
             Assert.Equal(DateTime.Now.AddDays(-1).ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
             Assert.Equal("PREV-01", Field<Collection<TextBox>>("RefNoTextBox")[0].Text);
             // The page's controls of the day left are released.
+            Application.DoEvents();
             Assert.True(left.IsDisposed);
             Field<Button>("UpButton").PerformClick();
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
