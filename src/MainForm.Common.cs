@@ -179,7 +179,8 @@ namespace SIR
         private void PreviousInspectionsDataGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView vDataGrid = (DataGridView)sender;
-            if (vDataGrid.Columns[e.ColumnIndex].Name == "Finding")
+            // A double-click on the column header (row -1) shows nothing.
+            if (e.RowIndex > -1 && vDataGrid.Columns[e.ColumnIndex].Name == "Finding")
             {
                 string text = "";
                 if (vDataGrid.CurrentCell.Value != null)
@@ -569,12 +570,14 @@ namespace SIR
                 {
                     case PeriodicityType.Daily:
                         // A later record normally blocks the date. A special user may still pick a
-                        // daily date up to 7 days before the latest later inspection, and then
-                        // only updates are allowed.
-                        if (Globals.IsSpecialUser)
+                        // daily date up to 7 days before the latest later daily inspection, and
+                        // then only updates are allowed; later weekly or monthly records alone
+                        // (six-digit keys) block it.
+                        InspectionType latestDay = vInspections.Where(x => x.Periodicity == PeriodicityType.Daily).OrderByDescending(x => x.InspectionDate).FirstOrDefault();
+                        if (Globals.IsSpecialUser && latestDay != null)
                         {
                             // SPECIAL USER
-                            DateTime upperdate = DateTime.ParseExact(vInspections.OrderByDescending(x => x.InspectionDate).ToList()[0].InspectionDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
+                            DateTime upperdate = DateTime.ParseExact(latestDay.InspectionDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
                             if (workingDateUpper >= upperdate.AddDays(-7))
                             {
                                 inspectionsUpdateOnly = true;
@@ -752,14 +755,18 @@ namespace SIR
                     Globals.LastLinkFileDir = Path.GetDirectoryName(vFileName);
                     try
                     {
-                        // Image.FromFile keeps the file open for as long as the image lives.
+                        // Image.FromFile keeps the file open for as long as the image lives, so
+                        // the photo it replaces is disposed.
+                        Image previous = PhotoImage[currentInspectionRow].Image;
                         PhotoImage[currentInspectionRow].Image = Image.FromFile(vFileName);
+                        if (previous != null) previous.Dispose();
                         inspections[currentInspectionRow].PhotoFileName = Path.GetFileName(vFileName);
                         inspections[currentInspectionRow].Photo = PhotoImage[currentInspectionRow].Image;
                         InspectionType inspection = inspections[currentInspectionRow];
                         DBHandler.updateInspection(ref inspection, true);
                     }
-                    catch (IOException err)
+                    // A file that is no image GDI+ can read throws OutOfMemoryException.
+                    catch (Exception err) when (err is IOException || err is OutOfMemoryException)
                     {
                         MessageBox.Show(string.Format(Utils.AppMessage("118"), vFileName) + "\r\n(" + err.Message + ")", Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }

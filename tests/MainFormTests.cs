@@ -174,9 +174,18 @@ namespace SIR.Tests
             int subjectId, actionById;
             string file = NewFile(out subjectId, out actionById);
             int id = AddInspection(DateTime.Now, 1, subjectId, actionById, "TODAY-01");
+            string bad = Path.Combine(Path.GetDirectoryName(file), "notes.png");
+            File.WriteAllText(bad, "not an image");
+            Open(file);
+            // A file that is no image is refused with a message.
+            fileToChoose = bad;
+            Raise(Field<Collection<PictureBox>>("PhotoImage")[0], "OnMouseEnter");
+            Field<Button>("AttachedFileAttachButton").PerformClick();
+            Assert.StartsWith(string.Format(Utils.AppMessage("118"), bad), closed.Last());
+            Assert.Null(DBHandler.getInspectionPhoto(id));
+
             fileToChoose = Path.Combine(Path.GetDirectoryName(file), "site.png");
             new System.Drawing.Bitmap(8, 8).Save(fileToChoose, System.Drawing.Imaging.ImageFormat.Png);
-            Open(file);
             Raise(Field<Collection<PictureBox>>("PhotoImage")[0], "OnMouseEnter");
             Field<Button>("AttachedFileAttachButton").PerformClick();
             Assert.NotNull(DBHandler.getInspectionPhoto(id));
@@ -211,6 +220,12 @@ namespace SIR.Tests
             Assert.Equal(kept, DBHandler.readInspections(false).Single().Id);
             Assert.Empty(thrown);
             Assert.NotNull(Field<Collection<PictureBox>>("PhotoImage").Single().Image);
+
+            // A row added and not stored yet is deleted through its own menu.
+            Field<Button>("AddRecordButton").PerformClick();
+            Field<Collection<PictureBox>>("PhotoImage")[1].ContextMenuStrip.Items[0].PerformClick();
+            Assert.Equal(kept, DBHandler.readInspections(false).Single().Id);
+            Assert.Single(Field<Collection<TextBox>>("RefNoTextBox"));
         }
 
         [Fact]
@@ -245,9 +260,13 @@ namespace SIR.Tests
             AddInspection(DateTime.Now.AddDays(-1), 1, subjectId, actionById, "PREV-01");
             Open(file);
             Assert.DoesNotContain(Field<Collection<TextBox>>("RefNoTextBox"), t => t.Text != "");
+            TextBox left = Field<Collection<TextBox>>("RefNoTextBox")[0];
             Field<Button>("DownButton").PerformClick();
             Assert.Equal(DateTime.Now.AddDays(-1).ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
             Assert.Equal("PREV-01", Field<Collection<TextBox>>("RefNoTextBox")[0].Text);
+            // The page's controls of the day left are released.
+            Application.DoEvents();
+            Assert.True(left.IsDisposed);
             Field<Button>("UpButton").PerformClick();
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<TextBox>("WorkingDateText").Text);
         }
@@ -473,6 +492,16 @@ namespace SIR.Tests
             Field<DateTimePicker>("DateFromDateTimePicker").Value = new DateTime(2026, 6, 8);
             Field<DateTimePicker>("DateToDateTimePicker").Value = new DateTime(2026, 6, 14);
             Assert.Equal("WEEK-01", Field<DataGridView>("PreviousInspectionsDataGrid").Rows.Cast<DataGridViewRow>().Single().Cells["ReferenceNumber"].Value);
+
+            // A day before it is refused to the special user too: with no later daily record
+            // there is no day to count back from.
+            Globals.IsSpecialUser = true;
+            TextBox date = Field<TextBox>("WorkingDateText");
+            Raise(date, "OnEnter");
+            date.Text = new DateTime(2026, 6, 1).ToShortDateString();
+            Raise(date, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Assert.Equal(string.Format(Utils.AppMessage("56"), new DateTime(2026, 6, 1).ToShortDateString()), closed.Last());
+            Assert.Equal(DateTime.Now.ToShortDateString(), date.Text);
         }
 
         [Fact]
