@@ -185,7 +185,7 @@ namespace SIR
 
       Boolean copiedENG = false;
 
-      Boolean langFile = (langFullPath != "");
+      Boolean langFileGiven = (langFullPath != "");
 
       // These calls replace the static ENG and OTH string collections that FillGridDB walks, so
       // every call changes what the grid shows.
@@ -207,7 +207,7 @@ namespace SIR
       AppLangs = labelsDB.Where(l => l.LabelCateg == "L").ToList();
       foreach (SIRTypes.LabelType appLang in AppLangs)
       {
-        if (langFile) //take the language names and flags from the given file
+        if (langFileGiven) //take the language names and flags from the given file
         {
           // ReadLangFile tags every entry with lang as its display language, so this matches by
           // code alone.
@@ -239,7 +239,7 @@ namespace SIR
             if (labName != null && labName != "")
             {
               labEng = labName.Split(new char[] { '=' }, 2)[1].Trim();
-              if (labelDB != null && langFile)
+              if (labelDB != null && langFileGiven)
               {
                 labelDB.LabelDescription = labEng;
                 DBHandler.updateLabel(labelDB);
@@ -272,7 +272,7 @@ namespace SIR
             if (labName != null && labName != "")
             {
               labEng = labName.Split(new char[] { '=' }, 2)[1].Trim();
-              if (labelDB != null && langFile)
+              if (labelDB != null && langFileGiven)
               {
                 labelDB.LabelDescription = labEng;
                 DBHandler.updateLabel(labelDB);
