@@ -681,8 +681,8 @@ namespace SIR
           writer.WriteLine("[LANGUAGES]");
           int ndx = 1;
 
-          string lab1 = "";
-          string lab2 = "";
+          string labCode = "";
+          string labText = "";
           // The grid must be in Seq order. Row 0 is the [LANGUAGES] marker, so the walk starts at
           // 1 and stops at the [LABELS] marker row; grid row n pairs with flagFiles[n - 1].
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[LABELS]")
@@ -698,17 +698,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[MESSAGES]")
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            writer.WriteLine(lab1 + "=" + lab2);
+            writer.WriteLine(labCode + "=" + labText);
             ndx++;
           }
 
@@ -718,17 +718,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount)
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            writer.WriteLine(lab1 + "=" + lab2);
+            writer.WriteLine(labCode + "=" + labText);
             ndx++;
           }
         }
@@ -767,8 +767,8 @@ namespace SIR
           }
 
           int ndx = 1;
-          string lab1 = "";
-          string lab2 = "";
+          string labCode = "";
+          string labText = "";
 
           // Same walk as in SaveLangFile: start after the [LANGUAGES] marker, stop at [LABELS];
           // grid row n pairs with flagFiles[n - 1].
@@ -787,17 +787,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[MESSAGES]")
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, labCode, "T", labText
               , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
             {
               throw new DataException();
@@ -808,17 +808,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount)
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, labCode, "M", labText
               , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
             {
               throw new DataException();
