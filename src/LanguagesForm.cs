@@ -1021,18 +1021,18 @@ namespace SIR
       {
         if (DBHandler.isConnectedToDB())
         {
-          SIRTypes.RecordUpdateStateType updFlag = DBHandler.deleteLanguage(item.Value);
-          if (updFlag == SIRTypes.RecordUpdateStateType.Successful)
+          SIRTypes.RecordUpdateStateType updateStatus = DBHandler.deleteLanguage(item.Value);
+          if (updateStatus == SIRTypes.RecordUpdateStateType.Successful)
           {
-            updFlag = DBHandler.deleteLabels(item.Value);
-            if (updFlag == SIRTypes.RecordUpdateStateType.Successful)
+            updateStatus = DBHandler.deleteLabels(item.Value);
+            if (updateStatus == SIRTypes.RecordUpdateStateType.Successful)
             {
               // Double quotes in the code are doubled so it stays within the quoted value.
-              updFlag = DBHandler.deleteLabels("", "LabelCode=\"" + (item.Value ?? "").Replace("\"", "\"\"") + "\"");
+              updateStatus = DBHandler.deleteLabels("", "LabelCode=\"" + (item.Value ?? "").Replace("\"", "\"\"") + "\"");
             }
           }
 
-          if (updFlag != SIRTypes.RecordUpdateStateType.Successful)
+          if (updateStatus != SIRTypes.RecordUpdateStateType.Successful)
           {
             MessageBox.Show(DBHandler.getLastErrorMessage(), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
@@ -1274,7 +1274,7 @@ namespace SIR
       registerChanges = true;
     }
 
-    private void LanguagesOKButton_Click(object sender, EventArgs e)
+    private void LanguagesCloseButton_Click(object sender, EventArgs e)
     {
 
     }
