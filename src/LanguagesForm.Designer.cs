@@ -60,7 +60,7 @@ namespace SIR
       this.LanguagesCloseButton.TabIndex = 20;
       this.LanguagesCloseButton.Text = "Close";
       this.LanguagesCloseButton.UseVisualStyleBackColor = true;
-      this.LanguagesCloseButton.Click += new System.EventHandler(this.LanguagesOKButton_Click);
+      this.LanguagesCloseButton.Click += new System.EventHandler(this.LanguagesCloseButton_Click);
       // 
       // LanguageSelectionComboBox
       // 
