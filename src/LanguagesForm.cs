@@ -185,7 +185,7 @@ namespace SIR
 
       Boolean copiedENG = false;
 
-      Boolean langFile = (langFullPath != "");
+      Boolean langFileGiven = (langFullPath != "");
 
       // These calls replace the static ENG and OTH string collections that FillGridDB walks, so
       // every call changes what the grid shows.
@@ -207,7 +207,7 @@ namespace SIR
       AppLangs = labelsDB.Where(l => l.LabelCateg == "L").ToList();
       foreach (SIRTypes.LabelType appLang in AppLangs)
       {
-        if (langFile) //take the language names and flags from the given file
+        if (langFileGiven) //take the language names and flags from the given file
         {
           // ReadLangFile tags every entry with lang as its display language, so this matches by
           // code alone.
@@ -239,7 +239,7 @@ namespace SIR
             if (labName != null && labName != "")
             {
               labEng = labName.Split(new char[] { '=' }, 2)[1].Trim();
-              if (labelDB != null && langFile)
+              if (labelDB != null && langFileGiven)
               {
                 labelDB.LabelDescription = labEng;
                 DBHandler.updateLabel(labelDB);
@@ -272,7 +272,7 @@ namespace SIR
             if (labName != null && labName != "")
             {
               labEng = labName.Split(new char[] { '=' }, 2)[1].Trim();
-              if (labelDB != null && langFile)
+              if (labelDB != null && langFileGiven)
               {
                 labelDB.LabelDescription = labEng;
                 DBHandler.updateLabel(labelDB);
@@ -681,8 +681,8 @@ namespace SIR
           writer.WriteLine("[LANGUAGES]");
           int ndx = 1;
 
-          string lab1 = "";
-          string lab2 = "";
+          string labCode = "";
+          string labText = "";
           // The grid must be in Seq order. Row 0 is the [LANGUAGES] marker, so the walk starts at
           // 1 and stops at the [LABELS] marker row; grid row n pairs with flagFiles[n - 1].
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[LABELS]")
@@ -698,17 +698,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[MESSAGES]")
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            writer.WriteLine(lab1 + "=" + lab2);
+            writer.WriteLine(labCode + "=" + labText);
             ndx++;
           }
 
@@ -718,17 +718,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount)
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            writer.WriteLine(lab1 + "=" + lab2);
+            writer.WriteLine(labCode + "=" + labText);
             ndx++;
           }
         }
@@ -767,8 +767,8 @@ namespace SIR
           }
 
           int ndx = 1;
-          string lab1 = "";
-          string lab2 = "";
+          string labCode = "";
+          string labText = "";
 
           // Same walk as in SaveLangFile: start after the [LANGUAGES] marker, stop at [LABELS];
           // grid row n pairs with flagFiles[n - 1].
@@ -787,17 +787,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount && LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString() != "[MESSAGES]")
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "T", lab2
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, labCode, "T", labText
               , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
             {
               throw new DataException();
@@ -808,17 +808,17 @@ namespace SIR
           ndx++;
           while (ndx < LabelsDataGrid.RowCount)
           {
-            lab1 = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
+            labCode = LabelsDataGrid.Rows[ndx].Cells["Id"].Value.ToString();
             if (LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value != null && LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString() != "")
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["OtherLangLabel"].Value.ToString();
             }
             else
             {
-              lab2 = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
+              labText = LabelsDataGrid.Rows[ndx].Cells["EnglishLabel"].Value.ToString();
             }
 
-            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, lab1, "M", lab2
+            if (DBHandler.updateLabel(new SIRTypes.LabelType(0, currLang, labCode, "M", labText
               , Convert.ToInt32(LabelsDataGrid.Rows[ndx].Cells["LastModified"].Value))) != SIRTypes.RecordUpdateStateType.Successful)
             {
               throw new DataException();
@@ -1021,18 +1021,18 @@ namespace SIR
       {
         if (DBHandler.isConnectedToDB())
         {
-          SIRTypes.RecordUpdateStateType updFlag = DBHandler.deleteLanguage(item.Value);
-          if (updFlag == SIRTypes.RecordUpdateStateType.Successful)
+          SIRTypes.RecordUpdateStateType updateStatus = DBHandler.deleteLanguage(item.Value);
+          if (updateStatus == SIRTypes.RecordUpdateStateType.Successful)
           {
-            updFlag = DBHandler.deleteLabels(item.Value);
-            if (updFlag == SIRTypes.RecordUpdateStateType.Successful)
+            updateStatus = DBHandler.deleteLabels(item.Value);
+            if (updateStatus == SIRTypes.RecordUpdateStateType.Successful)
             {
               // Double quotes in the code are doubled so it stays within the quoted value.
-              updFlag = DBHandler.deleteLabels("", "LabelCode=\"" + (item.Value ?? "").Replace("\"", "\"\"") + "\"");
+              updateStatus = DBHandler.deleteLabels("", "LabelCode=\"" + (item.Value ?? "").Replace("\"", "\"\"") + "\"");
             }
           }
 
-          if (updFlag != SIRTypes.RecordUpdateStateType.Successful)
+          if (updateStatus != SIRTypes.RecordUpdateStateType.Successful)
           {
             MessageBox.Show(DBHandler.getLastErrorMessage(), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
@@ -1274,7 +1274,7 @@ namespace SIR
       registerChanges = true;
     }
 
-    private void LanguagesOKButton_Click(object sender, EventArgs e)
+    private void LanguagesCloseButton_Click(object sender, EventArgs e)
     {
 
     }
