@@ -65,10 +65,10 @@ namespace SIR
             // Execute Connection             
             try
             {
-                SQLiteCommand cmdZero = new SQLiteCommand("SELECT 1   FROM Languages ", conn, transaction);
-                SQLiteDataReader readerZero = (SQLiteDataReader)cmdZero.ExecuteReader();
-                readerZero.Read();
-                readerZero.Close();
+                SQLiteCommand checkCmd = new SQLiteCommand("SELECT 1   FROM Languages ", conn, transaction);
+                SQLiteDataReader checkReader = checkCmd.ExecuteReader();
+                checkReader.Read();
+                checkReader.Close();
             }
             catch (Exception)
             {
