@@ -376,7 +376,7 @@ namespace SIR
                 }
 
 
-                // Tebel Language has to be initialised
+                // Table Language has to be initialised
                 int success = 0;
 
                 SQLiteCommand insertCmd_1 = new SQLiteCommand(
