@@ -1899,18 +1899,18 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                SQLiteCommand insertCmd = new SQLiteCommand(
+                SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE ReferenceIds    SET AttachedFileName = @fileName     "
                     + ", AttachedFile = @file"
                      + " WHERE Id = " + refer.Id.ToString()
                     , conn, transaction);
-                insertCmd.Prepare();
-                addTextParameter(insertCmd, "@fileName", refer.AttachedFileName);
+                updateCmd.Prepare();
+                addTextParameter(updateCmd, "@fileName", refer.AttachedFileName);
                 if (refer.AttachedFile != null)
                 {
-                    insertCmd.Parameters.Add("@file", DbType.Binary).Value = refer.AttachedFile;
+                    updateCmd.Parameters.Add("@file", DbType.Binary).Value = refer.AttachedFile;
                 }
-                insertCmd.ExecuteNonQuery();
+                updateCmd.ExecuteNonQuery();
 
                 insertAuditTrail("Attached file " + refer.AttachedFileName + " to Reference " + refer.ReferenceCode);
 
@@ -1955,13 +1955,13 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                SQLiteCommand insertCmd = new SQLiteCommand(
+                SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE ReferenceIds    SET AttachedFileName = \"\"     "
                     + ", AttachedFile = null"
                      + ", LastModified = " + currEpoch.ToString()
                      + " WHERE Id = " + refer.Id.ToString()
                     , conn, transaction);
-                if (insertCmd.ExecuteNonQuery() == 0)
+                if (updateCmd.ExecuteNonQuery() == 0)
                 {
                     if (transaction != null && transaction.Connection != null)
                     {
