@@ -2390,9 +2390,7 @@ namespace SIR
                     object o = photoCmd.ExecuteScalar();
                     if (o != null && o.GetType() != typeof(System.DBNull))
                     {
-                        byte[] bytes = (byte[])o;
-                        MemoryStream photoStream = new MemoryStream(bytes);
-                        inspection.PhotoStream = photoStream;
+                        inspection.PhotoStream = new MemoryStream((byte[])o);
                     }
                 }
 
@@ -2457,9 +2455,7 @@ namespace SIR
                 object o = photoCmd.ExecuteScalar();
                 if (o != null && o.GetType() != typeof(System.DBNull))
                 {
-                    byte[] bytes = (byte[])o;
-                    MemoryStream photoStream = new MemoryStream(bytes);
-                    inspection.PhotoStream = photoStream;
+                    inspection.PhotoStream = new MemoryStream((byte[])o);
                 }
             }
             readerCmd.Close();
