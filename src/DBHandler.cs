@@ -2604,8 +2604,6 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                string finding = inspection.Finding;
-
                 string cmdStr = "UPDATE Inspections    SET InspectionNumber = " + inspection.InspectionNumber.ToString() + "     "
                                 + ", ReferenceNumber = @referenceNumber     "
                                 + ", SubjectId = " + inspection.SubjectId.ToString() + "     "
@@ -2631,7 +2629,7 @@ namespace SIR
 
                 SQLiteCommand updateCmd = new SQLiteCommand(cmdStr, conn, transaction);
                 addTextParameter(updateCmd, "@referenceNumber", inspection.ReferenceNumber);
-                addTextParameter(updateCmd, "@finding", finding);
+                addTextParameter(updateCmd, "@finding", inspection.Finding);
                 addTextParameter(updateCmd, "@photoFileName", inspection.PhotoFileName);
 
                 if (updatePhoto && inspection.Photo != null)
