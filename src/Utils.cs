@@ -661,7 +661,7 @@ namespace SIR
         {
             string rc = RefNoFormat;
             string wd = workingDate.ToString();
-            switch ((SIRTypes.PeriodicityType)periodicity)
+            switch (periodicity)
             {
             case SIRTypes.PeriodicityType.Daily:
                 rc = rc.Replace("YYYY", wd.Substring(0, 4));
