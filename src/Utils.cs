@@ -589,31 +589,31 @@ namespace SIR
             // or later.
             int minMonth = int.Parse(DateTime.Now.ToString("yyyyMM")), maxMonth = 0;
             int minMonthCurrent = 0, maxMonthCurrent = 0;
-            foreach (int[] intA in minMaxPeriodicities)
+            foreach (int[] period in minMaxPeriodicities)
             {
-                switch (intA[0])
+                switch (period[0])
                 {
                 case (int)SIRTypes.PeriodicityType.Daily:
                     // Daily rows hold yyyyMMdd, and dividing by 100 leaves yyyyMM.
-                    minMonthCurrent = intA[1]/100;
+                    minMonthCurrent = period[1]/100;
                     if (minMonthCurrent < minMonth) minMonth = minMonthCurrent;
-                    maxMonthCurrent = intA[2] / 100;
+                    maxMonthCurrent = period[2] / 100;
                     if (maxMonthCurrent > maxMonth) maxMonth = maxMonthCurrent;
                     break;
                 case (int)SIRTypes.PeriodicityType.Weekly:
                     // Weekly rows hold yyyyww. The month is that of the week's first day (last day
                     // minus 6), always under the Jan1 rule.
-                    DateTime di = GetLastDateOfWeekNumber(intA[1], SIRTypes.FirstWeekStartType.Jan1).AddDays(-6);
+                    DateTime di = GetLastDateOfWeekNumber(period[1], SIRTypes.FirstWeekStartType.Jan1).AddDays(-6);
                     minMonthCurrent = int.Parse(di.ToString("yyyyMM"));
                     if (minMonthCurrent < minMonth) minMonth = minMonthCurrent;
-                    di = GetLastDateOfWeekNumber(intA[2], SIRTypes.FirstWeekStartType.Jan1).AddDays(-6);
+                    di = GetLastDateOfWeekNumber(period[2], SIRTypes.FirstWeekStartType.Jan1).AddDays(-6);
                     maxMonthCurrent = int.Parse(di.ToString("yyyyMM"));
                     if (maxMonthCurrent > maxMonth) maxMonth = maxMonthCurrent;
                     break;
                 case (int)SIRTypes.PeriodicityType.Monthly:
-                    minMonthCurrent = intA[1];
+                    minMonthCurrent = period[1];
                     if (minMonthCurrent < minMonth) minMonth = minMonthCurrent;
-                    maxMonthCurrent = intA[2];
+                    maxMonthCurrent = period[2];
                     if (maxMonthCurrent > maxMonth) maxMonth = maxMonthCurrent;
                     break;
                 }
