@@ -65,10 +65,10 @@ namespace SIR
             // Execute Connection             
             try
             {
-                SQLiteCommand cmdZero = new SQLiteCommand("SELECT 1   FROM Languages ", conn, transaction);
-                SQLiteDataReader readerZero = (SQLiteDataReader)cmdZero.ExecuteReader();
-                readerZero.Read();
-                readerZero.Close();
+                SQLiteCommand checkCmd = new SQLiteCommand("SELECT 1   FROM Languages ", conn, transaction);
+                SQLiteDataReader checkReader = checkCmd.ExecuteReader();
+                checkReader.Read();
+                checkReader.Close();
             }
             catch (Exception)
             {
@@ -376,7 +376,7 @@ namespace SIR
                 }
 
 
-                // Tebel Language has to be initialised
+                // Table Language has to be initialised
                 int success = 0;
 
                 SQLiteCommand insertCmd_1 = new SQLiteCommand(
@@ -1899,18 +1899,18 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                SQLiteCommand insertCmd = new SQLiteCommand(
+                SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE ReferenceIds    SET AttachedFileName = @fileName     "
                     + ", AttachedFile = @file"
                      + " WHERE Id = " + refer.Id.ToString()
                     , conn, transaction);
-                insertCmd.Prepare();
-                addTextParameter(insertCmd, "@fileName", refer.AttachedFileName);
+                updateCmd.Prepare();
+                addTextParameter(updateCmd, "@fileName", refer.AttachedFileName);
                 if (refer.AttachedFile != null)
                 {
-                    insertCmd.Parameters.Add("@file", DbType.Binary).Value = refer.AttachedFile;
+                    updateCmd.Parameters.Add("@file", DbType.Binary).Value = refer.AttachedFile;
                 }
-                insertCmd.ExecuteNonQuery();
+                updateCmd.ExecuteNonQuery();
 
                 insertAuditTrail("Attached file " + refer.AttachedFileName + " to Reference " + refer.ReferenceCode);
 
@@ -1955,13 +1955,13 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                SQLiteCommand insertCmd = new SQLiteCommand(
+                SQLiteCommand updateCmd = new SQLiteCommand(
                     "UPDATE ReferenceIds    SET AttachedFileName = \"\"     "
                     + ", AttachedFile = null"
                      + ", LastModified = " + currEpoch.ToString()
                      + " WHERE Id = " + refer.Id.ToString()
                     , conn, transaction);
-                if (insertCmd.ExecuteNonQuery() == 0)
+                if (updateCmd.ExecuteNonQuery() == 0)
                 {
                     if (transaction != null && transaction.Connection != null)
                     {
@@ -2390,9 +2390,7 @@ namespace SIR
                     object o = photoCmd.ExecuteScalar();
                     if (o != null && o.GetType() != typeof(System.DBNull))
                     {
-                        byte[] bytes = (byte[])o;
-                        MemoryStream photoStream = new MemoryStream(bytes);
-                        inspection.PhotoStream = photoStream;
+                        inspection.PhotoStream = new MemoryStream((byte[])o);
                     }
                 }
 
@@ -2457,9 +2455,7 @@ namespace SIR
                 object o = photoCmd.ExecuteScalar();
                 if (o != null && o.GetType() != typeof(System.DBNull))
                 {
-                    byte[] bytes = (byte[])o;
-                    MemoryStream photoStream = new MemoryStream(bytes);
-                    inspection.PhotoStream = photoStream;
+                    inspection.PhotoStream = new MemoryStream((byte[])o);
                 }
             }
             readerCmd.Close();
@@ -2608,8 +2604,6 @@ namespace SIR
                     transaction = conn.BeginTransaction(IsolationLevel.ReadCommitted);
                 }
 
-                string finding = inspection.Finding;
-
                 string cmdStr = "UPDATE Inspections    SET InspectionNumber = " + inspection.InspectionNumber.ToString() + "     "
                                 + ", ReferenceNumber = @referenceNumber     "
                                 + ", SubjectId = " + inspection.SubjectId.ToString() + "     "
@@ -2635,7 +2629,7 @@ namespace SIR
 
                 SQLiteCommand updateCmd = new SQLiteCommand(cmdStr, conn, transaction);
                 addTextParameter(updateCmd, "@referenceNumber", inspection.ReferenceNumber);
-                addTextParameter(updateCmd, "@finding", finding);
+                addTextParameter(updateCmd, "@finding", inspection.Finding);
                 addTextParameter(updateCmd, "@photoFileName", inspection.PhotoFileName);
 
                 if (updatePhoto && inspection.Photo != null)
