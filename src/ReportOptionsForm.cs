@@ -296,7 +296,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_Load(object sender, EventArgs e)
+        private void ReportOptionsForm_Load(object sender, EventArgs e)
         {
             // Order matters here. Labels and list items must be final, and the bold styling below
             // applied, before SetFont measures text, since bold text measures wider.
@@ -332,7 +332,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_Resize(object sender, EventArgs e)
+        private void ReportOptionsForm_Resize(object sender, EventArgs e)
         {
 
         }
@@ -341,7 +341,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_KeyDown(object sender, KeyEventArgs e)
+        private void ReportOptionsForm_KeyDown(object sender, KeyEventArgs e)
         {
             // KeyPreview is on, so Escape reaches the form even while a text box has focus.
             // Closing here skips the checks in FormClosing, which run only when DialogResult is
@@ -1014,9 +1014,9 @@ namespace SIR
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Report Options";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportOptionsForm_FormClosing);
-            this.Load += new System.EventHandler(this.UserInputForm_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UserInputForm_KeyDown);
-            this.Resize += new System.EventHandler(this.UserInputForm_Resize);
+            this.Load += new System.EventHandler(this.ReportOptionsForm_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ReportOptionsForm_KeyDown);
+            this.Resize += new System.EventHandler(this.ReportOptionsForm_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
