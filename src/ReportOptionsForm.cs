@@ -102,20 +102,20 @@ namespace SIR
             Utils.SetFont(this);
             //Equal Sections Font and Excel
             int maxWidth = 0;
-            float Width = TextRenderer.MeasureText(SectionAButton.Text, SectionAButton.Font).Width;
-            if ((int)Width > maxWidth)
+            float textWidth = TextRenderer.MeasureText(SectionAButton.Text, SectionAButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(SectionBButton.Text, SectionBButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(SectionBButton.Text, SectionBButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(SectionCButton.Text, SectionCButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(SectionCButton.Text, SectionCButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             // Adds 10 px of padding, and the buttons only ever grow. Texts measuring 80, 95 and 70
             // give 105, which is below the designer width of 122, so nothing changes.
@@ -128,20 +128,20 @@ namespace SIR
             }
             //Equal Photos Font
             maxWidth = 0;
-            Width = TextRenderer.MeasureText(PhotosAButton.Text, PhotosAButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosAButton.Text, PhotosAButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PhotosBButton.Text, PhotosBButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosBButton.Text, PhotosBButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PhotosCButton.Text, PhotosCButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosCButton.Text, PhotosCButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             maxWidth = maxWidth + 10;
             if (maxWidth > PhotosAButton.Width)
@@ -152,15 +152,15 @@ namespace SIR
             }
             //Equal Output
             maxWidth = 0;
-            Width = TextRenderer.MeasureText(ExcelButton.Text, ExcelButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(ExcelButton.Text, ExcelButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PDFButton.Text, PDFButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PDFButton.Text, PDFButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             maxWidth = maxWidth + 10;
             if (maxWidth > ExcelButton.Width)
@@ -174,10 +174,10 @@ namespace SIR
             // method.
             for (int i = 0; i < ColumnsFilterListBox.Items.Count; i++)
             {
-                Width = TextRenderer.MeasureText(ColumnsFilterListBox.Items[i].ToString(), ColumnsFilterListBox.Font).Width;
-                if ((int)Width > maxWidth)
+                textWidth = TextRenderer.MeasureText(ColumnsFilterListBox.Items[i].ToString(), ColumnsFilterListBox.Font).Width;
+                if ((int)textWidth > maxWidth)
                 {
-                    maxWidth = (int)Width;
+                    maxWidth = (int)textWidth;
                 }
             }
             maxWidth = maxWidth + 10;
@@ -218,15 +218,15 @@ namespace SIR
             //Adjust Top Subjects TextBox
             maxWidth = 0;
             // Both count boxes share one column, placed 5 px right of the wider of the two labels.
-            Width = TextRenderer.MeasureText(TopSubjectsFromBeginningLabel.Text, TopSubjectsFromBeginningLabel.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(TopSubjectsFromBeginningLabel.Text, TopSubjectsFromBeginningLabel.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(TopSubjectsFromPreviousMonthLabel.Text, TopSubjectsFromPreviousMonthLabel.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(TopSubjectsFromPreviousMonthLabel.Text, TopSubjectsFromPreviousMonthLabel.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             // Raised 3 px so the taller text box lines up with its label.
             TopSubjectsFromBeginningTextBox.Top = TopSubjectsFromBeginningLabel.Top - 3;
