@@ -73,7 +73,7 @@ namespace SIR
             }
         }
 
-        private void Users_Load(object sender, EventArgs e)
+        private void AuditTrailForm_Load(object sender, EventArgs e)
         {
             Text = Utils.AppLabel("User Actions Log", "110");
             UsersCloseButton.Text = Utils.AppLabel("Close", "104");

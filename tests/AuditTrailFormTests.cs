@@ -14,7 +14,7 @@ namespace SIR.Tests
             int id, lastModified;
             DBHandler.insertActionBy("Ann Lee", out id, out lastModified);
             AuditTrailForm form = new AuditTrailForm();
-            FormDriver.Raise(form, "Users_Load", form, EventArgs.Empty);
+            FormDriver.Raise(form, "AuditTrailForm_Load", form, EventArgs.Empty);
             DataGridView grid = FormDriver.Get<DataGridView>(form, "UsersDataGrid");
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Description"].Value == "Insert Action By: Ann Lee");
 
