@@ -3,8 +3,8 @@ namespace SIR
     partial class AuditTrailForm
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.DataGridView UsersDataGrid;
-        private System.Windows.Forms.Button UsersCloseButton;
+        private System.Windows.Forms.DataGridView AuditTrailDataGrid;
+        private System.Windows.Forms.Button AuditTrailCloseButton;
         private System.Windows.Forms.Button ClearAuditTrailButton;
 
         protected override void Dispose(bool disposing)
@@ -19,37 +19,37 @@ namespace SIR
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AuditTrailForm));
-            this.UsersDataGrid = new System.Windows.Forms.DataGridView();
-            this.UsersCloseButton = new System.Windows.Forms.Button();
+            this.AuditTrailDataGrid = new System.Windows.Forms.DataGridView();
+            this.AuditTrailCloseButton = new System.Windows.Forms.Button();
             this.ClearAuditTrailButton = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.UsersDataGrid)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.AuditTrailDataGrid)).BeginInit();
             this.SuspendLayout();
             // 
-            // UsersDataGrid
+            // AuditTrailDataGrid
             // 
-            this.UsersDataGrid.AllowUserToOrderColumns = true;
-            this.UsersDataGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.AuditTrailDataGrid.AllowUserToOrderColumns = true;
+            this.AuditTrailDataGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.UsersDataGrid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
-            this.UsersDataGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.UsersDataGrid.Location = new System.Drawing.Point(3, 9);
-            this.UsersDataGrid.Name = "UsersDataGrid";
-            this.UsersDataGrid.ReadOnly = true;
-            this.UsersDataGrid.Size = new System.Drawing.Size(804, 286);
-            this.UsersDataGrid.TabIndex = 0;
+            this.AuditTrailDataGrid.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
+            this.AuditTrailDataGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.AuditTrailDataGrid.Location = new System.Drawing.Point(3, 9);
+            this.AuditTrailDataGrid.Name = "AuditTrailDataGrid";
+            this.AuditTrailDataGrid.ReadOnly = true;
+            this.AuditTrailDataGrid.Size = new System.Drawing.Size(804, 286);
+            this.AuditTrailDataGrid.TabIndex = 0;
             // 
-            // UsersCloseButton
+            // AuditTrailCloseButton
             // 
-            this.UsersCloseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.UsersCloseButton.AutoSize = true;
-            this.UsersCloseButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.UsersCloseButton.Location = new System.Drawing.Point(235, 306);
-            this.UsersCloseButton.Name = "UsersCloseButton";
-            this.UsersCloseButton.Size = new System.Drawing.Size(118, 29);
-            this.UsersCloseButton.TabIndex = 5;
-            this.UsersCloseButton.Text = "Close";
-            this.UsersCloseButton.UseVisualStyleBackColor = true;
+            this.AuditTrailCloseButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.AuditTrailCloseButton.AutoSize = true;
+            this.AuditTrailCloseButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.AuditTrailCloseButton.Location = new System.Drawing.Point(235, 306);
+            this.AuditTrailCloseButton.Name = "AuditTrailCloseButton";
+            this.AuditTrailCloseButton.Size = new System.Drawing.Size(118, 29);
+            this.AuditTrailCloseButton.TabIndex = 5;
+            this.AuditTrailCloseButton.Text = "Close";
+            this.AuditTrailCloseButton.UseVisualStyleBackColor = true;
             // 
             // ClearAuditTrailButton
             // 
@@ -69,13 +69,13 @@ namespace SIR
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(810, 347);
             this.Controls.Add(this.ClearAuditTrailButton);
-            this.Controls.Add(this.UsersCloseButton);
-            this.Controls.Add(this.UsersDataGrid);
+            this.Controls.Add(this.AuditTrailCloseButton);
+            this.Controls.Add(this.AuditTrailDataGrid);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "AuditTrailForm";
             this.Text = "User Actions Log";
             this.Load += new System.EventHandler(this.AuditTrailForm_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.UsersDataGrid)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.AuditTrailDataGrid)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

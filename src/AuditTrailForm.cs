@@ -21,21 +21,21 @@ namespace SIR
         {
             // Rows and columns are both cleared so the grid can be rebuilt after the log is
             // cleared without adding the columns twice.
-            UsersDataGrid.Rows.Clear();
-            UsersDataGrid.Columns.Clear();
-            UsersDataGrid.Refresh();
+            AuditTrailDataGrid.Rows.Clear();
+            AuditTrailDataGrid.Columns.Clear();
+            AuditTrailDataGrid.Refresh();
 
-            UsersDataGrid.EnableHeadersVisualStyles = false;
-            UsersDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
-            UsersDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(UsersDataGrid.Font, System.Drawing.FontStyle.Bold);
+            AuditTrailDataGrid.EnableHeadersVisualStyles = false;
+            AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
+            AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(AuditTrailDataGrid.Font, System.Drawing.FontStyle.Bold);
 
             /* headers */
-            UsersDataGrid.Columns.Add("DateTime",Utils.AppLabel("Date/Time", "111"));
-            UsersDataGrid.Columns.Add("Description", Utils.AppLabel("Description", "112"));
+            AuditTrailDataGrid.Columns.Add("DateTime",Utils.AppLabel("Date/Time", "111"));
+            AuditTrailDataGrid.Columns.Add("Description", Utils.AppLabel("Description", "112"));
 
             /* width */
-            UsersDataGrid.Columns["DateTime"].Width = 150;
-            UsersDataGrid.Columns["Description"].Width = 500;
+            AuditTrailDataGrid.Columns["DateTime"].Width = 150;
+            AuditTrailDataGrid.Columns["Description"].Width = 500;
 
             /* fill cells */
             System.Collections.ObjectModel.Collection<AuditTrailType> data = DBHandler.readAuditTrail();
@@ -44,9 +44,9 @@ namespace SIR
             foreach (AuditTrailType u in data)
             {
                 i++;
-                UsersDataGrid.Rows.Add();
-                UsersDataGrid.Rows[i].Cells["DateTime"].Value = u.ActionDateTime.ToShortDateString() + " " + u.ActionDateTime.ToLongTimeString();
-                UsersDataGrid.Rows[i].Cells["Description"].Value = u.Description;
+                AuditTrailDataGrid.Rows.Add();
+                AuditTrailDataGrid.Rows[i].Cells["DateTime"].Value = u.ActionDateTime.ToShortDateString() + " " + u.ActionDateTime.ToLongTimeString();
+                AuditTrailDataGrid.Rows[i].Cells["Description"].Value = u.Description;
             }
         }
 
@@ -57,13 +57,13 @@ namespace SIR
 
             // The bold header font is derived from the grid font after Utils.SetFont, so it
             // follows the applied font and matches what is measured below.
-            UsersDataGrid.EnableHeadersVisualStyles = false;
-            UsersDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
-            UsersDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(UsersDataGrid.Font, System.Drawing.FontStyle.Bold);
+            AuditTrailDataGrid.EnableHeadersVisualStyles = false;
+            AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.ForeColor = Color.Blue;
+            AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.Font = new System.Drawing.Font(AuditTrailDataGrid.Font, System.Drawing.FontStyle.Bold);
 
-            foreach (DataGridViewColumn c in UsersDataGrid.Columns)
+            foreach (DataGridViewColumn c in AuditTrailDataGrid.Columns)
             {
-                int mw = System.Windows.Forms.TextRenderer.MeasureText(c.HeaderText, UsersDataGrid.ColumnHeadersDefaultCellStyle.Font).Width;
+                int mw = System.Windows.Forms.TextRenderer.MeasureText(c.HeaderText, AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.Font).Width;
                 if (c.Width < mw)
                 {
                     // Only columns narrower than their header are widened, with 10 pixels of
@@ -76,7 +76,7 @@ namespace SIR
         private void AuditTrailForm_Load(object sender, EventArgs e)
         {
             Text = Utils.AppLabel("User Actions Log", "110");
-            UsersCloseButton.Text = Utils.AppLabel("Close", "104");
+            AuditTrailCloseButton.Text = Utils.AppLabel("Close", "104");
             ClearAuditTrailButton.Text = Utils.AppLabel("Clear Log", "110a");
 
             // Without a database connection the grid stays empty and the form closes after the

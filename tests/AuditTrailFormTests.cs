@@ -15,7 +15,7 @@ namespace SIR.Tests
             DBHandler.insertActionBy("Ann Lee", out id, out lastModified);
             AuditTrailForm form = new AuditTrailForm();
             FormDriver.Raise(form, "AuditTrailForm_Load", form, EventArgs.Empty);
-            DataGridView grid = FormDriver.Get<DataGridView>(form, "UsersDataGrid");
+            DataGridView grid = FormDriver.Get<DataGridView>(form, "AuditTrailDataGrid");
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["Description"].Value == "Insert Action By: Ann Lee");
 
             Assert.Equal(new[] { "Message [131]" }, FormDriver.Answer(DialogResult.Yes, () => FormDriver.Raise(form, "ClearAuditTrailButton_Click", form, EventArgs.Empty)));
