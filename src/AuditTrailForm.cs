@@ -41,12 +41,12 @@ namespace SIR
             System.Collections.ObjectModel.Collection<AuditTrailType> data = DBHandler.readAuditTrail();
             // i starts at -1 so it equals the index of the row added in each pass.
             int i = -1;
-            foreach (AuditTrailType u in data)
+            foreach (AuditTrailType entry in data)
             {
                 i++;
                 AuditTrailDataGrid.Rows.Add();
-                AuditTrailDataGrid.Rows[i].Cells["DateTime"].Value = u.ActionDateTime.ToShortDateString() + " " + u.ActionDateTime.ToLongTimeString();
-                AuditTrailDataGrid.Rows[i].Cells["Description"].Value = u.Description;
+                AuditTrailDataGrid.Rows[i].Cells["DateTime"].Value = entry.ActionDateTime.ToShortDateString() + " " + entry.ActionDateTime.ToLongTimeString();
+                AuditTrailDataGrid.Rows[i].Cells["Description"].Value = entry.Description;
             }
         }
 
@@ -63,12 +63,12 @@ namespace SIR
 
             foreach (DataGridViewColumn c in AuditTrailDataGrid.Columns)
             {
-                int mw = System.Windows.Forms.TextRenderer.MeasureText(c.HeaderText, AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.Font).Width;
-                if (c.Width < mw)
+                int headerWidth = System.Windows.Forms.TextRenderer.MeasureText(c.HeaderText, AuditTrailDataGrid.ColumnHeadersDefaultCellStyle.Font).Width;
+                if (c.Width < headerWidth)
                 {
                     // Only columns narrower than their header are widened, with 10 pixels of
                     // padding. A 150 column whose header measures 160 becomes 170.
-                    c.Width = mw + 10;
+                    c.Width = headerWidth + 10;
                 }
             }
         }
