@@ -38,12 +38,12 @@ namespace SIR
 
             ActionByDataGrid.Columns[0].Width = 400;
 
-            int fw = 500;
+            int desiredWidth = 500;
             // The form is 500 wide unless the working area minus 400 is smaller; with an 800-pixel
             // working area it becomes 400.
-            if (fw < Screen.PrimaryScreen.WorkingArea.Width - 400)
+            if (desiredWidth < Screen.PrimaryScreen.WorkingArea.Width - 400)
             {
-                Width = fw;
+                Width = desiredWidth;
             }
             else
             {
