@@ -75,8 +75,8 @@ namespace SIR
             SubjectsDataGrid.Columns[4].Width = 100;
 
             // The form is 1100 wide, or the screen width minus 200 on smaller screens.
-            int coef = 1100;
-            if (coef < Screen.PrimaryScreen.Bounds.Width - 200) { Width = coef; }
+            int desiredWidth = 1100;
+            if (desiredWidth < Screen.PrimaryScreen.Bounds.Width - 200) { Width = desiredWidth; }
             else {
                 Width = Screen.PrimaryScreen.Bounds.Width - 200;
             }
@@ -88,26 +88,26 @@ namespace SIR
             var countInsAll = DBHandler.countInspections("");
             // workingMonth is yyyyMM. For example, 202403 gives 1 March 2024, minus one month is
             // February, so the filter is InspectionMonth >= 202402.
-            DateTime maxDate = new DateTime(workingMonth / 100, workingMonth % 100, 1).AddMonths(-1);
-            var countInsSincePrevMonth = DBHandler.countInspections("InspectionMonth >= " + maxDate.ToString("yyyyMM"));
-            var scs = DBHandler.readSubjectsWithCount("");
+            DateTime previousMonthStart = new DateTime(workingMonth / 100, workingMonth % 100, 1).AddMonths(-1);
+            var countInsSincePrevMonth = DBHandler.countInspections("InspectionMonth >= " + previousMonthStart.ToString("yyyyMM"));
+            var subjects = DBHandler.readSubjectsWithCount("");
             // Rows are appended after Clear, so n always equals i.
             int n = -1;
-            for (int i = 0; i < scs.Count; i++)
+            for (int i = 0; i < subjects.Count; i++)
             {
                 n++;
                 SubjectsDataGrid.Rows.Add();
-                SubjectsDataGrid.Rows[n].Cells["Id"].Value = scs[i].Id;
-                SubjectsDataGrid.Rows[n].Cells["Name"].Value = scs[i].Name;
+                SubjectsDataGrid.Rows[n].Cells["Id"].Value = subjects[i].Id;
+                SubjectsDataGrid.Rows[n].Cells["Name"].Value = subjects[i].Name;
                 // Subjects with no inspections keep empty cells instead of 0 and 0%.
-                if (scs[i].InspectionsCount > 0)
+                if (subjects[i].InspectionsCount > 0)
                 {
                     // Rounded to two places by formatting and parsing in the current culture. For
                     // example, 3 of 8 inspections gives 37.5, then "37.50", then 37.50.
-                    SubjectsDataGrid.Rows[n].Cells["PercentageFromBeginning"].Value = decimal.Parse((((decimal)scs[i].InspectionsCount / countInsAll) * 100M).ToString("0.00"));
-                    SubjectsDataGrid.Rows[n].Cells["CountFromBeginning"].Value = scs[i].InspectionsCount;
+                    SubjectsDataGrid.Rows[n].Cells["PercentageFromBeginning"].Value = decimal.Parse((((decimal)subjects[i].InspectionsCount / countInsAll) * 100M).ToString("0.00"));
+                    SubjectsDataGrid.Rows[n].Cells["CountFromBeginning"].Value = subjects[i].InspectionsCount;
                 }
-                var countInsSubjSincePrevMonth = DBHandler.countInspections("SubjectId=" +scs[i].Id.ToString() +" AND InspectionMonth >= " + maxDate.ToString("yyyyMM"));
+                var countInsSubjSincePrevMonth = DBHandler.countInspections("SubjectId=" +subjects[i].Id.ToString() +" AND InspectionMonth >= " + previousMonthStart.ToString("yyyyMM"));
                 if (countInsSubjSincePrevMonth > 0)
                 {
                     SubjectsDataGrid.Rows[n].Cells["PercentageSincePreviousMonth"].Value = decimal.Parse((((decimal)countInsSubjSincePrevMonth / countInsSincePrevMonth) * 100M).ToString("0.00"));
@@ -115,7 +115,7 @@ namespace SIR
                 }
                 // LastModified is the row's version value. Update and delete send it back, and the
                 // database answers UpdatedByOtherUser when it no longer matches.
-                SubjectsDataGrid.Rows[n].Cells["LastModified"].Value = scs[i].LastModified.ToString();
+                SubjectsDataGrid.Rows[n].Cells["LastModified"].Value = subjects[i].LastModified.ToString();
             }
             registerChanges = true;
         }
@@ -138,12 +138,12 @@ namespace SIR
             }
             // Centres the three buttons with 6-pixel gaps. If they are wider than the form, they
             // start at x = 5.
-            var bl = (Width - ExportButton.Width - 6 - ImportButton.Width - 6 - SubjectsCloseButton.Width) / 2;
-            if (bl <= 0)
+            var buttonsLeft = (Width - ExportButton.Width - 6 - ImportButton.Width - 6 - SubjectsCloseButton.Width) / 2;
+            if (buttonsLeft <= 0)
             {
-                bl = 5;
+                buttonsLeft = 5;
             }
-            ExportButton.Left = bl;
+            ExportButton.Left = buttonsLeft;
             Utils.PlaceRight(ImportButton, ExportButton, 6, true, false);
             Utils.PlaceRight(SubjectsCloseButton, ImportButton, 6, true, false);
         }
@@ -325,10 +325,10 @@ namespace SIR
         private bool DeleteRow(DataGridView dg, int curRow)
         {
             bool res = true;
-            DataGridViewRow _row = dg.Rows[curRow];
-            if (_row.Cells["Id"].Value != null)
+            DataGridViewRow row = dg.Rows[curRow];
+            if (row.Cells["Id"].Value != null)
             {
-                int id = (int)_row.Cells["Id"].Value;
+                int id = (int)row.Cells["Id"].Value;
                 if (DBHandler.subjectIsUsed(id))
                 {
                     MessageBox.Show(DBHandler.getLastErrorMessage(), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -336,7 +336,7 @@ namespace SIR
                 }
                 if (MessageBox.Show(Utils.AppMessage("25"), Utils.AppMessage("SIR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    switch (DBHandler.deleteSubject(new SubjectType(id, "",0,Convert.ToInt32(_row.Cells["LastModified"].Value))))
+                    switch (DBHandler.deleteSubject(new SubjectType(id, "",0,Convert.ToInt32(row.Cells["LastModified"].Value))))
                     {
                         case RecordUpdateStateType.Unsuccessful:
                             MessageBox.Show(Utils.AppMessage("26"), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -392,18 +392,18 @@ namespace SIR
             }
             if (dg.SelectedRows.Count > 0)
             {
-                DataGridViewSelectedRowCollection _list = dg.SelectedRows;
-                for (int i = 0; i < _list.Count; i++)
+                DataGridViewSelectedRowCollection rows = dg.SelectedRows;
+                for (int i = 0; i < rows.Count; i++)
                 {
-                    if (_list[i].Index > -1)
+                    if (rows[i].Index > -1)
                     {
-                        if (_list[i].Cells["Id"].Value != null)
+                        if (rows[i].Cells["Id"].Value != null)
                         {
-                            if (DeleteRow(dg, _list[i].Index))
+                            if (DeleteRow(dg, rows[i].Index))
                             {
                                 // This removal is made in code, so UserDeletingRow is not raised
                                 // and the record is not deleted a second time.
-                                dg.Rows.Remove(dg.Rows[_list[i].Index]);
+                                dg.Rows.Remove(dg.Rows[rows[i].Index]);
                             }
                         }
                     }
