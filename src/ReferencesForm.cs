@@ -585,7 +585,7 @@ namespace SIR
 					try
 					{
 						dynamic worksheet1 =
-							excelApp.Workbooks[(object)1].Sheets[(object)1];
+							excelApp.Workbooks[1].Sheets[1];
 						
 						worksheet1.Name = Utils.AppLabel("References", "21");
 						worksheet1.Activate();
@@ -789,7 +789,7 @@ namespace SIR
 							excelWorkBook =
 								excelApp.Workbooks.Open(Path.Combine(tempDir, "References.xlsx"), System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value );
 							dynamic worksheet1 =
-								excelApp.Workbooks[(object)1].Sheets[(object)1];
+								excelApp.Workbooks[1].Sheets[1];
 							worksheet1.Activate();
 							
 							// For each row in the excel, see if the refCode exists in the datastructure

@@ -227,7 +227,7 @@ namespace SIR
                         {
                             if (dg.Rows[i].Cells["Name"].Value != null && dg.Rows[i].Cells["Name"].Value.ToString() == value)
                             {
-                                MessageBox.Show((string)string.Format(Utils.AppMessage("28"), value), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(string.Format(Utils.AppMessage("28"), value), Utils.AppMessage("SIR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 // A name already used by another row is put back to the value
                                 // captured when the edit began.
                                 dg[e.ColumnIndex, e.RowIndex].Value = origCellValue;
