@@ -217,11 +217,11 @@ namespace SIR
                     }
                 }
 
-                DataGridViewCheckBoxCell chkChk = dg.Rows[dg.CurrentCell.RowIndex].Cells["PriorityCritical"] as DataGridViewCheckBoxCell;
+                DataGridViewCheckBoxCell criticalCell = dg.Rows[dg.CurrentCell.RowIndex].Cells["PriorityCritical"] as DataGridViewCheckBoxCell;
                 // A critical value still null is stored as false before saving.
-                if (chkChk.Value == null)
+                if (criticalCell.Value == null)
                 {
-                    chkChk.Value = false;
+                    criticalCell.Value = false;
                 }
 
                 // A row without LastModified has not been inserted yet. It is inserted only when
@@ -258,9 +258,9 @@ namespace SIR
 
                         //insert
                         Color backColor_ = Color.White;
-                        bool criticalColor_ = Convert.ToBoolean(chkChk.Value);
+                        bool priorityCritical = Convert.ToBoolean(criticalCell.Value);
                         
-                        SIRTypes.RecordUpdateStateType result = DBHandler.insertPriority(priorityName, displayOrder, backColor_,criticalColor_,out recordId,out lastModified);
+                        SIRTypes.RecordUpdateStateType result = DBHandler.insertPriority(priorityName, displayOrder, backColor_,priorityCritical,out recordId,out lastModified);
                         switch (result)
                         {
                             case SIRTypes.RecordUpdateStateType.Successful:
@@ -314,7 +314,7 @@ namespace SIR
                         // The LastModified read at load goes with the update. UpdatedByOtherUser
                         // means the row changed in the database since then. The grid is then
                         // reloaded and this edit is dropped.
-                        SIRTypes.RecordUpdateStateType result = DBHandler.updatePriority(new SIRTypes.PriorityType((int)dg.Rows[e.RowIndex].Cells["Id"].Value, dg.Rows[e.RowIndex].Cells["PriorityCode"].Value.ToString(),displayOrder_, origBackColor, Convert.ToBoolean(chkChk.Value), Convert.ToInt32(dg.Rows[e.RowIndex].Cells["LastModified"].Value)), out lastModified);
+                        SIRTypes.RecordUpdateStateType result = DBHandler.updatePriority(new SIRTypes.PriorityType((int)dg.Rows[e.RowIndex].Cells["Id"].Value, dg.Rows[e.RowIndex].Cells["PriorityCode"].Value.ToString(),displayOrder_, origBackColor, Convert.ToBoolean(criticalCell.Value), Convert.ToInt32(dg.Rows[e.RowIndex].Cells["LastModified"].Value)), out lastModified);
                         switch(result)
                         {
                             case SIRTypes.RecordUpdateStateType.Successful:
