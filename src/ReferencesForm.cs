@@ -1038,17 +1038,17 @@ namespace SIR
 			// Open File dialog
 			OpenFileDialog openFileDialog = new OpenFileDialog();
 			
-			string regionInfo = Utils.AppMessage("120a");
+			string dialogTitle = Utils.AppMessage("120a");
 			if (ReferencesDataGrid.Rows[rowIndex].Cells["ReferenceCode"].Value != null)
 			{
-				regionInfo = regionInfo + " " + ReferencesDataGrid.Rows[rowIndex].Cells["ReferenceCode"].Value.ToString();
+				dialogTitle = dialogTitle + " " + ReferencesDataGrid.Rows[rowIndex].Cells["ReferenceCode"].Value.ToString();
 			}
 			else
 			{
 				// A row without a code cannot take an attachment.
 				return;
 			}
-    		openFileDialog.Title = regionInfo;
+    		openFileDialog.Title = dialogTitle;
     		
     		
     		if (Globals.LastLinkFileDir != "")
