@@ -1,5 +1,7 @@
 using static SIR.SIRTypes;
-using System;using System.Linq;using System.Collections;
+using System;
+using System.Linq;
+using System.Collections;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
