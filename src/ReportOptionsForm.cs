@@ -102,20 +102,20 @@ namespace SIR
             Utils.SetFont(this);
             //Equal Sections Font and Excel
             int maxWidth = 0;
-            float Width = TextRenderer.MeasureText(SectionAButton.Text, SectionAButton.Font).Width;
-            if ((int)Width > maxWidth)
+            float textWidth = TextRenderer.MeasureText(SectionAButton.Text, SectionAButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(SectionBButton.Text, SectionBButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(SectionBButton.Text, SectionBButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(SectionCButton.Text, SectionCButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(SectionCButton.Text, SectionCButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             // Adds 10 px of padding, and the buttons only ever grow. Texts measuring 80, 95 and 70
             // give 105, which is below the designer width of 122, so nothing changes.
@@ -128,20 +128,20 @@ namespace SIR
             }
             //Equal Photos Font
             maxWidth = 0;
-            Width = TextRenderer.MeasureText(PhotosAButton.Text, PhotosAButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosAButton.Text, PhotosAButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PhotosBButton.Text, PhotosBButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosBButton.Text, PhotosBButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PhotosCButton.Text, PhotosCButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PhotosCButton.Text, PhotosCButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             maxWidth = maxWidth + 10;
             if (maxWidth > PhotosAButton.Width)
@@ -152,15 +152,15 @@ namespace SIR
             }
             //Equal Output
             maxWidth = 0;
-            Width = TextRenderer.MeasureText(ExcelButton.Text, ExcelButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(ExcelButton.Text, ExcelButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(PDFButton.Text, PDFButton.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(PDFButton.Text, PDFButton.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             maxWidth = maxWidth + 10;
             if (maxWidth > ExcelButton.Width)
@@ -174,10 +174,10 @@ namespace SIR
             // method.
             for (int i = 0; i < ColumnsFilterListBox.Items.Count; i++)
             {
-                Width = TextRenderer.MeasureText(ColumnsFilterListBox.Items[i].ToString(), ColumnsFilterListBox.Font).Width;
-                if ((int)Width > maxWidth)
+                textWidth = TextRenderer.MeasureText(ColumnsFilterListBox.Items[i].ToString(), ColumnsFilterListBox.Font).Width;
+                if ((int)textWidth > maxWidth)
                 {
-                    maxWidth = (int)Width;
+                    maxWidth = (int)textWidth;
                 }
             }
             maxWidth = maxWidth + 10;
@@ -218,15 +218,15 @@ namespace SIR
             //Adjust Top Subjects TextBox
             maxWidth = 0;
             // Both count boxes share one column, placed 5 px right of the wider of the two labels.
-            Width = TextRenderer.MeasureText(TopSubjectsFromBeginningLabel.Text, TopSubjectsFromBeginningLabel.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(TopSubjectsFromBeginningLabel.Text, TopSubjectsFromBeginningLabel.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
-            Width = TextRenderer.MeasureText(TopSubjectsFromPreviousMonthLabel.Text, TopSubjectsFromPreviousMonthLabel.Font).Width;
-            if ((int)Width > maxWidth)
+            textWidth = TextRenderer.MeasureText(TopSubjectsFromPreviousMonthLabel.Text, TopSubjectsFromPreviousMonthLabel.Font).Width;
+            if ((int)textWidth > maxWidth)
             {
-                maxWidth = (int)Width;
+                maxWidth = (int)textWidth;
             }
             // Raised 3 px so the taller text box lines up with its label.
             TopSubjectsFromBeginningTextBox.Top = TopSubjectsFromBeginningLabel.Top - 3;
@@ -296,7 +296,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_Load(object sender, EventArgs e)
+        private void ReportOptionsForm_Load(object sender, EventArgs e)
         {
             // Order matters here. Labels and list items must be final, and the bold styling below
             // applied, before SetFont measures text, since bold text measures wider.
@@ -332,7 +332,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_Resize(object sender, EventArgs e)
+        private void ReportOptionsForm_Resize(object sender, EventArgs e)
         {
 
         }
@@ -341,7 +341,7 @@ namespace SIR
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void UserInputForm_KeyDown(object sender, KeyEventArgs e)
+        private void ReportOptionsForm_KeyDown(object sender, KeyEventArgs e)
         {
             // KeyPreview is on, so Escape reaches the form even while a text box has focus.
             // Closing here skips the checks in FormClosing, which run only when DialogResult is
@@ -1014,9 +1014,9 @@ namespace SIR
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Report Options";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ReportOptionsForm_FormClosing);
-            this.Load += new System.EventHandler(this.UserInputForm_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.UserInputForm_KeyDown);
-            this.Resize += new System.EventHandler(this.UserInputForm_Resize);
+            this.Load += new System.EventHandler(this.ReportOptionsForm_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ReportOptionsForm_KeyDown);
+            this.Resize += new System.EventHandler(this.ReportOptionsForm_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
