@@ -1,5 +1,5 @@
 // Stands in for the WindowsInput (InputSimulator) library, which sends keys through user32 and
-// cannot work here. MainForm.9.cs (SendKeyDown) re-sends a typed key, as a Windows virtual-key
+// cannot work here. MainForm.FillAndResize.cs (SendKeyDown) re-sends a typed key, as a Windows virtual-key
 // code, to the combo it has just focused; here the key goes by SendKeys, which under Mono types
 // it into the focused control of the active window. Like a real key-down, it is queued and handled
 // after the current handler has returned.
