@@ -345,7 +345,7 @@ namespace SIR
                         // week number for storage.
                         if (Globals.Settings.Periodicity == PeriodicityType.Weekly && Globals.Settings.FirstWeekStart == FirstWeekStartType.FirstFullWeek)
                         {
-                            DateTime dt = Utils.GetLastDateOfWeekNumber(Int32.Parse(inspectionWorkingDate.ToString()));
+                            DateTime dt = Utils.GetLastDateOfWeekNumber(inspectionWorkingDate);
                             insp.InspectionDate = Utils.GetWeekNumber(dt, FirstWeekStartType.Jan1);
                         }
                         else insp.InspectionDate = inspectionWorkingDate;

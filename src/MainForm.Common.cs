@@ -62,7 +62,7 @@ namespace SIR
                 {
                     // If the user keeps the unsaved finding unresolved, CheckStoreInspection
                     // returns false and the file stays open.
-                    if (!CheckStoreInspection((int)currentInspectionRow))
+                    if (!CheckStoreInspection(currentInspectionRow))
                     {
                         return;
                     }
@@ -193,7 +193,7 @@ namespace SIR
                 System.Drawing.Point pt = PreviousInspectionsDataGrid.PointToScreen(System.Drawing.Point.Empty);
                 // The dialog opens 50 px right and 10 px down from the grid's top-left corner on
                 // screen.
-                UserInputForm userInputForm = new UserInputForm(text, referenceNo, (int)(pt.X + 50), (int)(pt.Y + 10), true);
+                UserInputForm userInputForm = new UserInputForm(text, referenceNo, pt.X + 50, pt.Y + 10, true);
                 userInputForm.ShowDialog();
             }
         }

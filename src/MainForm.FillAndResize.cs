@@ -24,7 +24,7 @@ namespace SIR {
 
             if (Globals.Settings.Periodicity == PeriodicityType.Weekly && Globals.Settings.FirstWeekStart == FirstWeekStartType.FirstFullWeek)  
             {
-                whereClause = Utils.GetWeekNumber(Utils.GetLastDateOfWeekNumber(int.Parse(inspectionWorkingDate.ToString()), null), FirstWeekStartType.Jan1).ToString();
+                whereClause = Utils.GetWeekNumber(Utils.GetLastDateOfWeekNumber(inspectionWorkingDate, null), FirstWeekStartType.Jan1).ToString();
             }
             else
             {

@@ -26,52 +26,52 @@ namespace SIR
             Globals.LastExportDir = AppSetting("LastExportDir");
 
             // A missing key gives null, which fails TryParse, so the default width applies.
-            if (!int.TryParse((string)AppSetting("RefNoWidth"), out refNoWidth))
+            if (!int.TryParse(AppSetting("RefNoWidth"), out refNoWidth))
             {
                 refNoWidth = 100;
             }
 
-            if (!int.TryParse((string)AppSetting("SubjectWidth"), out subjectWidth))
+            if (!int.TryParse(AppSetting("SubjectWidth"), out subjectWidth))
             {
                 subjectWidth = 200;
             }
 
-            if (!int.TryParse((string)AppSetting("FindingWidth"), out findingWidth))
+            if (!int.TryParse(AppSetting("FindingWidth"), out findingWidth))
             {
                 findingWidth = 300;
             }
 
-            if (!int.TryParse((string)AppSetting("ReferenceWidth"), out referenceWidth))
+            if (!int.TryParse(AppSetting("ReferenceWidth"), out referenceWidth))
             {
                 referenceWidth = 100;
             }
 
-            if (!int.TryParse((string)AppSetting("ReferenceNameWidth"), out referenceNameWidth))
+            if (!int.TryParse(AppSetting("ReferenceNameWidth"), out referenceNameWidth))
             {
                 referenceNameWidth = 70;
             }
 
-            if (!int.TryParse((string)AppSetting("ReferenceFileWidth"), out referenceFileWidth))
+            if (!int.TryParse(AppSetting("ReferenceFileWidth"), out referenceFileWidth))
             {
                 referenceFileWidth = 30;
             }
 
-            if (!int.TryParse((string)AppSetting("ActionByWidth"), out actionByWidth))
+            if (!int.TryParse(AppSetting("ActionByWidth"), out actionByWidth))
             {
                 actionByWidth = 100;
             }
 
-            if (!int.TryParse((string)AppSetting("PriorityWidth"), out priorityWidth))
+            if (!int.TryParse(AppSetting("PriorityWidth"), out priorityWidth))
             {
                 priorityWidth = 100;
             }
 
-            if (!int.TryParse((string)AppSetting("StatusWidth"), out statusWidth))
+            if (!int.TryParse(AppSetting("StatusWidth"), out statusWidth))
             {
                 statusWidth = 100;
             }
 
-            if (!int.TryParse((string)AppSetting("PhotoWidth"), out photoWidth))
+            if (!int.TryParse(AppSetting("PhotoWidth"), out photoWidth))
             {
                 photoWidth = 100;
             }
@@ -115,12 +115,12 @@ namespace SIR
             }
 
             // A missing or non-numeric value gives 15 subjects.
-            if (!int.TryParse((string)AppSetting("ReportTopSubjectsFromBeginning"), out reportTopSubjectsFromBeginning))
+            if (!int.TryParse(AppSetting("ReportTopSubjectsFromBeginning"), out reportTopSubjectsFromBeginning))
             {
                 reportTopSubjectsFromBeginning = 15;
             }
 
-            if (!int.TryParse((string)AppSetting("ReportTopSubjectsCurrent"), out reportTopSubjectsCurrent))
+            if (!int.TryParse(AppSetting("ReportTopSubjectsCurrent"), out reportTopSubjectsCurrent))
             {
                 reportTopSubjectsCurrent = 15;
             }
