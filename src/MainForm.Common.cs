@@ -242,9 +242,8 @@ namespace SIR
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Keys.LButton (1) OR Keys.Back (8) equals Keys.Tab (9), so this value is Shift+Tab.
             // The method handles only Tab and Shift+Tab.
-            if ((keyData == Keys.Tab || keyData == (Keys.LButton | Keys.Back | Keys.Shift)))
+            if ((keyData == Keys.Tab || keyData == (Keys.Tab | Keys.Shift)))
             {
                 if (SubjectTextBox != null)
                 {
@@ -252,7 +251,7 @@ namespace SIR
                     {
                         if (SubjectTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 if (i > 0)
                                 {
@@ -280,7 +279,7 @@ namespace SIR
                     {
                         if (FindingRichTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
 
                                 SubjectTextBox[i].Focus();
@@ -308,7 +307,7 @@ namespace SIR
                     {
                         if (ActionByTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 ReferenceDataGrid[i].Focus();
                                 return true;
@@ -331,7 +330,7 @@ namespace SIR
                     {
                         if (PriorityTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 ActionByTextBox[i].Focus();
                                 return true;
@@ -354,7 +353,7 @@ namespace SIR
                     {
                         if (StatusTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 PriorityTextBox[i].Focus();
                                 return true;
