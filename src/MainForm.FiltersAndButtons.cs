@@ -91,12 +91,12 @@ namespace SIR
         {
             Dictionary<string, int> gDictionary = new Dictionary<string, int>();
             KeyValuePair<string, int> gKVP = new KeyValuePair<string, int>("", -1);
-            gDictionary.Add(Utils.AppLabel("Completed","ST1"), 1);
-            gDictionary.Add(Utils.AppLabel("Late Complete", "ST2"), 2);
-            gDictionary.Add(Utils.AppLabel("In Progress", "ST3"), 3);
-            gDictionary.Add(Utils.AppLabel("No Action", "ST4"), 4);
-            gDictionary.Add(Utils.AppLabel("Obsolete", "ST5"), 5);
-            gDictionary.Add(Utils.AppLabel("Future", "ST6"), 6);
+            gDictionary.Add(Utils.AppLabel("Completed","ST1"), (int)SIRTypes.StatusType.Completed);
+            gDictionary.Add(Utils.AppLabel("Late Complete", "ST2"), (int)SIRTypes.StatusType.LateComplete);
+            gDictionary.Add(Utils.AppLabel("In Progress", "ST3"), (int)SIRTypes.StatusType.InProgress);
+            gDictionary.Add(Utils.AppLabel("No Action", "ST4"), (int)SIRTypes.StatusType.NoAction);
+            gDictionary.Add(Utils.AppLabel("Obsolete", "ST5"), (int)SIRTypes.StatusType.Obsolete);
+            gDictionary.Add(Utils.AppLabel("Future", "ST6"), (int)SIRTypes.StatusType.Future);
             StatusFilterListBox.DataBindings.Clear();
             StatusFilterListBox.DisplayMember = "Key";
             StatusFilterListBox.ValueMember = "Value";
