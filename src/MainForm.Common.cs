@@ -384,7 +384,6 @@ namespace SIR
             DataGridView vGrid = (DataGridView)sender;
             // The grid's Tag is its row index. Entering a reference grid makes that row current.
             currentInspectionRow = Convert.ToInt32(vGrid.Tag);
-            int rowCount = vGrid.RowCount;
         }
         private void WorkingDateCalendar_DateSelected(object sender, DateRangeEventArgs e)
         {

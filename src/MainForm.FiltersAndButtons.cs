@@ -559,7 +559,6 @@ namespace SIR
 
         private void MenuCopyInspectionsHandler(object sender, EventArgs e)
         {
-            ToolStripMenuItem gMnu = (ToolStripMenuItem)sender;
             // This header line is what PasteButton_Click checks for. Each selected row adds one
             // line with its Id and a tab.
             string gCopyString = "Inspection Records";

@@ -178,7 +178,6 @@ namespace SIR
             string subjectName = "";
             if (inspection != null)
             {
-                int subjectId = inspection.SubjectId;
                 // A subject lookup that returns null leaves the name empty.
                 SubjectType subject = DBHandler.getSubject(inspection.SubjectId, "");
                 if (subject != null)
@@ -320,7 +319,6 @@ namespace SIR
             string actionByName = "";
             if (inspection != null)
             {
-                int actionById = inspection.ActionById;
                 // An action-by lookup that returns null leaves the name empty.
                 ActionByType actionBy = DBHandler.getActionBy(inspection.ActionById, "");
                 if (actionBy != null)
@@ -389,7 +387,6 @@ namespace SIR
             Color outColor = Color.White;
             if (inspection != null)
             {
-                int priorityId = inspection.PriorityId;
                 PriorityType priority = DBHandler.getPriority(inspection.PriorityId, "");
                 if (priority != null)
                 {
@@ -462,10 +459,9 @@ namespace SIR
             Color outColor2 = Color.White;
             if (inspection != null)
             {
-                SIRTypes.StatusType inspectionStatus = inspection.InspectionStatus;
                 // Status values not listed leave the text empty. The colour still comes from
                 // getStatusColor for any status.
-                switch (inspectionStatus)
+                switch (inspection.InspectionStatus)
                 {
                     case SIRTypes.StatusType.Completed:
                         inspectionStatusValue = Utils.AppLabel("Completed", "ST1");

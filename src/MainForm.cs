@@ -347,8 +347,7 @@ namespace SIR
             DirectoryInfo dirI = new DirectoryInfo(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "Resources", "Lang"));
             // GetFiles lists only the top level of Resources\Lang. Subfolders there are not
             // copied.
-            FileInfo[] _fi2 = dirI.GetFiles();
-            foreach (FileInfo fiSrcFile in _fi2)
+            foreach (FileInfo fiSrcFile in dirI.GetFiles())
             {
                 if (newPublicDir)
                 {
