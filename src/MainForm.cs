@@ -388,12 +388,12 @@ namespace SIR
                 // Lang value other than "" replaces the current Globals.CurrentLanguage.
                 Globals.CurrentLanguage = AppSetting("Lang");
             }
-           int outLen = 0;
+           int fontSize = 0;
             // A missing or non-numeric FontSize makes TryParse return false. The size then falls
             // back to 9.
-            if (int.TryParse(AppSetting("FontSize"), out outLen))
+            if (int.TryParse(AppSetting("FontSize"), out fontSize))
             {
-                Globals.CurrentFontSize = outLen;
+                Globals.CurrentFontSize = fontSize;
             }
             else
             {
