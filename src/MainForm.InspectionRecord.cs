@@ -25,32 +25,32 @@ namespace SIR
             // end of the method.
             gridWidthChangeAct = false;
 
-            Collection<Panel> oc = new Collection<Panel>();
+            Collection<Panel> rowPanels = new Collection<Panel>();
 
             // Column indices 0 to 7 are used below, so numOfVisiblePanels must be at least 8.
             // Panels stay hidden until every cell is built and ResizePanels has run, so the row
             // never shows half-built.
             for (int i = 0; i < numOfVisiblePanels; i++)
             {
-                oc.Add(new Panel());
-                oc[i].Visible = false;
+                rowPanels.Add(new Panel());
+                rowPanels[i].Visible = false;
             }
             // The hidden panels are stored first, so the code below can reach them as
             // inspectionPanel[index].
-            inspectionPanel.Add(oc);
+            inspectionPanel.Add(rowPanels);
 
             //Resize Controls
-            Collection<ResizeableControl> oc2 = new Collection<ResizeableControl>();
+            Collection<ResizeableControl> rowResizers = new Collection<ResizeableControl>();
 
             for (int i = 0; i < numOfVisiblePanels; i++)
             {
                 // Must follow the add to inspectionPanel, because it wraps the panels now stored
                 // at inspectionPanel[index].
-                oc2.Add(new ResizeableControl(inspectionPanel[index][i]));
+                rowResizers.Add(new ResizeableControl(inspectionPanel[index][i]));
             }
 
             // rcPanel[index] holds the wrappers for the same panels, in the same order.
-            rcPanel.Add(oc2);
+            rcPanel.Add(rowResizers);
 
             int left;
             int top;
