@@ -211,12 +211,12 @@ namespace SIR
 
             // Both date pickers start 25 pixels past the wider of the two labels. DateTo follows
             // DateFrom's left through PlaceUnder below.
-            int w1 = TextRenderer.MeasureText(DateFromLabel.Text, DateFromLabel.Font).Width;
-            int w2 = TextRenderer.MeasureText(DateToLabel.Text, DateToLabel.Font).Width;
-            if(w1 >= w2)
-                DateFromDateTimePicker.Left = w1 + 25;
+            int dateFromLabelWidth = TextRenderer.MeasureText(DateFromLabel.Text, DateFromLabel.Font).Width;
+            int dateToLabelWidth = TextRenderer.MeasureText(DateToLabel.Text, DateToLabel.Font).Width;
+            if(dateFromLabelWidth >= dateToLabelWidth)
+                DateFromDateTimePicker.Left = dateFromLabelWidth + 25;
             else
-                DateFromDateTimePicker.Left = w2 + 25;
+                DateFromDateTimePicker.Left = dateToLabelWidth + 25;
 
             wm = 0;
             KeyValuePair<string, int> kvp = new KeyValuePair<string, int>("",-1);
