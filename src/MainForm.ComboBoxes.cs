@@ -645,15 +645,15 @@ namespace SIR
                         PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["LastModified"].Value = lastModified;
                         prevInspections[currInspectionRow].InspectionStatus = (StatusType)PreviousInspectionsDataGrid.Rows[currInspectionRow].Cells["StatusId"].Value;
                         prevInspections[currInspectionRow].LastModified = lastModified;
-                        bool addRow = false;
+                        bool entryFound = false;
                         // An existing entry for this inspection and month is overwritten; if there
-                        // is none, a new one is added. addRow is true when a match was found.
+                        // is none, a new one is added. entryFound is true when a match was found.
                         foreach(InspectionStatusPerMonthType ism in allInspectionStatusPerMonth.Where(w => w.InspectionId == prevInspections[currInspectionRow].Id && w.UpdateMonth == Utils.InspectionMonth(workingDateUpper)))
                         {
                             ism.InspectionStatus = prevInspections[currInspectionRow].InspectionStatus;
-                            addRow = true;
+                            entryFound = true;
                         }
-                        if(addRow==false)
+                        if(entryFound==false)
                             allInspectionStatusPerMonth.Add(new InspectionStatusPerMonthType(prevInspections[currInspectionRow].Id, 
                                                                                              prevInspections[currInspectionRow].InspectionMonth, 
                                                                                              Utils.InspectionMonth(workingDateUpper), 
