@@ -263,17 +263,17 @@ namespace SIR
 
         private void ReferenceDataGrid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            DataGridView refreshGrid = (DataGridView)sender;
+            DataGridView referenceGrid = (DataGridView)sender;
             if (e.RowIndex != -1 && e.Button == MouseButtons.Right)
             {
                 // A right-click on the row header gives ColumnIndex -1, so column 0 is used to set
                 // the current cell. The current cell moves only when no whole rows are selected,
                 // which keeps an existing row selection intact.
                 int selectedColumn = (e.ColumnIndex == -1 ? 0 : e.ColumnIndex);
-                if (refreshGrid.SelectedRows.Count==0)
-                    refreshGrid.CurrentCell = refreshGrid.Rows[e.RowIndex].Cells[selectedColumn];
+                if (referenceGrid.SelectedRows.Count==0)
+                    referenceGrid.CurrentCell = referenceGrid.Rows[e.RowIndex].Cells[selectedColumn];
 
-                Point location = refreshGrid.PointToClient(Cursor.Position);
+                Point location = referenceGrid.PointToClient(Cursor.Position);
 
                 // A new menu is built on every right-click. The grid's Tag is passed as the item
                 // name so the delete handler knows which inspection row it belongs to.
@@ -281,38 +281,38 @@ namespace SIR
                 {
                     Items = 
                     {
-                        new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, MenuDeleteReferenceHandler, refreshGrid.Tag.ToString()),
+                        new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, MenuDeleteReferenceHandler, referenceGrid.Tag.ToString()),
                     }
                 };
-                cm.Show(refreshGrid, location);
+                cm.Show(referenceGrid, location);
             }
         }
 
         private void ReferenceDataGrid_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridView refreshGrid = (DataGridView)sender;
+            DataGridView referenceGrid = (DataGridView)sender;
 
             // Moving into another inspection's grid first requires the current inspection's
             // required items. When that check fails, the current inspection and reference row stay
             // as they were.
-            if (currentInspectionRow != Convert.ToInt32(refreshGrid.Tag))
+            if (currentInspectionRow != Convert.ToInt32(referenceGrid.Tag))
             {
                 if (!CheckAllRequiredItemsFilled())
                     return;
             }
 
-            currentInspectionRow = Convert.ToInt32(refreshGrid.Tag);
+            currentInspectionRow = Convert.ToInt32(referenceGrid.Tag);
             // The current reference row is kept separately for each inspection row.
             currentReferenceRow[currentInspectionRow] = e.RowIndex;
         }
 
         private void ReferenceDataGrid_RowLeave(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridView refreshGrid = (DataGridView)sender;
-            currentInspectionRow = Convert.ToInt32(refreshGrid.Tag);
+            DataGridView referenceGrid = (DataGridView)sender;
+            currentInspectionRow = Convert.ToInt32(referenceGrid.Tag);
             // Any pending cell edit is committed on row leave, so the cell value is up to date
             // before other code reads it.
-            refreshGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            referenceGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
         private void AddInspectionButton_Click(object sender, EventArgs e)
@@ -344,18 +344,18 @@ namespace SIR
 
         private void ReferenceDataGrid_CellMouseMove(object sender, DataGridViewCellMouseEventArgs e)
         {
-            DataGridView refreshGrid = (DataGridView)sender;
-            int dataGridId = Convert.ToInt32(refreshGrid.Tag);
+            DataGridView referenceGrid = (DataGridView)sender;
+            int dataGridId = Convert.ToInt32(referenceGrid.Tag);
 
             // Only column 1 of a row that has a ReferenceId can show the open button. The button
             // is a square as tall as the cell, set 3 px in from the cell's right edge. A cell at
             // X=100, Width=200, Height=22 puts a 22x22 button at X=275.
-            if (e.RowIndex > -1 && e.ColumnIndex > -1 && e.ColumnIndex == 1 && refreshGrid.Rows[e.RowIndex].Cells["ReferenceId"].Value != null)
+            if (e.RowIndex > -1 && e.ColumnIndex > -1 && e.ColumnIndex == 1 && referenceGrid.Rows[e.RowIndex].Cells["ReferenceId"].Value != null)
             {
-                Rectangle myRectangle = refreshGrid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true);
+                Rectangle myRectangle = referenceGrid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true);
                 int iconSize = myRectangle.Height;
 
-                if (refreshGrid.Rows[e.RowIndex].Cells["AttachedFileName"].Value != null && refreshGrid.Rows[e.RowIndex].Cells["AttachedFileName"].Value.ToString() != "")
+                if (referenceGrid.Rows[e.RowIndex].Cells["AttachedFileName"].Value != null && referenceGrid.Rows[e.RowIndex].Cells["AttachedFileName"].Value.ToString() != "")
                 {
                     ReferenceLinkedFileOpenButton[dataGridId].Location = new Point(myRectangle.X + myRectangle.Width - iconSize - 3, myRectangle.Y);
                     ReferenceLinkedFileOpenButton[dataGridId].Size = new Size(iconSize, iconSize);
