@@ -454,16 +454,16 @@ namespace SIR
         private void photoImage_MouseEnter(object sender, EventArgs e)
         {
             PictureBox photoImage = (PictureBox)sender;
-            int dataGridId = Convert.ToInt32(photoImage.Tag);
+            int inspectionRow = Convert.ToInt32(photoImage.Tag);
 
             //Attached file exists
-            if (PhotoImage[dataGridId].Image != null)
+            if (PhotoImage[inspectionRow].Image != null)
             {
                 // The remove and attach buttons overlay panel control 7, at 50 and 25 px from its
                 // right edge and 2 px down. Their "Photo_<row>" tag tells the shared handlers
                 // which inspection they act on.
-                AttachedFileRemoveButton.Location = new Point(inspectionPanel[dataGridId][7].Left + inspectionPanel[dataGridId][7].Width - 50, inspectionPanel[dataGridId][7].Top + 2);
-                AttachedFileRemoveButton.Tag = "Photo_" + dataGridId.ToString();
+                AttachedFileRemoveButton.Location = new Point(inspectionPanel[inspectionRow][7].Left + inspectionPanel[inspectionRow][7].Width - 50, inspectionPanel[inspectionRow][7].Top + 2);
+                AttachedFileRemoveButton.Tag = "Photo_" + inspectionRow.ToString();
                 AttachedFileRemoveButton.Visible = true;
 
                 ToolTip1.SetToolTip(AttachedFileAttachButton, Utils.AppLabel("Replace linked file...", "202"));
@@ -475,10 +475,10 @@ namespace SIR
             }
 
             //Attach option
-            if (inspections[dataGridId].Id > -1 && inspections[dataGridId].SubjectId > -1 && !(inspections[dataGridId].Finding.Length < 1))
+            if (inspections[inspectionRow].Id > -1 && inspections[inspectionRow].SubjectId > -1 && !(inspections[inspectionRow].Finding.Length < 1))
             {
-                AttachedFileAttachButton.Location = new Point(inspectionPanel[dataGridId][7].Left + inspectionPanel[dataGridId][7].Width - 25, inspectionPanel[dataGridId][7].Top + 2);
-                AttachedFileAttachButton.Tag = "Photo_" + dataGridId.ToString();
+                AttachedFileAttachButton.Location = new Point(inspectionPanel[inspectionRow][7].Left + inspectionPanel[inspectionRow][7].Width - 25, inspectionPanel[inspectionRow][7].Top + 2);
+                AttachedFileAttachButton.Tag = "Photo_" + inspectionRow.ToString();
                 AttachedFileAttachButton.Visible = true;
             }
         }
