@@ -290,7 +290,7 @@ namespace SIR
             this.ReportButton.Name = "ReportButton";
             this.ReportButton.Size = new System.Drawing.Size(64, 22);
             this.ReportButton.Text = "Report";
-            this.ReportButton.Click += new System.EventHandler(this.PrintButton_ButtonClick);
+            this.ReportButton.Click += new System.EventHandler(this.ReportButton_Click);
             // 
             // PrioritiesButton
             // 

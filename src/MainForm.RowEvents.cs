@@ -788,7 +788,7 @@ namespace SIR
                 FillPreviousInspectionsData();
         }
 
-        private void PrintButton_ButtonClick(object sender, EventArgs e)
+        private void ReportButton_Click(object sender, EventArgs e)
         {
             showCalendar = false;
             produceReport();
