@@ -132,7 +132,7 @@ namespace SIR
             ReferenceLinkedFileOpenButton[index].FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             ReferenceLinkedFileOpenButton[index].FlatAppearance.BorderColor = System.Drawing.Color.Gray;
             ReferenceLinkedFileOpenButton[index].Location = new System.Drawing.Point(52, 71);
-            ReferenceLinkedFileOpenButton[index].Name = "button1";
+            ReferenceLinkedFileOpenButton[index].Name = "ReferenceLinkedFileOpenButton";
             ReferenceLinkedFileOpenButton[index].Size = new System.Drawing.Size(20, 20);
             ReferenceLinkedFileOpenButton[index].TabIndex = 15;
             ReferenceLinkedFileOpenButton[index].UseVisualStyleBackColor = true;
