@@ -136,44 +136,44 @@ namespace SIR
             inspectionPanel[index][1].Resize += new System.EventHandler(inspectionPanel_Resize);
             InspectionsBackPanel.Controls.Add(inspectionPanel[index][1]);
 
-            ComboBox comboBox1 = new ComboBox();
-            comboBox1.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            ComboBox SubjectCombo = new ComboBox();
+            SubjectCombo.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            comboBox1.FormattingEnabled = true;
-            comboBox1.Location = new Point(3, 0);
-            comboBox1.Size = new Size(inspectionPanel[index][1].Width - 4, 120);
-            comboBox1.TabIndex = 0;            
-            comboBox1.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-            comboBox1.AutoCompleteSource = AutoCompleteSource.ListItems;
-            comboBox1.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
-            comboBox1.SelectedIndexChanged += new System.EventHandler(SubjectComboBox_SelectedIndexChanged);
-            comboBox1.Leave += new System.EventHandler(aComboBox_Leave);
-            comboBox1.DropDown += new System.EventHandler(aComboBox_DropDown);
-            comboBox1.DropDownClosed += new System.EventHandler(SubjectComboBox_DropDownClosed);
-            comboBox1.Tag = index;
+            SubjectCombo.FormattingEnabled = true;
+            SubjectCombo.Location = new Point(3, 0);
+            SubjectCombo.Size = new Size(inspectionPanel[index][1].Width - 4, 120);
+            SubjectCombo.TabIndex = 0;            
+            SubjectCombo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            SubjectCombo.AutoCompleteSource = AutoCompleteSource.ListItems;
+            SubjectCombo.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            SubjectCombo.SelectedIndexChanged += new System.EventHandler(SubjectComboBox_SelectedIndexChanged);
+            SubjectCombo.Leave += new System.EventHandler(aComboBox_Leave);
+            SubjectCombo.DropDown += new System.EventHandler(aComboBox_DropDown);
+            SubjectCombo.DropDownClosed += new System.EventHandler(SubjectComboBox_DropDownClosed);
+            SubjectCombo.Tag = index;
             
-            SubjectComboBox.Add(comboBox1);
-            inspectionPanel[index][1].Controls.Add(comboBox1);
+            SubjectComboBox.Add(SubjectCombo);
+            inspectionPanel[index][1].Controls.Add(SubjectCombo);
 
-            TextBox textBox1 = new TextBox();
-            textBox1.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            TextBox SubjectText = new TextBox();
+            SubjectText.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            textBox1.Location = new Point(3, 0);
-            textBox1.Multiline = true;
-            textBox1.Size = new Size(inspectionPanel[index][1].Width - 4, 50);
-            textBox1.TabIndex = 0;
-            textBox1.ReadOnly = true;
-            textBox1.BackColor = Color.White;
-            textBox1.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            SubjectText.Location = new Point(3, 0);
+            SubjectText.Multiline = true;
+            SubjectText.Size = new Size(inspectionPanel[index][1].Width - 4, 50);
+            SubjectText.TabIndex = 0;
+            SubjectText.ReadOnly = true;
+            SubjectText.BackColor = Color.White;
+            SubjectText.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
 
-            textBox1.Tag = index;
-            textBox1.Click += new System.EventHandler(SubjectTextBox_Click);
-            textBox1.Enter += new System.EventHandler(SubjectTextBox_Enter);
-            textBox1.ContextMenuStrip = new ContextMenuStrip();
-            textBox1.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
+            SubjectText.Tag = index;
+            SubjectText.Click += new System.EventHandler(SubjectTextBox_Click);
+            SubjectText.Enter += new System.EventHandler(SubjectTextBox_Enter);
+            SubjectText.ContextMenuStrip = new ContextMenuStrip();
+            SubjectText.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
 
-            SubjectTextBox.Add(textBox1);
-            inspectionPanel[index][1].Controls.Add(textBox1);
+            SubjectTextBox.Add(SubjectText);
+            inspectionPanel[index][1].Controls.Add(SubjectText);
 
             string subjectName = "";
             if (inspection != null)
@@ -276,45 +276,45 @@ namespace SIR
             inspectionPanel[index][4].Resize += new System.EventHandler(inspectionPanel_Resize);
             InspectionsBackPanel.Controls.Add(inspectionPanel[index][4]);
 
-            ComboBox comboBox2 = new ComboBox();
-            comboBox2.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            ComboBox ActionByCombo = new ComboBox();
+            ActionByCombo.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            comboBox2.FormattingEnabled = true;
-            comboBox2.Location = new Point(3, 0);
-            comboBox2.Size = new Size(inspectionPanel[index][4].Width - 4, 80);
-            comboBox2.TabIndex = 0;
-            comboBox2.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-            comboBox2.AutoCompleteSource = AutoCompleteSource.ListItems;
-            comboBox2.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
-            comboBox2.SelectedIndexChanged += new System.EventHandler(ActionByComboBox_SelectedIndexChanged);
-            comboBox2.Leave += new System.EventHandler(aComboBox_Leave);
-            comboBox2.DropDown += new System.EventHandler(aComboBox_DropDown);
-            comboBox2.DropDownClosed += new System.EventHandler(ActionByComboBox_DropDownClosed);
-            comboBox2.Tag = index;
+            ActionByCombo.FormattingEnabled = true;
+            ActionByCombo.Location = new Point(3, 0);
+            ActionByCombo.Size = new Size(inspectionPanel[index][4].Width - 4, 80);
+            ActionByCombo.TabIndex = 0;
+            ActionByCombo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            ActionByCombo.AutoCompleteSource = AutoCompleteSource.ListItems;
+            ActionByCombo.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            ActionByCombo.SelectedIndexChanged += new System.EventHandler(ActionByComboBox_SelectedIndexChanged);
+            ActionByCombo.Leave += new System.EventHandler(aComboBox_Leave);
+            ActionByCombo.DropDown += new System.EventHandler(aComboBox_DropDown);
+            ActionByCombo.DropDownClosed += new System.EventHandler(ActionByComboBox_DropDownClosed);
+            ActionByCombo.Tag = index;
             
-            ActionByComboBox.Add(comboBox2);
-            inspectionPanel[index][4].Controls.Add(comboBox2);
+            ActionByComboBox.Add(ActionByCombo);
+            inspectionPanel[index][4].Controls.Add(ActionByCombo);
 
-            TextBox textBox3 = new TextBox();
-            textBox3.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            TextBox ActionByText = new TextBox();
+            ActionByText.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            textBox3.Location = new Point(3, 0);
-            textBox3.Multiline = true;
-            textBox3.Size = new Size(inspectionPanel[index][4].Width - 4, 50);
-            textBox3.TextAlign = HorizontalAlignment.Center;
-            textBox3.TabIndex = 0;
-            textBox3.ReadOnly = true;
-            textBox3.Multiline = true;
-            textBox3.BackColor = Color.White;
-            textBox3.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            ActionByText.Location = new Point(3, 0);
+            ActionByText.Multiline = true;
+            ActionByText.Size = new Size(inspectionPanel[index][4].Width - 4, 50);
+            ActionByText.TextAlign = HorizontalAlignment.Center;
+            ActionByText.TabIndex = 0;
+            ActionByText.ReadOnly = true;
+            ActionByText.Multiline = true;
+            ActionByText.BackColor = Color.White;
+            ActionByText.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
 
-            textBox3.Tag = index;
-            textBox3.Click += new System.EventHandler(actionByTextBox_Click);
-            textBox3.Enter += new System.EventHandler(actionByTextBox_Enter);
-            textBox3.ContextMenuStrip = new ContextMenuStrip();
-            textBox3.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
-            ActionByTextBox.Add(textBox3);
-            inspectionPanel[index][4].Controls.Add(textBox3);
+            ActionByText.Tag = index;
+            ActionByText.Click += new System.EventHandler(actionByTextBox_Click);
+            ActionByText.Enter += new System.EventHandler(actionByTextBox_Enter);
+            ActionByText.ContextMenuStrip = new ContextMenuStrip();
+            ActionByText.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
+            ActionByTextBox.Add(ActionByText);
+            inspectionPanel[index][4].Controls.Add(ActionByText);
 
             string actionByName = "";
             if (inspection != null)
@@ -341,45 +341,45 @@ namespace SIR
             inspectionPanel[index][5].Resize += new System.EventHandler(inspectionPanel_Resize);
             InspectionsBackPanel.Controls.Add(inspectionPanel[index][5]);
 
-            ComboBox comboBox3 = new ComboBox();
-            comboBox3.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            ComboBox PriorityCombo = new ComboBox();
+            PriorityCombo.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            comboBox3.FormattingEnabled = true;
-            comboBox3.Location = new Point(3, 0);
-            comboBox3.Size = new Size(inspectionPanel[index][5].Width - 4, 80);
-            comboBox3.TabIndex = 0;
-            comboBox3.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-            comboBox3.AutoCompleteSource = AutoCompleteSource.ListItems;
-            comboBox3.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
-            comboBox3.SelectedIndexChanged += new System.EventHandler(PriorityComboBox_SelectedIndexChanged);
-            comboBox3.Leave += new System.EventHandler(aComboBox_Leave);
-            comboBox3.DropDown += new System.EventHandler(aComboBox_DropDown);
-            comboBox3.DropDownClosed += new System.EventHandler(PriorityComboBox_DropDownClosed);
-            comboBox3.Tag = index;
+            PriorityCombo.FormattingEnabled = true;
+            PriorityCombo.Location = new Point(3, 0);
+            PriorityCombo.Size = new Size(inspectionPanel[index][5].Width - 4, 80);
+            PriorityCombo.TabIndex = 0;
+            PriorityCombo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            PriorityCombo.AutoCompleteSource = AutoCompleteSource.ListItems;
+            PriorityCombo.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            PriorityCombo.SelectedIndexChanged += new System.EventHandler(PriorityComboBox_SelectedIndexChanged);
+            PriorityCombo.Leave += new System.EventHandler(aComboBox_Leave);
+            PriorityCombo.DropDown += new System.EventHandler(aComboBox_DropDown);
+            PriorityCombo.DropDownClosed += new System.EventHandler(PriorityComboBox_DropDownClosed);
+            PriorityCombo.Tag = index;
             
-            PriorityComboBox.Add(comboBox3);
-            inspectionPanel[index][5].Controls.Add(comboBox3);
+            PriorityComboBox.Add(PriorityCombo);
+            inspectionPanel[index][5].Controls.Add(PriorityCombo);
 
-            TextBox textBox5 = new TextBox();
-            textBox5.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            TextBox PriorityText = new TextBox();
+            PriorityText.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                 | AnchorStyles.Right));
-            textBox5.Location = new Point(3, 0);
-            textBox5.Multiline = false;
-            textBox5.TextAlign = HorizontalAlignment.Center;
-            textBox5.Size = new Size(inspectionPanel[index][5].Width - 4, 50);
-            textBox5.TabIndex = 0;
-            textBox5.ReadOnly = true;
-            textBox5.Multiline = true;
-            textBox5.BackColor = Color.White;
-            textBox5.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Bold, GraphicsUnit.Point, 161);
+            PriorityText.Location = new Point(3, 0);
+            PriorityText.Multiline = false;
+            PriorityText.TextAlign = HorizontalAlignment.Center;
+            PriorityText.Size = new Size(inspectionPanel[index][5].Width - 4, 50);
+            PriorityText.TabIndex = 0;
+            PriorityText.ReadOnly = true;
+            PriorityText.Multiline = true;
+            PriorityText.BackColor = Color.White;
+            PriorityText.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Bold, GraphicsUnit.Point, 161);
 
-            textBox5.Tag = index;
-            textBox5.Click += new System.EventHandler(priorityTextBox_Click);
-            textBox5.Enter += new System.EventHandler(priorityTextBox_Enter);
-            textBox5.ContextMenuStrip = new ContextMenuStrip();
-            textBox5.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
-            PriorityTextBox.Add(textBox5);
-            inspectionPanel[index][5].Controls.Add(textBox5);
+            PriorityText.Tag = index;
+            PriorityText.Click += new System.EventHandler(priorityTextBox_Click);
+            PriorityText.Enter += new System.EventHandler(priorityTextBox_Enter);
+            PriorityText.ContextMenuStrip = new ContextMenuStrip();
+            PriorityText.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
+            PriorityTextBox.Add(PriorityText);
+            inspectionPanel[index][5].Controls.Add(PriorityText);
 
             string priorityName = "";
             // White is kept when there is no inspection or the priority cannot be found. Otherwise
@@ -411,49 +411,49 @@ namespace SIR
             inspectionPanel[index][6].Resize += new System.EventHandler(inspectionPanel_Resize);
             InspectionsBackPanel.Controls.Add(inspectionPanel[index][6]);
 
-            ComboBox comboBox4 = new ComboBox();
-            comboBox4.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            ComboBox StatusCombo = new ComboBox();
+            StatusCombo.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                             | AnchorStyles.Right));
-            comboBox4.FormattingEnabled = true;
-            comboBox4.Location = new Point(3, 0);
-            comboBox4.Size = new Size(inspectionPanel[index][6].Width - 4, 80);
-            comboBox4.TabIndex = 0;
-            comboBox4.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
-            comboBox4.AutoCompleteSource = AutoCompleteSource.ListItems;
-            comboBox4.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
-            comboBox4.SelectedIndexChanged += new System.EventHandler(StatusComboBox_SelectedIndexChanged);
-            comboBox4.Leave += new System.EventHandler(aComboBox_Leave);
-            comboBox4.DropDown += new System.EventHandler(aComboBox_DropDown);
-            comboBox4.DropDownClosed += new System.EventHandler(StatusComboBox_DropDownClosed);
-            comboBox4.Tag = index;
-            StatusComboBox.Add(comboBox4);
-            inspectionPanel[index][6].Controls.Add(comboBox4);
+            StatusCombo.FormattingEnabled = true;
+            StatusCombo.Location = new Point(3, 0);
+            StatusCombo.Size = new Size(inspectionPanel[index][6].Width - 4, 80);
+            StatusCombo.TabIndex = 0;
+            StatusCombo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+            StatusCombo.AutoCompleteSource = AutoCompleteSource.ListItems;
+            StatusCombo.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            StatusCombo.SelectedIndexChanged += new System.EventHandler(StatusComboBox_SelectedIndexChanged);
+            StatusCombo.Leave += new System.EventHandler(aComboBox_Leave);
+            StatusCombo.DropDown += new System.EventHandler(aComboBox_DropDown);
+            StatusCombo.DropDownClosed += new System.EventHandler(StatusComboBox_DropDownClosed);
+            StatusCombo.Tag = index;
+            StatusComboBox.Add(StatusCombo);
+            inspectionPanel[index][6].Controls.Add(StatusCombo);
             // Must come after StatusComboBox.Add, because it works on the combo box at `index`,
             // and after the combo is placed in its panel: Mono binds a DataSource only to a
             // control that already has a BindingContext. The status combo box is the only one
             // filled here.
             FillStatusComboBox(index);
 
-            TextBox textBox7 = new TextBox();
-            textBox7.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
+            TextBox StatusText = new TextBox();
+            StatusText.Anchor = (((AnchorStyles.Top | AnchorStyles.Left)
                            | AnchorStyles.Right));
-            textBox7.Location = new Point(3, 0);
-            textBox7.Multiline = false;
-            textBox7.TextAlign = HorizontalAlignment.Center;
-            textBox7.Size = new Size(inspectionPanel[index][6].Width - 4, 50);
-            textBox7.TabIndex = 0;
-            textBox7.ReadOnly = true;
-            textBox7.Multiline = true;
-            textBox7.BackColor = Color.White;
-            textBox7.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
+            StatusText.Location = new Point(3, 0);
+            StatusText.Multiline = false;
+            StatusText.TextAlign = HorizontalAlignment.Center;
+            StatusText.Size = new Size(inspectionPanel[index][6].Width - 4, 50);
+            StatusText.TabIndex = 0;
+            StatusText.ReadOnly = true;
+            StatusText.Multiline = true;
+            StatusText.BackColor = Color.White;
+            StatusText.Font = new Font("Microsoft Sans Serif", Globals.CurrentFontSize, FontStyle.Regular, GraphicsUnit.Point, 161);
 
-            textBox7.Tag = index;
-            textBox7.Click += new System.EventHandler(statusTextBox_Click);
-            textBox7.Enter += new System.EventHandler(statusTextBox_Enter);
-            textBox7.ContextMenuStrip = new ContextMenuStrip();
-            textBox7.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
-            StatusTextBox.Add(textBox7);
-            inspectionPanel[index][6].Controls.Add(textBox7);
+            StatusText.Tag = index;
+            StatusText.Click += new System.EventHandler(statusTextBox_Click);
+            StatusText.Enter += new System.EventHandler(statusTextBox_Enter);
+            StatusText.ContextMenuStrip = new ContextMenuStrip();
+            StatusText.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
+            StatusTextBox.Add(StatusText);
+            inspectionPanel[index][6].Controls.Add(StatusText);
 
             string inspectionStatusValue = "";
             Color outColor2 = Color.White;
@@ -502,24 +502,24 @@ namespace SIR
             inspectionPanel[index][7].Resize += new System.EventHandler(inspectionPanel_Resize);
             InspectionsBackPanel.Controls.Add(inspectionPanel[index][7]);
 
-            PictureBox pictureBox1 = new PictureBox();
-            pictureBox1.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom
+            PictureBox PhotoBox = new PictureBox();
+            PhotoBox.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom
                 | AnchorStyles.Left)
                         | AnchorStyles.Right));
-            pictureBox1.Location = new Point(3, 0);
-            pictureBox1.Size = new Size(inspectionPanel[index][7].Width - 4, inspectionPanel[index][7].Height - 4);
-            pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
+            PhotoBox.Location = new Point(3, 0);
+            PhotoBox.Size = new Size(inspectionPanel[index][7].Width - 4, inspectionPanel[index][7].Height - 4);
+            PhotoBox.SizeMode = PictureBoxSizeMode.Zoom;
             // Keeps the picture box from collapsing to zero size when the anchored cell shrinks.
-            pictureBox1.MinimumSize = new Size(3, 3);
-            pictureBox1.Tag = index;
-            pictureBox1.Cursor = Cursors.Hand;
-            pictureBox1.ContextMenuStrip = new ContextMenuStrip();
-            pictureBox1.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
-            ToolTip1.SetToolTip(pictureBox1, Utils.AppLabel("Click to view photo in original size", "202c"));
-            pictureBox1.Click += new System.EventHandler(photoImage_Click);
-            pictureBox1.MouseEnter += new System.EventHandler(photoImage_MouseEnter);
-            pictureBox1.MouseLeave += new System.EventHandler(photoImage_MouseLeave);
-            pictureBox1.Paint += new PaintEventHandler(PhotoImage_Paint);
+            PhotoBox.MinimumSize = new Size(3, 3);
+            PhotoBox.Tag = index;
+            PhotoBox.Cursor = Cursors.Hand;
+            PhotoBox.ContextMenuStrip = new ContextMenuStrip();
+            PhotoBox.ContextMenuStrip.Items.Add(new ToolStripMenuItem(Utils.AppLabel("Delete", "136"), null, new EventHandler(MenuDeleteInspectionHandler), index.ToString()));
+            ToolTip1.SetToolTip(PhotoBox, Utils.AppLabel("Click to view photo in original size", "202c"));
+            PhotoBox.Click += new System.EventHandler(photoImage_Click);
+            PhotoBox.MouseEnter += new System.EventHandler(photoImage_MouseEnter);
+            PhotoBox.MouseLeave += new System.EventHandler(photoImage_MouseLeave);
+            PhotoBox.Paint += new PaintEventHandler(PhotoImage_Paint);
             if (inspection != null)
             {
                 if (inspection.PhotoStream != null)
@@ -527,12 +527,12 @@ namespace SIR
                     // An Image created with Image.FromStream needs its stream to stay open for as
                     // long as the image is used.
                     memStream = inspection.PhotoStream;
-                    pictureBox1.Image = Image.FromStream(memStream);
+                    PhotoBox.Image = Image.FromStream(memStream);
                 }                
             }
 
-            PhotoImage.Add(pictureBox1);
-            inspectionPanel[index][7].Controls.Add(pictureBox1);
+            PhotoImage.Add(PhotoBox);
+            inspectionPanel[index][7].Controls.Add(PhotoBox);
 
             // Runs once all eight cells exist and while they are still hidden.
             ResizePanels(index, true);
