@@ -62,7 +62,7 @@ namespace SIR
                 {
                     // If the user keeps the unsaved finding unresolved, CheckStoreInspection
                     // returns false and the file stays open.
-                    if (!CheckStoreInspection((int)currentInspectionRow))
+                    if (!CheckStoreInspection(currentInspectionRow))
                     {
                         return;
                     }
@@ -193,7 +193,7 @@ namespace SIR
                 System.Drawing.Point pt = PreviousInspectionsDataGrid.PointToScreen(System.Drawing.Point.Empty);
                 // The dialog opens 50 px right and 10 px down from the grid's top-left corner on
                 // screen.
-                UserInputForm userInputForm = new UserInputForm(text, referenceNo, (int)(pt.X + 50), (int)(pt.Y + 10), true);
+                UserInputForm userInputForm = new UserInputForm(text, referenceNo, pt.X + 50, pt.Y + 10, true);
                 userInputForm.ShowDialog();
             }
         }
@@ -242,9 +242,8 @@ namespace SIR
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Keys.LButton (1) OR Keys.Back (8) equals Keys.Tab (9), so this value is Shift+Tab.
             // The method handles only Tab and Shift+Tab.
-            if ((keyData == Keys.Tab || keyData == (Keys.LButton | Keys.Back | Keys.Shift)))
+            if ((keyData == Keys.Tab || keyData == (Keys.Tab | Keys.Shift)))
             {
                 if (SubjectTextBox != null)
                 {
@@ -252,7 +251,7 @@ namespace SIR
                     {
                         if (SubjectTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 if (i > 0)
                                 {
@@ -280,7 +279,7 @@ namespace SIR
                     {
                         if (FindingRichTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
 
                                 SubjectTextBox[i].Focus();
@@ -308,7 +307,7 @@ namespace SIR
                     {
                         if (ActionByTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 ReferenceDataGrid[i].Focus();
                                 return true;
@@ -331,7 +330,7 @@ namespace SIR
                     {
                         if (PriorityTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 ActionByTextBox[i].Focus();
                                 return true;
@@ -354,7 +353,7 @@ namespace SIR
                     {
                         if (StatusTextBox[i].Focused)
                         {
-                            if (keyData == (Keys.LButton | Keys.Back | Keys.Shift))
+                            if (keyData == (Keys.Tab | Keys.Shift))
                             {
                                 PriorityTextBox[i].Focus();
                                 return true;
@@ -385,7 +384,6 @@ namespace SIR
             DataGridView vGrid = (DataGridView)sender;
             // The grid's Tag is its row index. Entering a reference grid makes that row current.
             currentInspectionRow = Convert.ToInt32(vGrid.Tag);
-            int rowCount = vGrid.RowCount;
         }
         private void WorkingDateCalendar_DateSelected(object sender, DateRangeEventArgs e)
         {

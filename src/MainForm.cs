@@ -347,8 +347,7 @@ namespace SIR
             DirectoryInfo dirI = new DirectoryInfo(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "Resources", "Lang"));
             // GetFiles lists only the top level of Resources\Lang. Subfolders there are not
             // copied.
-            FileInfo[] _fi2 = dirI.GetFiles();
-            foreach (FileInfo fiSrcFile in _fi2)
+            foreach (FileInfo fiSrcFile in dirI.GetFiles())
             {
                 if (newPublicDir)
                 {
@@ -389,12 +388,12 @@ namespace SIR
                 // Lang value other than "" replaces the current Globals.CurrentLanguage.
                 Globals.CurrentLanguage = AppSetting("Lang");
             }
-           int outLen = 0;
+           int fontSize = 0;
             // A missing or non-numeric FontSize makes TryParse return false. The size then falls
             // back to 9.
-            if (int.TryParse(AppSetting("FontSize"), out outLen))
+            if (int.TryParse(AppSetting("FontSize"), out fontSize))
             {
-                Globals.CurrentFontSize = outLen;
+                Globals.CurrentFontSize = fontSize;
             }
             else
             {
